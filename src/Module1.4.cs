@@ -1,0 +1,988 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+	/// <summary>
+	/// Moves count pointers to _Dest and returns one past the last written slot. memmove_s
+	/// tolerates overlapping source and destination, so this works when shifting within one buffer.
+	/// </summary>
+	internal static unsafe CModuleInformation** MoveModuleInfoPointers(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, NativeRelocateHelper* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	{
+		uint count = (uint)(_Last - _First);
+		CModuleInformation** end = _Dest + count;
+		if (count > 0u)
+		{
+			// The byte size is passed as both destination capacity and copy length, so _Dest must
+			// already have room for count pointers.
+			uint bytes = count * (uint)sizeof(CModuleInformation*);
+			memmove_s(_Dest, bytes, _First, bytes);
+		}
+		return end;
+	}
+
+	internal static unsafe void SetClientWsUrl(COmsiClient* e, char* strClientWSUrl)
+	{
+		// The string buffer sits 4 bytes into the object, just past the first pointer-sized field.
+		ckg((CStringBuffer*)((byte*)e + 4), strClientWSUrl);
+	}
+
+	internal static unsafe void ReportClientAction(COmsiClient* e, char* strActionID, ErrorCode eCode, char* strDescription)
+	{
+	}
+
+	internal static unsafe char* GetClientString(COmsiString* e)
+	{
+		return ckc((CStringBuffer*)((byte*)e + 4));
+	}
+
+	internal static unsafe void SetClientString(COmsiString* e, char* strString)
+	{
+		ckg((CStringBuffer*)((byte*)e + 4), strString);
+	}
+
+	internal static unsafe COmsiString* CopyClientString(COmsiString* e, COmsiString* srcString)
+	{
+		// Copies buffer to buffer, so e and srcString keep separate storage afterwards.
+		ckg((CStringBuffer*)((byte*)e + 4), (CStringBuffer*)((byte*)srcString + 4));
+		return e;
+	}
+
+	internal static unsafe char* GetOptionId(CPartialBackupOption* e)
+	{
+		return ckc((CStringBuffer*)((byte*)e + 4));
+	}
+
+	internal static unsafe int GetOptionDefault(CPartialBackupOption* e)
+	{
+		// The default flag is stored as an int at offset 32, right after the 28-byte ID buffer
+		// that starts at 4.
+		return *(int*)((byte*)e + 32);
+	}
+
+	internal static unsafe char* GetOptionDescription(CPartialBackupOption* e)
+	{
+		// The description buffer follows the default flag: 32 + 4 = 36.
+		return ckc((CStringBuffer*)((byte*)e + 36));
+	}
+
+	internal static unsafe void SetOptionId(CPartialBackupOption* e, char* strOptionID)
+	{
+		ckg((CStringBuffer*)((byte*)e + 4), strOptionID);
+	}
+
+	internal static unsafe void SetOptionDefault(CPartialBackupOption* e, int bDefault)
+	{
+		*(int*)((byte*)e + 32) = bDefault;
+	}
+
+	internal static unsafe void SetOptionDescription(CPartialBackupOption* e, char* strDescription)
+	{
+		ckg((CStringBuffer*)((byte*)e + 36), strDescription);
+	}
+
+	/// <summary>
+	/// Bit 0 of p decides whether the memory is freed too. Without it only bwr runs, which suits
+	/// objects the caller does not own. The same pointer is returned either way, so callers must
+	/// not use it after a freeing call.
+	/// </summary>
+	internal static unsafe void* DeletePartialBackupOption(CPartialBackupOption* e, uint p)
+	{
+		bwr(e);
+		if ((p & 1u) != 0u)
+		{
+			delete(e);
+		}
+		return e;
+	}
+
+	internal static unsafe uint GetOptionListCount(CPartialBackupOptionList* e)
+	{
+		return GetOptionListSize((std.po*)((byte*)e + 4));
+	}
+
+	internal static unsafe IPartialBackupOption* GetOptionListItem(CPartialBackupOptionList* e, uint nIndex)
+	{
+		std.po* options = (std.po*)((byte*)e + 4);
+		// nIndex is unsigned, so only the upper bound matters. Any index at or past the size gives
+		// null instead of reading past the last element.
+		if (nIndex >= 0u && GetOptionListSize(options) > nIndex)
+		{
+			return *(IPartialBackupOption**)bxk(options, nIndex);
+		}
+		return null;
+	}
+
+	internal static unsafe std.pp* OptionListBeginIterator(std.po* e, std.pp* p)
+	{
+		// The vector keeps first at +12, last at +16 and the end of its storage at +20. Begin
+		// iterators start at first.
+		InitOptionIterator(p, *(CPartialBackupOption***)((byte*)e + 12), (std._Container_base_aux*)e);
+		return p;
+	}
+
+	internal static unsafe std.pp* OptionListEndIterator(std.po* e, std.pp* p)
+	{
+		// The end iterator points at last, one past the final element. It must never be
+		// dereferenced.
+		InitOptionIterator(p, *(CPartialBackupOption***)((byte*)e + 16), (std._Container_base_aux*)e);
+		return p;
+	}
+
+	internal static unsafe uint GetOptionListSize(std.po* e)
+	{
+		CPartialBackupOption** first = *(CPartialBackupOption***)((byte*)e + 12);
+		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)e + 16);
+		// Size is last minus first in elements, not bytes. Two null pointers give 0, so a
+		// never-reserved list reports empty.
+		return (uint)(last - first);
+	}
+
+	internal static unsafe CPartialBackupOption** GetOptionIteratorTarget(std.pp* e)
+	{
+		return DereferenceOptionIterator((std.pn*)e);
+	}
+
+	internal static unsafe std.pp* IncrementOptionIterator(std.pp* e)
+	{
+		AdvanceIterator((std.pn*)e);
+		return e;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool OptionIteratorNotEqual(std.pn* e, std.pn* _Right)
+	{
+		return !IteratorEquals(e, _Right);
+	}
+
+	internal static unsafe void ResetOptionVector(std.pt* e)
+	{
+		bxz((std.pu*)e);
+	}
+
+	internal static unsafe uint GetOptionVectorCapacity(std.po* e)
+	{
+		CPartialBackupOption** first = *(CPartialBackupOption***)((byte*)e + 12);
+		// An unallocated vector has first == null, and capacity is then 0 without reading the end
+		// field.
+		if (first == null)
+		{
+			return 0u;
+		}
+		CPartialBackupOption** end = *(CPartialBackupOption***)((byte*)e + 20);
+		// Capacity counts reserved slots (end - first), which can exceed the size (last - first).
+		return (uint)(end - first);
+	}
+
+	internal static unsafe std.pn* OptionListBeginPointer(std.po* e, std.pn* p)
+	{
+		InitIteratorWithContainer(p, *(CPartialBackupOption***)((byte*)e + 12), (std._Container_base_aux*)e);
+		return p;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool ReserveOptionList(std.po* e, uint _Capacity)
+	{
+		// All three pointers are cleared before anything else, so a zero request or a failed size
+		// check leaves an empty but consistent vector.
+		CPartialBackupOption*** first = (CPartialBackupOption***)((byte*)e + 12);
+		CPartialBackupOption*** last = (CPartialBackupOption***)((byte*)e + 16);
+		CPartialBackupOption*** end = (CPartialBackupOption***)((byte*)e + 20);
+		*first = null;
+		*last = null;
+		*end = null;
+		// A zero request allocates nothing and returns false. Every other path returns true,
+		// including the over-limit branch.
+		if (_Capacity == 0u)
+		{
+			return false;
+		}
+		// The request is checked against GetOptionMaxSize before allocating. A larger count goes
+		// to byk and never reaches AllocateOptionBuffer.
+		if (GetOptionMaxSize(e) < _Capacity)
+		{
+			byk();
+		}
+		else
+		{
+			*first = AllocateOptionBuffer((NativeDuplicateHelper*)((byte*)e + 8), _Capacity);
+			*last = *first;
+			*end = *first + _Capacity;
+		}
+		return true;
+	}
+
+	internal static unsafe void ReleaseOptionList(std.po* e)
+	{
+		CPartialBackupOption*** first = (CPartialBackupOption***)((byte*)e + 12);
+		CPartialBackupOption*** last = (CPartialBackupOption***)((byte*)e + 16);
+		CPartialBackupOption*** end = (CPartialBackupOption***)((byte*)e + 20);
+		// An unallocated vector is skipped, so releasing twice or releasing an empty list is
+		// harmless. The three pointers are nulled in every case.
+		if (*first != null)
+		{
+			// Elements in [first, last) are destroyed before the whole buffer [first, end) is
+			// handed back.
+			DestroyOptionRange(e, *first, *last);
+			DeallocateOptionBuffer((NativeDuplicateHelper*)((byte*)e + 8), *first, (uint)(*end - *first));
+		}
+		*first = null;
+		*last = null;
+		*end = null;
+	}
+
+	internal static unsafe CPartialBackupOption** UninitCopyOptions(std.po* e, CPartialBackupOption** _Ptr, uint _Count, CPartialBackupOption** _Val)
+	{
+		// Fills _Count uninitialised slots from _Ptr with *_Val and returns one past the last one
+		// filled.
+		byx(_Ptr, _Count, _Val, (NativeDuplicateHelper*)((byte*)e + 8));
+		return _Ptr + _Count;
+	}
+
+	internal static unsafe NativeDuplicateHelper* GetOptionAllocator(NativeDuplicateHelper* e)
+	{
+		return e;
+	}
+
+	[SpecialName]
+	internal static unsafe NativeDuplicateHelper* SetOptionAllocator(NativeDuplicateHelper* e, NativeDuplicateHelper* p)
+	{
+		return e;
+	}
+
+	internal static unsafe std.pp* InitOptionIterator(std.pp* e, CPartialBackupOption** _Ptr, std._Container_base_aux* _Pvector)
+	{
+		InitIteratorWithContainer((std.pn*)e, _Ptr, _Pvector);
+		return e;
+	}
+
+	internal static unsafe CPartialBackupOption** DereferenceOptionIterator(std.pn* e)
+	{
+		// Each checked iterator operation first validates the iterator through its base, then
+		// bounds-checks against the container it is bound to.
+		if (!IteratorIsValid((std._Iterator_base_aux*)e))
+		{
+			_invalid_parameter_noinfo();
+		}
+		CPartialBackupOption** current = *(CPartialBackupOption***)((byte*)e + 4);
+		// The container's last pointer is at +16 of the container returned by aws. current == last
+		// is the end position and may not be dereferenced.
+		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)aws((std._Iterator_base_aux*)e) + 16);
+		if (current >= last)
+		{
+			_invalid_parameter_noinfo();
+		}
+		return *(CPartialBackupOption***)((byte*)e + 4);
+	}
+
+	internal static unsafe std.pn* AdvanceIterator(std.pn* e)
+	{
+		if (!IteratorIsValid((std._Iterator_base_aux*)e))
+		{
+			_invalid_parameter_noinfo();
+		}
+		CPartialBackupOption*** current = (CPartialBackupOption***)((byte*)e + 4);
+		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)aws((std._Iterator_base_aux*)e) + 16);
+		// Advancing from the end position is rejected, so an iterator can reach last but never go
+		// past it.
+		if (*current >= last)
+		{
+			_invalid_parameter_noinfo();
+		}
+		*current = *current + 1;
+		return e;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool IteratorEquals(std.pn* e, std.pn* _Right)
+	{
+		// Both iterators must be valid and belong to the same container before their slots are
+		// compared.
+		if (!IteratorIsValid((std._Iterator_base_aux*)e) || !IteratorEquals((std._Iterator_base_aux*)e, (std._Iterator_base_aux*)_Right))
+		{
+			_invalid_parameter_noinfo();
+		}
+		// The current slot pointer is held at +4 of each iterator.
+		return *(CPartialBackupOption***)((byte*)e + 4) == *(CPartialBackupOption***)((byte*)_Right + 4);
+	}
+
+	internal static unsafe uint GetOptionMaxSize(std.po* e)
+	{
+		return GetOptionMaxAllocCount((NativeDuplicateHelper*)((byte*)e + 8));
+	}
+
+	internal static unsafe void DestroyOptionRange(std.po* e, CPartialBackupOption** _First, CPartialBackupOption** _Last)
+	{
+		DisposeOptionRange(_First, _Last, (NativeDuplicateHelper*)((byte*)e + 8));
+	}
+
+	internal static unsafe void DeallocateOptionBuffer(NativeDuplicateHelper* e, CPartialBackupOption** _Ptr, uint __unnamed001)
+	{
+		delete(_Ptr);
+	}
+
+	internal static unsafe CPartialBackupOption** AllocateOptionBuffer(NativeDuplicateHelper* e, uint _Count)
+	{
+		return bzd(_Count, null);
+	}
+
+	internal static unsafe std.pn* InitIteratorWithContainer(std.pn* e, CPartialBackupOption** _Ptr, std._Container_base_aux* _Pvector)
+	{
+		ReadIteratorBase((std.pv*)e);
+		// The range is inclusive at the top: _Ptr may equal last, which is how end iterators are
+		// built. A null container or a pointer outside [first, last] is rejected.
+		if (_Pvector == null
+			|| *(CPartialBackupOption***)((byte*)_Pvector + 12) > _Ptr
+			|| !(_Ptr <= *(CPartialBackupOption***)((byte*)_Pvector + 16)))
+		{
+			_invalid_parameter_noinfo();
+		}
+		// The container is bound before the slot is stored, so later checks through aws see the
+		// right vector.
+		BindIteratorToContainer((std._Iterator_base_aux*)e, _Pvector);
+		*(CPartialBackupOption***)((byte*)e + 4) = _Ptr;
+		return e;
+	}
+
+	internal static unsafe std.pn* OffsetIterator(std.pn* e, int _Off)
+	{
+		if (!IteratorIsValid((std._Iterator_base_aux*)e))
+		{
+			_invalid_parameter_noinfo();
+		}
+		CPartialBackupOption*** current = (CPartialBackupOption***)((byte*)e + 4);
+		byte* container = (byte*)aws((std._Iterator_base_aux*)e);
+		CPartialBackupOption** target = *current + _Off;
+		// Offsets may land anywhere in [first, last], including the end position, but not before
+		// first or after last. Negative _Off moves backwards.
+		if (target > *(CPartialBackupOption***)(container + 16) || target < *(CPartialBackupOption***)(container + 12))
+		{
+			_invalid_parameter_noinfo();
+		}
+		*current = *current + _Off;
+		return e;
+	}
+
+	internal static unsafe int IteratorDifference(std.pn* e, std.pn* _Right)
+	{
+		if (!IteratorIsValid((std._Iterator_base_aux*)e) || !IteratorEquals((std._Iterator_base_aux*)e, (std._Iterator_base_aux*)_Right))
+		{
+			_invalid_parameter_noinfo();
+		}
+		// The result is counted in elements, and is positive when e is ahead of _Right.
+		return (int)(*(CPartialBackupOption***)((byte*)e + 4) - *(CPartialBackupOption***)((byte*)_Right + 4));
+	}
+
+	internal static unsafe std.pv* ReadIteratorBase(std.pv* e)
+	{
+		ResetIteratorBase((std.pw*)e);
+		return e;
+	}
+
+	internal static unsafe std.pw* ResetIteratorBase(std.pw* e)
+	{
+		InitIteratorBase((std._Iterator_base_aux*)e);
+		return e;
+	}
+
+	internal static unsafe uint GetOptionMaxAllocCount(NativeDuplicateHelper* e)
+	{
+		// The limit is 1073741823 elements. With 4-byte pointers that is 4294967292 bytes, just
+		// under 2^32, so a byte count for any allowed size still fits in a uint. The conditional
+		// never yields 1 because the constant is above zero.
+		uint count = 1073741823u;
+		return 0u < count ? count : 1u;
+	}
+
+	internal static unsafe std.pp* OffsetOptionIterator(std.pp* e, int _Off)
+	{
+		OffsetIterator((std.pn*)e, _Off);
+		return e;
+	}
+
+	internal static unsafe CPartialBackupOption** MoveOptionsToPosition(std.po* e, CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Ptr)
+	{
+		return bzj(_First, _Last, _Ptr, (NativeDuplicateHelper*)((byte*)e + 8));
+	}
+
+	internal static unsafe AllocatorTag* ForwardAllocatorTag(AllocatorTag* e, NativeDuplicateHelper* p)
+	{
+		return e;
+	}
+
+	internal static unsafe CPartialBackupOption** GetUncheckedOptionIterator(CPartialBackupOption*** _It)
+	{
+		std._Unchanged_checked_iterator_base_type_tag tag = default(std._Unchanged_checked_iterator_base_type_tag);
+		// Plain pointers pass through unchanged. The tag only selects the overload that returns
+		// *_It.
+		return GetUncheckedOptionPointer(_It, tag);
+	}
+
+	internal static unsafe std.random_access_iterator_tag* IdentityRandomAccessTag(std.random_access_iterator_tag* e, CPartialBackupOption*** p, CPartialBackupOption*** s)
+	{
+		return e;
+	}
+
+	internal static unsafe std._Scalar_ptr_iterator_tag ScalarIteratorTag(CPartialBackupOption*** e, CPartialBackupOption*** p)
+	{
+		return default(std._Scalar_ptr_iterator_tag);
+	}
+
+	internal static unsafe CPartialBackupOption** CopyOptionRangeForward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, std.random_access_iterator_tag __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	{
+		int count = (int)(_Last - _First);
+		// Returns _Dest + count even when count is 0, so callers can chain copies.
+		CPartialBackupOption** end = _Dest + count;
+		if (count > 0)
+		{
+			uint bytes = (uint)(count * sizeof(CPartialBackupOption*));
+			memmove_s(_Dest, bytes, _First, bytes);
+		}
+		return end;
+	}
+
+	internal static unsafe void FillOptionRange(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, NativeDuplicateHelper* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	{
+		bzn(_First, _Count, _Val);
+	}
+
+	/// <summary>
+	/// The elements are raw pointers, so this overload runs no destructors and frees no pointed-to
+	/// objects.
+	/// </summary>
+	internal static unsafe void DisposeOptionRange(CPartialBackupOption** _First, CPartialBackupOption** _Last, NativeDuplicateHelper* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+	{
+	}
+
+	internal static unsafe void CopyAssignOptions(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Val)
+	{
+		// Assigns the same value *_Val to every slot in [_First, _Last). An empty range writes
+		// nothing.
+		for (; _First != _Last; _First++)
+		{
+			*_First = *_Val;
+		}
+	}
+
+	internal static unsafe std._Undefined_move_tag UndefinedMoveTag(CPartialBackupOption*** e)
+	{
+		return default(std._Undefined_move_tag);
+	}
+
+	internal static unsafe CPartialBackupOption** GetUncheckedOptionPointer(CPartialBackupOption*** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+	{
+		return *_It;
+	}
+
+	internal static unsafe CPartialBackupOption** MoveOptionRangeAllocated(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, NativeDuplicateHelper* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	{
+		return bzs(_First, _Last, _Dest, _Al);
+	}
+
+	internal static unsafe CPartialBackupOption** CopyOptionRangeBackward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, std.random_access_iterator_tag __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	{
+		int count = (int)(_Last - _First);
+		// _Dest marks the end of the destination range. The copy fills the count slots that end
+		// there, and the start of those slots is returned. memmove_s keeps overlapping right
+		// shifts correct.
+		CPartialBackupOption** start = _Dest - count;
+		if (count > 0)
+		{
+			uint bytes = (uint)(count * sizeof(CPartialBackupOption*));
+			memmove_s(start, bytes, _First, bytes);
+		}
+		return start;
+	}
+
+	internal static unsafe std.random_access_iterator_tag* RandomAccessTagIdentity(std.random_access_iterator_tag* e, CPartialBackupOption*** p)
+	{
+		return e;
+	}
+
+	internal static unsafe void FillOptionRangeCount(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, std._Range_checked_iterator_tag __unnamed003)
+	{
+		// Writes exactly _Count copies of *_Val. A count of 0 writes nothing.
+		for (; 0u < _Count; _Count--, _First++)
+		{
+			*_First = *_Val;
+		}
+	}
+
+	internal static unsafe CPartialBackupOption** MoveOptionRangeForward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, NativeDuplicateHelper* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	{
+		uint count = (uint)(_Last - _First);
+		CPartialBackupOption** end = _Dest + count;
+		if (count > 0u)
+		{
+			uint bytes = count * (uint)sizeof(CPartialBackupOption*);
+			memmove_s(_Dest, bytes, _First, bytes);
+		}
+		return end;
+	}
+
+	internal static unsafe char* GetPhoneImei(CPhoneIdentifier* e)
+	{
+		// CPhoneIdentifier holds three 28-byte string buffers: IMEI at 4, ESN at 32 and MEID at
+		// 60.
+		return ckc((CStringBuffer*)((byte*)e + 4));
+	}
+
+	internal static unsafe char* GetPhoneEsn(CPhoneIdentifier* e)
+	{
+		return ckc((CStringBuffer*)((byte*)e + 32));
+	}
+
+	internal static unsafe char* GetPhoneMeid(CPhoneIdentifier* e)
+	{
+		return ckc((CStringBuffer*)((byte*)e + 60));
+	}
+
+	internal static unsafe void SetPhoneImei(CPhoneIdentifier* e, char* strIMEINumber)
+	{
+		ckg((CStringBuffer*)((byte*)e + 4), strIMEINumber);
+	}
+
+	internal static unsafe void SetPhoneEsn(CPhoneIdentifier* e, char* strESNNumber)
+	{
+		ckg((CStringBuffer*)((byte*)e + 32), strESNNumber);
+	}
+
+	internal static unsafe void SetPhoneMeid(CPhoneIdentifier* e, char* strMEIDNumber)
+	{
+		ckg((CStringBuffer*)((byte*)e + 60), strMEIDNumber);
+	}
+
+	internal static unsafe CPhoneIdentifier* CopyPhoneIdentifier(CPhoneIdentifier* e, CPhoneIdentifier* srcIdentifier)
+	{
+		// Each field is copied buffer to buffer in the same order as the layout, so the copy owns
+		// its own storage.
+		ckg((CStringBuffer*)((byte*)e + 4), (CStringBuffer*)((byte*)srcIdentifier + 4));
+		ckg((CStringBuffer*)((byte*)e + 32), (CStringBuffer*)((byte*)srcIdentifier + 32));
+		ckg((CStringBuffer*)((byte*)e + 60), (CStringBuffer*)((byte*)srcIdentifier + 60));
+		return e;
+	}
+
+	internal static unsafe IPhoneIdentifier* GetPhoneIdentifier(CPhoneInformation* e)
+	{
+		// These accessors return pointers into the object itself, not new objects. They stay valid
+		// only while e is alive, and the "Ref" variants return the same address.
+		return (IPhoneIdentifier*)((byte*)e + 4);
+	}
+
+	internal static unsafe IPhoneIdentifier* GetPhoneIdentifierRef(CPhoneInformation* e)
+	{
+		return (IPhoneIdentifier*)((byte*)e + 4);
+	}
+
+	internal static unsafe IFirmwareVersion* GetFirmwareVersion(CPhoneInformation* e)
+	{
+		// The embedded identifier spans 4 to 92 (three 28-byte buffers after its own 4-byte
+		// header), so the firmware part starts at 92.
+		return (IFirmwareVersion*)((byte*)e + 92);
+	}
+
+	internal static unsafe IFirmwareVersion* GetFirmwareVersionRef(CPhoneInformation* e)
+	{
+		return (IFirmwareVersion*)((byte*)e + 92);
+	}
+
+	internal static unsafe void SetHardwareId(CPhoneInformation* e, char* strHardwareID)
+	{
+		// CPhoneInformation string buffers are also 28 bytes apart: hardware ID at 264, model name
+		// at 292, serial number at 320.
+		ckg((CStringBuffer*)((byte*)e + 264), strHardwareID);
+	}
+
+	internal static unsafe char* GetHardwareId(CPhoneInformation* e)
+	{
+		return ckc((CStringBuffer*)((byte*)e + 264));
+	}
+
+	internal static unsafe void SetModelName(CPhoneInformation* e, char* strModelName)
+	{
+		ckg((CStringBuffer*)((byte*)e + 292), strModelName);
+	}
+
+	internal static unsafe char* GetModelName(CPhoneInformation* e)
+	{
+		return ckc((CStringBuffer*)((byte*)e + 292));
+	}
+
+	internal static unsafe void SetSerialNumber(CPhoneInformation* e, char* strSerialNumber)
+	{
+		ckg((CStringBuffer*)((byte*)e + 320), strSerialNumber);
+	}
+
+	internal static unsafe char* GetSerialNumber(CPhoneInformation* e)
+	{
+		return ckc((CStringBuffer*)((byte*)e + 320));
+	}
+
+	internal static unsafe IPartialBackupOptionList* GetPartialBackupOptions(CPhoneInformation* e)
+	{
+		// The option list is embedded at 208, and its internal vector sits 4 bytes further in, as
+		// GetOptionListCount expects.
+		return (IPartialBackupOptionList*)((byte*)e + 208);
+	}
+
+	internal static unsafe IPartialBackupOptionList* GetPartialBackupOptionsRef(CPhoneInformation* e)
+	{
+		return (IPartialBackupOptionList*)((byte*)e + 208);
+	}
+
+	internal static unsafe IFunctionSupport* GetFunctionSupport(CPhoneInformation* e)
+	{
+		return (IFunctionSupport*)((byte*)e + 236);
+	}
+
+	internal static unsafe IFunctionSupport* GetFunctionSupportRef(CPhoneInformation* e)
+	{
+		return (IFunctionSupport*)((byte*)e + 236);
+	}
+
+	internal static unsafe IBinary* GetBinary(CPhoneInformation* e)
+	{
+		return (IBinary*)((byte*)e + 348);
+	}
+
+	internal static unsafe char* GetModelInfoName(CPhoneModelInformation* e)
+	{
+		// CPhoneModelInformation layout: name at 4, string list at 32, function support at 60,
+		// binary at 88.
+		return ckc((CStringBuffer*)((byte*)e + 4));
+	}
+
+	internal static unsafe IStringList* GetModelStringList(CPhoneModelInformation* e)
+	{
+		return (IStringList*)((byte*)e + 32);
+	}
+
+	internal static unsafe IStringList* GetModelStringListRef(CPhoneModelInformation* e)
+	{
+		return (IStringList*)((byte*)e + 32);
+	}
+
+	internal static unsafe IFunctionSupport* GetModelFunctionSupport(CPhoneModelInformation* e)
+	{
+		return (IFunctionSupport*)((byte*)e + 60);
+	}
+
+	internal static unsafe IFunctionSupport* GetModelFunctionSupportRef(CPhoneModelInformation* e)
+	{
+		return (IFunctionSupport*)((byte*)e + 60);
+	}
+
+	internal static unsafe IBinary* GetModelBinary(CPhoneModelInformation* e)
+	{
+		return (IBinary*)((byte*)e + 88);
+	}
+
+	internal static unsafe void SetModelInfoName(CPhoneModelInformation* e, char* strModelName)
+	{
+		ckg((CStringBuffer*)((byte*)e + 4), strModelName);
+	}
+
+	/// <summary>
+	/// Works like DeletePartialBackupOption: bit 0 of p frees the memory after cav runs, and e is
+	/// returned either way.
+	/// </summary>
+	internal static unsafe void* DeletePhoneModelInformation(CPhoneModelInformation* e, uint p)
+	{
+		cav(e);
+		if ((p & 1u) != 0u)
+		{
+			delete(e);
+		}
+		return e;
+	}
+
+	internal static unsafe uint GetPhoneModelCount(CPhoneModelInformationList* e)
+	{
+		return GetPhoneModelListSize((std.rb*)((byte*)e + 4));
+	}
+
+	internal static unsafe IPhoneModelInformation* GetPhoneModelAt(CPhoneModelInformationList* e, uint nIndex)
+	{
+		std.rb* models = (std.rb*)((byte*)e + 4);
+		// Out-of-range indices return null. The model vector uses the same first/last/end layout
+		// at +12/+16/+20.
+		if (nIndex >= 0u && GetPhoneModelListSize(models) > nIndex)
+		{
+			return *(IPhoneModelInformation**)cbo(models, nIndex);
+		}
+		return null;
+	}
+
+	internal static unsafe std.rc* PhoneModelBeginIterator(std.rb* e, std.rc* p)
+	{
+		InitPhoneModelIterator(p, *(CPhoneModelInformation***)((byte*)e + 12), (std._Container_base_aux*)e);
+		return p;
+	}
+
+	internal static unsafe std.rc* PhoneModelEndIterator(std.rb* e, std.rc* p)
+	{
+		InitPhoneModelIterator(p, *(CPhoneModelInformation***)((byte*)e + 16), (std._Container_base_aux*)e);
+		return p;
+	}
+
+	internal static unsafe uint GetPhoneModelListSize(std.rb* e)
+	{
+		CPhoneModelInformation** first = *(CPhoneModelInformation***)((byte*)e + 12);
+		CPhoneModelInformation** last = *(CPhoneModelInformation***)((byte*)e + 16);
+		return (uint)(last - first);
+	}
+
+	internal static unsafe CPhoneModelInformation** DereferencePhoneModelIterator(std.rc* e)
+	{
+		return DereferencePhoneModelPointer((std.ra*)e);
+	}
+
+	internal static unsafe std.rc* IncrementPhoneModelIterator(std.rc* e)
+	{
+		IncrementPhoneModelPointer((std.ra*)e);
+		return e;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool PhoneModelIteratorNotEqual(std.ra* e, std.ra* _Right)
+	{
+		// PhoneModelPointerNotEqual returns true when both iterators hold the same slot, so the
+		// negation here is true while they differ.
+		return !PhoneModelPointerNotEqual(e, _Right);
+	}
+
+	internal static unsafe void ResetPhoneModelVector(std.rg* e)
+	{
+		ccd((std.rh*)e);
+	}
+
+	internal static unsafe uint GetPhoneModelCapacity(std.rb* e)
+	{
+		CPhoneModelInformation** first = *(CPhoneModelInformation***)((byte*)e + 12);
+		if (first == null)
+		{
+			return 0u;
+		}
+		CPhoneModelInformation** end = *(CPhoneModelInformation***)((byte*)e + 20);
+		return (uint)(end - first);
+	}
+
+	internal static unsafe std.ra* PhoneModelBeginPointer(std.rb* e, std.ra* p)
+	{
+		InitPhoneModelPointer(p, *(CPhoneModelInformation***)((byte*)e + 12), (std._Container_base_aux*)e);
+		return p;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool ReservePhoneModelList(std.rb* e, uint _Capacity)
+	{
+		CPhoneModelInformation*** first = (CPhoneModelInformation***)((byte*)e + 12);
+		CPhoneModelInformation*** last = (CPhoneModelInformation***)((byte*)e + 16);
+		CPhoneModelInformation*** end = (CPhoneModelInformation***)((byte*)e + 20);
+		*first = null;
+		*last = null;
+		*end = null;
+		if (_Capacity == 0u)
+		{
+			return false;
+		}
+		// Over-limit requests go to cco instead of allocating. The limit is 1073741823 elements,
+		// the same as for options.
+		if (GetPhoneModelMaxSize(e) < _Capacity)
+		{
+			cco();
+		}
+		else
+		{
+			*first = AllocatePhoneModelBuffer((NativeRebindHelper*)((byte*)e + 8), _Capacity);
+			*last = *first;
+			*end = *first + _Capacity;
+		}
+		return true;
+	}
+
+	internal static unsafe void ReleasePhoneModelList(std.rb* e)
+	{
+		CPhoneModelInformation*** first = (CPhoneModelInformation***)((byte*)e + 12);
+		CPhoneModelInformation*** last = (CPhoneModelInformation***)((byte*)e + 16);
+		CPhoneModelInformation*** end = (CPhoneModelInformation***)((byte*)e + 20);
+		// An empty vector is skipped, and all three pointers are nulled afterwards so a repeat
+		// release does nothing.
+		if (*first != null)
+		{
+			DestroyPhoneModelRange(e, *first, *last);
+			DeallocatePhoneModelBuffer((NativeRebindHelper*)((byte*)e + 8), *first, (uint)(*end - *first));
+		}
+		*first = null;
+		*last = null;
+		*end = null;
+	}
+
+	internal static unsafe CPhoneModelInformation** UninitCopyPhoneModels(std.rb* e, CPhoneModelInformation** _Ptr, uint _Count, CPhoneModelInformation** _Val)
+	{
+		cdb(_Ptr, _Count, _Val, (NativeRebindHelper*)((byte*)e + 8));
+		return _Ptr + _Count;
+	}
+
+	internal static unsafe NativeRebindHelper* GetPhoneModelAllocator(NativeRebindHelper* e)
+	{
+		return e;
+	}
+
+	[SpecialName]
+	internal static unsafe NativeRebindHelper* SetPhoneModelAllocator(NativeRebindHelper* e, NativeRebindHelper* p)
+	{
+		return e;
+	}
+
+	internal static unsafe std.rc* InitPhoneModelIterator(std.rc* e, CPhoneModelInformation** _Ptr, std._Container_base_aux* _Pvector)
+	{
+		InitPhoneModelPointer((std.ra*)e, _Ptr, _Pvector);
+		return e;
+	}
+
+	internal static unsafe CPhoneModelInformation** DereferencePhoneModelPointer(std.ra* e)
+	{
+		if (!IteratorIsValid((std._Iterator_base_aux*)e))
+		{
+			_invalid_parameter_noinfo();
+		}
+		CPhoneModelInformation** current = *(CPhoneModelInformation***)((byte*)e + 4);
+		CPhoneModelInformation** last = *(CPhoneModelInformation***)((byte*)aws((std._Iterator_base_aux*)e) + 16);
+		if (current >= last)
+		{
+			_invalid_parameter_noinfo();
+		}
+		return *(CPhoneModelInformation***)((byte*)e + 4);
+	}
+
+	internal static unsafe std.ra* IncrementPhoneModelPointer(std.ra* e)
+	{
+		if (!IteratorIsValid((std._Iterator_base_aux*)e))
+		{
+			_invalid_parameter_noinfo();
+		}
+		CPhoneModelInformation*** current = (CPhoneModelInformation***)((byte*)e + 4);
+		CPhoneModelInformation** last = *(CPhoneModelInformation***)((byte*)aws((std._Iterator_base_aux*)e) + 16);
+		if (*current >= last)
+		{
+			_invalid_parameter_noinfo();
+		}
+		*current = *current + 1;
+		return e;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool PhoneModelPointerNotEqual(std.ra* e, std.ra* _Right)
+	{
+		if (!IteratorIsValid((std._Iterator_base_aux*)e) || !IteratorEquals((std._Iterator_base_aux*)e, (std._Iterator_base_aux*)_Right))
+		{
+			_invalid_parameter_noinfo();
+		}
+		return *(CPhoneModelInformation***)((byte*)e + 4) == *(CPhoneModelInformation***)((byte*)_Right + 4);
+	}
+
+	internal static unsafe uint GetPhoneModelMaxSize(std.rb* e)
+	{
+		return GetPhoneModelMaxAllocCount((NativeRebindHelper*)((byte*)e + 8));
+	}
+
+	internal static unsafe void DestroyPhoneModelRange(std.rb* e, CPhoneModelInformation** _First, CPhoneModelInformation** _Last)
+	{
+		DeallocateRange(_First, _Last, (NativeRebindHelper*)((byte*)e + 8));
+	}
+
+	internal static unsafe void DeallocatePhoneModelBuffer(NativeRebindHelper* e, CPhoneModelInformation** _Ptr, uint __unnamed001)
+	{
+		delete(_Ptr);
+	}
+
+	internal static unsafe CPhoneModelInformation** AllocatePhoneModelBuffer(NativeRebindHelper* e, uint _Count)
+	{
+		return cdh(_Count, null);
+	}
+
+	internal static unsafe std.ra* InitPhoneModelPointer(std.ra* e, CPhoneModelInformation** _Ptr, std._Container_base_aux* _Pvector)
+	{
+		ResetPhoneModelIteratorBase((std.ri*)e);
+		// As with option iterators, _Ptr must lie in [first, last], with last allowed for the end
+		// position.
+		if (_Pvector == null
+			|| *(CPhoneModelInformation***)((byte*)_Pvector + 12) > _Ptr
+			|| !(_Ptr <= *(CPhoneModelInformation***)((byte*)_Pvector + 16)))
+		{
+			_invalid_parameter_noinfo();
+		}
+		BindIteratorToContainer((std._Iterator_base_aux*)e, _Pvector);
+		*(CPhoneModelInformation***)((byte*)e + 4) = _Ptr;
+		return e;
+	}
+
+	internal static unsafe std.ra* OffsetPhoneModelPointer(std.ra* e, int _Off)
+	{
+		if (!IteratorIsValid((std._Iterator_base_aux*)e))
+		{
+			_invalid_parameter_noinfo();
+		}
+		CPhoneModelInformation*** current = (CPhoneModelInformation***)((byte*)e + 4);
+		byte* container = (byte*)aws((std._Iterator_base_aux*)e);
+		CPhoneModelInformation** target = *current + _Off;
+		// Offsets outside [first, last] are rejected before the iterator is moved, so a failed
+		// move leaves current unchanged.
+		if (target > *(CPhoneModelInformation***)(container + 16) || target < *(CPhoneModelInformation***)(container + 12))
+		{
+			_invalid_parameter_noinfo();
+		}
+		*current = *current + _Off;
+		return e;
+	}
+
+	internal static unsafe int PhoneModelPointerDifference(std.ra* e, std.ra* _Right)
+	{
+		if (!IteratorIsValid((std._Iterator_base_aux*)e) || !IteratorEquals((std._Iterator_base_aux*)e, (std._Iterator_base_aux*)_Right))
+		{
+			_invalid_parameter_noinfo();
+		}
+		return (int)(*(CPhoneModelInformation***)((byte*)e + 4) - *(CPhoneModelInformation***)((byte*)_Right + 4));
+	}
+
+	internal static unsafe std.ri* ResetPhoneModelIteratorBase(std.ri* e)
+	{
+		ResetPhoneModelIteratorCore((std.rj*)e);
+		return e;
+	}
+
+	internal static unsafe std.rj* ResetPhoneModelIteratorCore(std.rj* e)
+	{
+		InitIteratorBase((std._Iterator_base_aux*)e);
+		return e;
+	}
+
+	internal static unsafe uint GetPhoneModelMaxAllocCount(NativeRebindHelper* e)
+	{
+		uint count = 1073741823u;
+		return 0u < count ? count : 1u;
+	}
+
+	internal static unsafe std.rc* OffsetPhoneModelIterator(std.rc* e, int _Off)
+	{
+		OffsetPhoneModelPointer((std.ra*)e, _Off);
+		return e;
+	}
+
+	internal static unsafe CPhoneModelInformation** MovePhoneModelsToPosition(std.rb* e, CPhoneModelInformation** _First, CPhoneModelInformation** _Last, CPhoneModelInformation** _Ptr)
+	{
+		return cdn(_First, _Last, _Ptr, (NativeRebindHelper*)((byte*)e + 8));
+	}
+
+	internal static unsafe AllocatorTag* PhoneModelForwardAllocatorTag(AllocatorTag* e, NativeRebindHelper* p)
+	{
+		return e;
+	}
+
+	internal static unsafe CPhoneModelInformation** GetUncheckedPhoneModelIterator(CPhoneModelInformation*** _It)
+	{
+		std._Unchanged_checked_iterator_base_type_tag tag = default(std._Unchanged_checked_iterator_base_type_tag);
+		return DereferenceIterator(_It, tag);
+	}
+}
