@@ -42,7 +42,7 @@ internal partial class Module1
     internal static unsafe char* GetConnectionName(CDeviceConnection* e)
     {
         // The connection name is a string buffer at offset 4.
-        char* p = ckc((std.CStringBuffer*)((nint)e + 4));
+        char* p = GetStringData((std.CStringBuffer*)((nint)e + 4));
         return p;
     }
 
@@ -56,7 +56,7 @@ internal partial class Module1
     internal static unsafe char* GetConnectionDescription(CDeviceConnection* e)
     {
         // The description buffer starts at offset 36, after the state field.
-        char* p = ckc((std.CStringBuffer*)((nint)e + 36));
+        char* p = GetStringData((std.CStringBuffer*)((nint)e + 36));
         return p;
     }
 
@@ -276,7 +276,7 @@ internal partial class Module1
 
         // An iterator at or past the used end cannot be dereferenced, so the end iterator triggers
         // the invalid-parameter handler here.
-        if ((uint)(*(int*)((nint)e + 4)) >= (uint)(*(int*)((nint)aws((std._Iterator_base_aux*)e) + 16)))
+        if ((uint)(*(int*)((nint)e + 4)) >= (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)e) + 16)))
         {
             _invalid_parameter_noinfo();
         }
@@ -294,7 +294,7 @@ internal partial class Module1
 
         // Stepping is refused once the iterator reaches the used end, so it can never move more
         // than one slot past the last element.
-        if ((uint)(*(int*)((nint)e + 4)) >= (uint)(*(int*)((nint)aws((std._Iterator_base_aux*)e) + 16)))
+        if ((uint)(*(int*)((nint)e + 4)) >= (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)e) + 16)))
         {
             _invalid_parameter_noinfo();
         }
@@ -383,7 +383,7 @@ internal partial class Module1
         // The target is checked against both ends, from the first slot to the used end inclusive,
         // before the move happens. An offset of -1 on the begin iterator is rejected, and +count
         // on begin lands exactly on end and is allowed.
-        if ((uint)(*(int*)((nint)e + 4) + _Off * 4) > (uint)(*(int*)((nint)aws((std._Iterator_base_aux*)e) + 16)) || (uint)(*(int*)((nint)e + 4) + _Off * 4) < (uint)(*(int*)((nint)aws((std._Iterator_base_aux*)e) + 12)))
+        if ((uint)(*(int*)((nint)e + 4) + _Off * 4) > (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)e) + 16)) || (uint)(*(int*)((nint)e + 4) + _Off * 4) < (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)e) + 12)))
         {
             _invalid_parameter_noinfo();
         }
@@ -629,37 +629,37 @@ internal partial class Module1
     {
         if (*(int*)e != 0)
         {
-            FreeLibrary(*(int*)e);
+            FreeLibrary((HINSTANCE__*)*(int*)e);
         }
 
         *(int*)e = 0;
         if (*(int*)((nint)e + 4) != 0)
         {
-            FreeLibrary(*(int*)((nint)e + 4));
+            FreeLibrary((HINSTANCE__*)*(int*)((nint)e + 4));
         }
 
         *(int*)((nint)e + 4) = 0;
         if (*(int*)((nint)e + 8) != 0)
         {
-            FreeLibrary(*(int*)((nint)e + 8));
+            FreeLibrary((HINSTANCE__*)*(int*)((nint)e + 8));
         }
 
         *(int*)((nint)e + 8) = 0;
         if (*(int*)((nint)e + 12) != 0)
         {
-            FreeLibrary(*(int*)((nint)e + 12));
+            FreeLibrary((HINSTANCE__*)*(int*)((nint)e + 12));
         }
 
         *(int*)((nint)e + 12) = 0;
         if (*(int*)((nint)e + 16) != 0)
         {
-            FreeLibrary(*(int*)((nint)e + 16));
+            FreeLibrary((HINSTANCE__*)*(int*)((nint)e + 16));
         }
 
         *(int*)((nint)e + 16) = 0;
         if (*(int*)((nint)e + 20) != 0)
         {
-            FreeLibrary(*(int*)((nint)e + 20));
+            FreeLibrary((HINSTANCE__*)*(int*)((nint)e + 20));
         }
 
         *(int*)((nint)e + 20) = 0;
@@ -671,46 +671,46 @@ internal partial class Module1
     /// </summary>
     internal static unsafe char* GetFirmwareVersionID(CFirmwareVersion* e)
     {
-        char* p = ckc((std.CStringBuffer*)((nint)e + 4));
+        char* p = GetStringData((std.CStringBuffer*)((nint)e + 4));
         return p;
     }
 
     internal static unsafe char* GetFirmwareVersionString(CFirmwareVersion* e)
     {
-        char* p = ckc((std.CStringBuffer*)((nint)e + 32));
+        char* p = GetStringData((std.CStringBuffer*)((nint)e + 32));
         return p;
     }
 
     internal static unsafe char* GetProductConfiguration(CFirmwareVersion* e)
     {
-        char* p = ckc((std.CStringBuffer*)((nint)e + 60));
+        char* p = GetStringData((std.CStringBuffer*)((nint)e + 60));
         return p;
     }
 
     internal static unsafe char* GetFirmwareDescription(CFirmwareVersion* e)
     {
-        char* p = ckc((std.CStringBuffer*)((nint)e + 88));
+        char* p = GetStringData((std.CStringBuffer*)((nint)e + 88));
         return p;
     }
 
     internal static unsafe void SetFirmwareVersionID(CFirmwareVersion* e, char* strFirmwareVersionID)
     {
-        ckg((std.CStringBuffer*)((nint)e + 4), strFirmwareVersionID);
+        AssignString((std.CStringBuffer*)((nint)e + 4), strFirmwareVersionID);
     }
 
     internal static unsafe void SetFirmwareVersionString(CFirmwareVersion* e, char* strFirmwareVersion)
     {
-        ckg((std.CStringBuffer*)((nint)e + 32), strFirmwareVersion);
+        AssignString((std.CStringBuffer*)((nint)e + 32), strFirmwareVersion);
     }
 
     internal static unsafe void SetProductConfiguration(CFirmwareVersion* e, char* strProductConfiguration)
     {
-        ckg((std.CStringBuffer*)((nint)e + 60), strProductConfiguration);
+        AssignString((std.CStringBuffer*)((nint)e + 60), strProductConfiguration);
     }
 
     internal static unsafe void SetFirmwareDescription(CFirmwareVersion* e, char* strDescription)
     {
-        ckg((std.CStringBuffer*)((nint)e + 88), strDescription);
+        AssignString((std.CStringBuffer*)((nint)e + 88), strDescription);
     }
 
     /// <summary>
@@ -917,7 +917,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        if ((uint)(*(int*)((nint)e + 4)) >= (uint)(*(int*)((nint)aws((std._Iterator_base_aux*)e) + 16)))
+        if ((uint)(*(int*)((nint)e + 4)) >= (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)e) + 16)))
         {
             _invalid_parameter_noinfo();
         }
@@ -933,7 +933,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        if ((uint)(*(int*)((nint)e + 4)) >= (uint)(*(int*)((nint)aws((std._Iterator_base_aux*)e) + 16)))
+        if ((uint)(*(int*)((nint)e + 4)) >= (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)e) + 16)))
         {
             _invalid_parameter_noinfo();
         }
@@ -1018,7 +1018,7 @@ internal partial class Module1
 
         // This is the same inclusive range check as for connections, so the iterator never leaves
         // the span from the first slot to the used end.
-        if ((uint)(*(int*)((nint)e + 4) + _Off * 4) > (uint)(*(int*)((nint)aws((std._Iterator_base_aux*)e) + 16)) || (uint)(*(int*)((nint)e + 4) + _Off * 4) < (uint)(*(int*)((nint)aws((std._Iterator_base_aux*)e) + 12)))
+        if ((uint)(*(int*)((nint)e + 4) + _Off * 4) > (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)e) + 16)) || (uint)(*(int*)((nint)e + 4) + _Off * 4) < (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)e) + 12)))
         {
             _invalid_parameter_noinfo();
         }

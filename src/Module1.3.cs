@@ -10,6 +10,7 @@
  * with memmove_s, and freed by destroying the used range and then deleting the buffer.
  */
 using System.Runtime.InteropServices;
+using std;
 
 internal unsafe partial class Module1
 {
@@ -671,27 +672,27 @@ internal unsafe partial class Module1
     {
         // Setters write the same offsets the getters read, and storage of the text is left to
         // SetStringData.
-        SetStringData((CStringBuffer*)((sbyte*)e + 4), p);
+        AssignString((CStringBuffer*)((sbyte*)e + 4), p);
     }
 
     internal static void SetModuleDescription(CModuleInformation* e, char* p)
     {
-        SetStringData((CStringBuffer*)((sbyte*)e + 32), p);
+        AssignString((CStringBuffer*)((sbyte*)e + 32), p);
     }
 
     internal static void SetModuleManufacturer(CModuleInformation* e, char* p)
     {
-        SetStringData((CStringBuffer*)((sbyte*)e + 60), p);
+        AssignString((CStringBuffer*)((sbyte*)e + 60), p);
     }
 
     internal static void SetModuleFilePath(CModuleInformation* e, char* p)
     {
-        SetStringData((CStringBuffer*)((sbyte*)e + 88), p);
+        AssignString((CStringBuffer*)((sbyte*)e + 88), p);
     }
 
     internal static void SetModuleDisplayName(CModuleInformation* e, char* p)
     {
-        SetStringData((CStringBuffer*)((sbyte*)e + 116), p);
+        AssignString((CStringBuffer*)((sbyte*)e + 116), p);
     }
 
     internal static void* DestroyModuleInformation(CModuleInformation* e, uint p)

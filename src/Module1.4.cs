@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using std;
 
 internal partial class Module1
 {
@@ -24,7 +25,7 @@ internal partial class Module1
 	internal static unsafe void SetClientWsUrl(COmsiClient* e, char* strClientWSUrl)
 	{
 		// The string buffer sits 4 bytes into the object, just past the first pointer-sized field.
-		ckg((CStringBuffer*)((byte*)e + 4), strClientWSUrl);
+		AssignString((CStringBuffer*)((byte*)e + 4), strClientWSUrl);
 	}
 
 	internal static unsafe void ReportClientAction(COmsiClient* e, char* strActionID, ErrorCode eCode, char* strDescription)
@@ -33,24 +34,24 @@ internal partial class Module1
 
 	internal static unsafe char* GetClientString(COmsiString* e)
 	{
-		return ckc((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((CStringBuffer*)((byte*)e + 4));
 	}
 
 	internal static unsafe void SetClientString(COmsiString* e, char* strString)
 	{
-		ckg((CStringBuffer*)((byte*)e + 4), strString);
+		AssignString((CStringBuffer*)((byte*)e + 4), strString);
 	}
 
 	internal static unsafe COmsiString* CopyClientString(COmsiString* e, COmsiString* srcString)
 	{
 		// Copies buffer to buffer, so e and srcString keep separate storage afterwards.
-		ckg((CStringBuffer*)((byte*)e + 4), (CStringBuffer*)((byte*)srcString + 4));
+		AssignString((CStringBuffer*)((byte*)e + 4), (CStringBuffer*)((byte*)srcString + 4));
 		return e;
 	}
 
 	internal static unsafe char* GetOptionId(CPartialBackupOption* e)
 	{
-		return ckc((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((CStringBuffer*)((byte*)e + 4));
 	}
 
 	internal static unsafe int GetOptionDefault(CPartialBackupOption* e)
@@ -63,12 +64,12 @@ internal partial class Module1
 	internal static unsafe char* GetOptionDescription(CPartialBackupOption* e)
 	{
 		// The description buffer follows the default flag: 32 + 4 = 36.
-		return ckc((CStringBuffer*)((byte*)e + 36));
+		return GetStringData((CStringBuffer*)((byte*)e + 36));
 	}
 
 	internal static unsafe void SetOptionId(CPartialBackupOption* e, char* strOptionID)
 	{
-		ckg((CStringBuffer*)((byte*)e + 4), strOptionID);
+		AssignString((CStringBuffer*)((byte*)e + 4), strOptionID);
 	}
 
 	internal static unsafe void SetOptionDefault(CPartialBackupOption* e, int bDefault)
@@ -78,7 +79,7 @@ internal partial class Module1
 
 	internal static unsafe void SetOptionDescription(CPartialBackupOption* e, char* strDescription)
 	{
-		ckg((CStringBuffer*)((byte*)e + 36), strDescription);
+		AssignString((CStringBuffer*)((byte*)e + 36), strDescription);
 	}
 
 	/// <summary>
@@ -267,7 +268,7 @@ internal partial class Module1
 		CPartialBackupOption** current = *(CPartialBackupOption***)((byte*)e + 4);
 		// The container's last pointer is at +16 of the container returned by aws. current == last
 		// is the end position and may not be dereferenced.
-		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)aws((std._Iterator_base_aux*)e) + 16);
+		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)GetIteratorContainer((std._Iterator_base_aux*)e) + 16);
 		if (current >= last)
 		{
 			_invalid_parameter_noinfo();
@@ -282,7 +283,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		CPartialBackupOption*** current = (CPartialBackupOption***)((byte*)e + 4);
-		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)aws((std._Iterator_base_aux*)e) + 16);
+		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)GetIteratorContainer((std._Iterator_base_aux*)e) + 16);
 		// Advancing from the end position is rejected, so an iterator can reach last but never go
 		// past it.
 		if (*current >= last)
@@ -351,7 +352,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		CPartialBackupOption*** current = (CPartialBackupOption***)((byte*)e + 4);
-		byte* container = (byte*)aws((std._Iterator_base_aux*)e);
+		byte* container = (byte*)GetIteratorContainer((std._Iterator_base_aux*)e);
 		CPartialBackupOption** target = *current + _Off;
 		// Offsets may land anywhere in [first, last], including the end position, but not before
 		// first or after last. Negative _Off moves backwards.
@@ -524,41 +525,41 @@ internal partial class Module1
 	{
 		// CPhoneIdentifier holds three 28-byte string buffers: IMEI at 4, ESN at 32 and MEID at
 		// 60.
-		return ckc((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((CStringBuffer*)((byte*)e + 4));
 	}
 
 	internal static unsafe char* GetPhoneEsn(CPhoneIdentifier* e)
 	{
-		return ckc((CStringBuffer*)((byte*)e + 32));
+		return GetStringData((CStringBuffer*)((byte*)e + 32));
 	}
 
 	internal static unsafe char* GetPhoneMeid(CPhoneIdentifier* e)
 	{
-		return ckc((CStringBuffer*)((byte*)e + 60));
+		return GetStringData((CStringBuffer*)((byte*)e + 60));
 	}
 
 	internal static unsafe void SetPhoneImei(CPhoneIdentifier* e, char* strIMEINumber)
 	{
-		ckg((CStringBuffer*)((byte*)e + 4), strIMEINumber);
+		AssignString((CStringBuffer*)((byte*)e + 4), strIMEINumber);
 	}
 
 	internal static unsafe void SetPhoneEsn(CPhoneIdentifier* e, char* strESNNumber)
 	{
-		ckg((CStringBuffer*)((byte*)e + 32), strESNNumber);
+		AssignString((CStringBuffer*)((byte*)e + 32), strESNNumber);
 	}
 
 	internal static unsafe void SetPhoneMeid(CPhoneIdentifier* e, char* strMEIDNumber)
 	{
-		ckg((CStringBuffer*)((byte*)e + 60), strMEIDNumber);
+		AssignString((CStringBuffer*)((byte*)e + 60), strMEIDNumber);
 	}
 
 	internal static unsafe CPhoneIdentifier* CopyPhoneIdentifier(CPhoneIdentifier* e, CPhoneIdentifier* srcIdentifier)
 	{
 		// Each field is copied buffer to buffer in the same order as the layout, so the copy owns
 		// its own storage.
-		ckg((CStringBuffer*)((byte*)e + 4), (CStringBuffer*)((byte*)srcIdentifier + 4));
-		ckg((CStringBuffer*)((byte*)e + 32), (CStringBuffer*)((byte*)srcIdentifier + 32));
-		ckg((CStringBuffer*)((byte*)e + 60), (CStringBuffer*)((byte*)srcIdentifier + 60));
+		AssignString((CStringBuffer*)((byte*)e + 4), (CStringBuffer*)((byte*)srcIdentifier + 4));
+		AssignString((CStringBuffer*)((byte*)e + 32), (CStringBuffer*)((byte*)srcIdentifier + 32));
+		AssignString((CStringBuffer*)((byte*)e + 60), (CStringBuffer*)((byte*)srcIdentifier + 60));
 		return e;
 	}
 
@@ -590,32 +591,32 @@ internal partial class Module1
 	{
 		// CPhoneInformation string buffers are also 28 bytes apart: hardware ID at 264, model name
 		// at 292, serial number at 320.
-		ckg((CStringBuffer*)((byte*)e + 264), strHardwareID);
+		AssignString((CStringBuffer*)((byte*)e + 264), strHardwareID);
 	}
 
 	internal static unsafe char* GetHardwareId(CPhoneInformation* e)
 	{
-		return ckc((CStringBuffer*)((byte*)e + 264));
+		return GetStringData((CStringBuffer*)((byte*)e + 264));
 	}
 
 	internal static unsafe void SetModelName(CPhoneInformation* e, char* strModelName)
 	{
-		ckg((CStringBuffer*)((byte*)e + 292), strModelName);
+		AssignString((CStringBuffer*)((byte*)e + 292), strModelName);
 	}
 
 	internal static unsafe char* GetModelName(CPhoneInformation* e)
 	{
-		return ckc((CStringBuffer*)((byte*)e + 292));
+		return GetStringData((CStringBuffer*)((byte*)e + 292));
 	}
 
 	internal static unsafe void SetSerialNumber(CPhoneInformation* e, char* strSerialNumber)
 	{
-		ckg((CStringBuffer*)((byte*)e + 320), strSerialNumber);
+		AssignString((CStringBuffer*)((byte*)e + 320), strSerialNumber);
 	}
 
 	internal static unsafe char* GetSerialNumber(CPhoneInformation* e)
 	{
-		return ckc((CStringBuffer*)((byte*)e + 320));
+		return GetStringData((CStringBuffer*)((byte*)e + 320));
 	}
 
 	internal static unsafe IPartialBackupOptionList* GetPartialBackupOptions(CPhoneInformation* e)
@@ -649,7 +650,7 @@ internal partial class Module1
 	{
 		// CPhoneModelInformation layout: name at 4, string list at 32, function support at 60,
 		// binary at 88.
-		return ckc((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((CStringBuffer*)((byte*)e + 4));
 	}
 
 	internal static unsafe IStringList* GetModelStringList(CPhoneModelInformation* e)
@@ -679,7 +680,7 @@ internal partial class Module1
 
 	internal static unsafe void SetModelInfoName(CPhoneModelInformation* e, char* strModelName)
 	{
-		ckg((CStringBuffer*)((byte*)e + 4), strModelName);
+		AssignString((CStringBuffer*)((byte*)e + 4), strModelName);
 	}
 
 	/// <summary>
@@ -848,7 +849,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		CPhoneModelInformation** current = *(CPhoneModelInformation***)((byte*)e + 4);
-		CPhoneModelInformation** last = *(CPhoneModelInformation***)((byte*)aws((std._Iterator_base_aux*)e) + 16);
+		CPhoneModelInformation** last = *(CPhoneModelInformation***)((byte*)GetIteratorContainer((std._Iterator_base_aux*)e) + 16);
 		if (current >= last)
 		{
 			_invalid_parameter_noinfo();
@@ -863,7 +864,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		CPhoneModelInformation*** current = (CPhoneModelInformation***)((byte*)e + 4);
-		CPhoneModelInformation** last = *(CPhoneModelInformation***)((byte*)aws((std._Iterator_base_aux*)e) + 16);
+		CPhoneModelInformation** last = *(CPhoneModelInformation***)((byte*)GetIteratorContainer((std._Iterator_base_aux*)e) + 16);
 		if (*current >= last)
 		{
 			_invalid_parameter_noinfo();
@@ -925,7 +926,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		CPhoneModelInformation*** current = (CPhoneModelInformation***)((byte*)e + 4);
-		byte* container = (byte*)aws((std._Iterator_base_aux*)e);
+		byte* container = (byte*)GetIteratorContainer((std._Iterator_base_aux*)e);
 		CPhoneModelInformation** target = *current + _Off;
 		// Offsets outside [first, last] are rejected before the iterator is moved, so a failed
 		// move leaves current unchanged.

@@ -363,6 +363,11 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern HINSTANCE__* LoadLibraryW(char* _0);
 
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void* GetProcAddress(HINSTANCE__* _0, sbyte* _1);
+
 	/// <summary>
 	/// Each successful registration must be matched by __CxxUnregisterExceptionObject, including
 	/// when the handler leaves early.
@@ -464,7 +469,7 @@ internal partial class Module1
 	public unsafe static extern std.CStringBuffer* ConstructString(std.CStringBuffer* _0, uint _1, [MarshalAs(UnmanagedType.U2)] char _2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("msvcp80.dll", EntryPoint = "AssignStringCopy", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern std.CStringBuffer* AssignString(std.CStringBuffer* _0, std.CStringBuffer* _1);
 

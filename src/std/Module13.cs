@@ -154,7 +154,7 @@ internal partial class Module1 {
 	{
 		// The report's string fields start at fixed byte offsets (4, 36, 68); these offsets must
 		// match the native record layout exactly.
-		char* text = GetCString((std.CStringBuffer*)((byte*)report + 4));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)report + 4));
 		return text;
 	}
 
@@ -168,7 +168,7 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetReportSummary(CPhoneUpdateReport* report)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)report + 36));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)report + 36));
 		return text;
 	}
 
@@ -180,7 +180,7 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetReportNotes(CPhoneUpdateReport* report)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)report + 68));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)report + 68));
 		return text;
 	}
 
@@ -318,7 +318,7 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetProgressMessage(CProgress* progress)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)progress + 8));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)progress + 8));
 		return text;
 	}
 
@@ -336,31 +336,31 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetProxyAddress(CProxySettings* settings)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)settings + 4));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 4));
 		return text;
 	}
 
 	internal static unsafe char* GetProxyPort(CProxySettings* settings)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)settings + 32));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 32));
 		return text;
 	}
 
 	internal static unsafe char* GetProxyUserName(CProxySettings* settings)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)settings + 60));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 60));
 		return text;
 	}
 
 	internal static unsafe char* GetProxyPassword(CProxySettings* settings)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)settings + 88));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 88));
 		return text;
 	}
 
 	internal static unsafe char* GetProxyAutoConfigScript(CProxySettings* settings)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)settings + 116));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 116));
 		return text;
 	}
 
@@ -382,13 +382,13 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetSessionLanguage(CSessionParameters* parameters)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)parameters + 4));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)parameters + 4));
 		return text;
 	}
 
 	internal static unsafe char* GetSessionCountry(CSessionParameters* parameters)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)parameters + 32));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)parameters + 32));
 		return text;
 	}
 
@@ -409,13 +409,13 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetSessionClientWsUrl(CSessionParameters* parameters)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)parameters + 208));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)parameters + 208));
 		return text;
 	}
 
 	internal static unsafe char* GetSessionUserName(CSessionParameters* parameters)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)parameters + 236));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)parameters + 236));
 		return text;
 	}
 
@@ -950,7 +950,7 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetFirmwareId(CUpdateInformation* information)
 	{
-		char* text = GetCString((std.CStringBuffer*)((byte*)information + 32));
+		char* text = GetStringData((std.CStringBuffer*)((byte*)information + 32));
 		return text;
 	}
 
