@@ -397,6 +397,12 @@ namespace Nokia.ApplicationService.OmsiAdapter {
     
     [DefaultMember("Item")]
     public class DeviceConnectionListPublic : IDeviceConnectionListPublic {
+        internal unsafe override IDeviceConnectionPublic Add(IDeviceConnection* deviceConnection) {
+            CDeviceConnection* connection = (CDeviceConnection*)deviceConnection;
+            return Add(new string(Module1.GetConnectionName(connection)), Module1.GetConnectionState(connection) != 0,
+                new string(Module1.GetConnectionDescription(connection)));
+        }
+
         /// <summary>
         /// Creates the entry, appends it, and returns the same object that is stored, so changes
         /// made through the return value are seen in the list.
@@ -684,8 +690,39 @@ namespace Nokia.ApplicationService.OmsiAdapter {
             m_modelImage = new BinaryPublic();
             // A new BinaryPublic is created on every call, so an image object returned by an
             // earlier call keeps its old bytes and is no longer the one ModelImage returns.
-            Module1.CopyBytes(imageBuffer, m_modelImage.Buffer);
+            OmsiHelper.CopyBytes(imageBuffer, m_modelImage.Buffer);
             return m_modelImage;
+        }
+
+        internal unsafe override void AddFunctionSupport(IFunctionSupport* functionSupport) {
+            m_functionSupport = new FunctionSupportPublic();
+            OmsiHelper.CopyFunctionSupport((CFunctionSupport*)functionSupport, m_functionSupport);
+        }
+
+        internal unsafe override void SetFirmwareVersion(IFirmwareVersion* firmwareVersion) {
+            CFirmwareVersion* version = (CFirmwareVersion*)firmwareVersion;
+            m_firmwareVersion = new FirmwareVersionPublic(new string(Module1.GetFirmwareVersionID(version)),
+                new string(Module1.GetFirmwareVersionString(version)), new string(Module1.GetProductConfiguration(version)),
+                new string(Module1.GetFirmwareDescription(version)));
+        }
+
+        /// <summary>
+        /// The option list is made with the first option, so a phone without options keeps a null
+        /// list.
+        /// </summary>
+        internal unsafe override void AddPartialBackupOption(IPartialBackupOption* partialBackupOption) {
+            CPartialBackupOption* option = (CPartialBackupOption*)partialBackupOption;
+            if (m_partialBackupOptionList == null) {
+                m_partialBackupOptionList = new PartialBackupOptionListPublic();
+            }
+            m_partialBackupOptionList.Add(new string(Module1.GetOptionId(option)), Module1.GetOptionDefault(option) != 0,
+                new string(Module1.GetOptionDescription(option)));
+        }
+
+        internal unsafe override void SetPhoneIdentification(IPhoneIdentifier* phoneIdentifier) {
+            CPhoneIdentifier* identifier = (CPhoneIdentifier*)phoneIdentifier;
+            m_phoneIdentifier = new PhoneIdentifierPublic(new string(Module1.GetPhoneImei(identifier)),
+                new string(Module1.GetPhoneEsn(identifier)), new string(Module1.GetPhoneMeid(identifier)));
         }
     }
     
@@ -724,6 +761,12 @@ namespace Nokia.ApplicationService.OmsiAdapter {
             get { return m_highLevelUpdateSupported; }
             [param: MarshalAs(UnmanagedType.U1)]
             set { m_highLevelUpdateSupported = value; }
+        }
+
+        internal unsafe override void AddFirmwareVersion(IFirmwareVersion* firmwareVersion) {
+            CFirmwareVersion* version = (CFirmwareVersion*)firmwareVersion;
+            m_firmwareVersionList.Add(new string(Module1.GetFirmwareVersionID(version)), new string(Module1.GetFirmwareVersionString(version)),
+                new string(Module1.GetProductConfiguration(version)), new string(Module1.GetFirmwareDescription(version)));
         }
     }
 
@@ -794,7 +837,7 @@ namespace Nokia.ApplicationService.OmsiAdapter {
             // Unlike the other model classes, this reuses the BinaryPublic made in the
             // constructor, so every IBinaryPublic returned by this method or by ModelImage is the
             // same object and shows whatever was copied in last.
-            Module1.CopyBytes(imageBuffer, m_modelImage.Buffer);
+            OmsiHelper.CopyBytes(imageBuffer, m_modelImage.Buffer);
             return m_modelImage;
         }
         public override IBinaryPublic ModelImage {
@@ -904,7 +947,7 @@ namespace Nokia.ApplicationService.OmsiAdapter {
             // A fresh BinaryPublic per call, as in PhoneInfoPublic; earlier returned images are
             // left untouched and are no longer the current ModelImage.
             m_modelImage = new BinaryPublic();
-            Module1.CopyBytes(imageBuffer, m_modelImage.Buffer);
+            OmsiHelper.CopyBytes(imageBuffer, m_modelImage.Buffer);
             return m_modelImage;
         }
     }
