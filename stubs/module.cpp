@@ -298,7 +298,8 @@ static void progress(IOmsiClient* client, const wchar* action, int step, int tot
 }
 
 /* Asks the user; without a client the question counts as cancelled. */
-static int ask(IOmsiClient* client, const wchar* action, int code, const std::string& title, const std::string& text, int choices) {
+static int ask(IOmsiClient* client, const wchar* action, int code, const std::string& title, const std::string& text,
+               int choices) {
     return client ? client->UserInteraction(action, code, 1, W(title), W(text), nullptr, 0, choices) : OMSI_ID_CANCEL;
 }
 
@@ -377,7 +378,8 @@ struct Phone {
             auto n = [&](size_t i) { return atoi(a(i).c_str()); };
             const std::string& k = f[0];
             if (k == "credentials") user = a(1), password = a(2);
-            else if (k == "connection") connections.push_back({a(1), a(2) == "connected" ? CONNECTED : a(2) == "pending" ? PENDING : DISCONNECTED, a(3)});
+            else if (k == "connection")
+                connections.push_back({a(1), a(2) == "connected" ? CONNECTED : a(2) == "pending" ? PENDING : DISCONNECTED, a(3)});
             else if (k == "identity") imei = a(1), esn = a(2), meid = a(3);
             else if (k == "model") model = a(1);
             else if (k == "hardware") hardware = a(1);
@@ -387,7 +389,8 @@ struct Phone {
             else if (k == "update") recommended = n(1), highLevel = n(2);
             else if (k == "support") support = a(1);
             else if (k == "image") image = a(1);
-            else if (k == "phonemodel") models.push_back({a(1), a(2), a(3), Strings(f.begin() + std::min<size_t>(4, f.size()), f.end())});
+            else if (k == "phonemodel")
+                models.push_back({a(1), a(2), a(3), Strings(f.begin() + std::min<size_t>(4, f.size()), f.end())});
             else if (k == "extended") {
                 for (int i = 0; i < 5; i++) ext[i] = a(i + 1);
                 for (int i = 0; i < 3; i++) extNum[i] = n(i + 6);
@@ -426,7 +429,8 @@ struct Phone {
             IOmsiConnectionAlert* a = nullptr;
             std::string description;
             for (auto& c : self->connections)
-                if (!self->down && c.id == id && c.state == PENDING) c.state = CONNECTED, a = self->alert, description = c.description;
+                if (!self->down && c.id == id && c.state == PENDING)
+                    c.state = CONNECTED, a = self->alert, description = c.description;
             l.unlock();
             if (a) a->PhoneConnected(W(id), 1, W(description));
             l.lock();
@@ -618,7 +622,8 @@ struct Manufacturer : IOmsiManufacturer {
         return OMSI_OK;
     }
 
-    int OMSI_CALL GetUsageInfo(const wchar*, const wchar* connectionId, IPhoneIdentifier* id, int* talk, int* operation) override {
+    int OMSI_CALL GetUsageInfo(const wchar*, const wchar* connectionId, IPhoneIdentifier* id, int* talk,
+                               int* operation) override {
         if (int r = ph->access(connectionId, id)) return r;
         if (talk) *talk = ph->talk;
         if (operation) *operation = ph->operation;
@@ -767,7 +772,8 @@ struct ManufacturerExt : IOmsiManufacturerExt {
         return OMSI_OK;
     }
 
-    int OMSI_CALL GetTerminalProductSerialNumber(const wchar* sessionId, const wchar* connectionId, IOmsiString* serial) override {
+    int OMSI_CALL GetTerminalProductSerialNumber(const wchar* sessionId, const wchar* connectionId,
+                                                 IOmsiString* serial) override {
         if (int r = ph->extAccess(sessionId, connectionId)) return r;
         if (serial) serial->SetClientString(W(ph->productSerial));
         return OMSI_OK;
@@ -784,7 +790,8 @@ struct ManufacturerExt : IOmsiManufacturerExt {
         return OMSI_INVALID_REQUEST;
     }
 
-    int OMSI_CALL GetExtendedPhoneInfo(const wchar* sessionId, const wchar* connectionId, IStringList* texts, int* numbers) override {
+    int OMSI_CALL GetExtendedPhoneInfo(const wchar* sessionId, const wchar* connectionId, IStringList* texts,
+                                       int* numbers) override {
         if (int r = ph->extAccess(sessionId, connectionId)) return r;
         for (auto& t : ph->ext)
             if (texts) texts->Add(W(t));
@@ -799,10 +806,11 @@ struct ManufacturerExt : IOmsiManufacturerExt {
         return OMSI_OK;
     }
 
-    int OMSI_CALL WriteQueuedSettingsFilesToPhoneAsync(const wchar* sessionId, const wchar* action, const wchar* connectionId) override {
-        if (int r = ph->extAccess(sessionId, connectionId)) return r;
-        std::vector<ISettingsFile*> files;
+    int OMSI_CALL WriteQueuedSettingsFilesToPhoneAsync(const wchar* sessionId, const wchar* action,
+                                                       const wchar* connectionId) override {
+        std::vector<ISettingsFile*> files;  // every write lets go of the queue: the adapter frees the files
         files.swap(ph->queue);
+        if (int r = ph->extAccess(sessionId, connectionId)) return r;
         int n = files.size();
         for (int i = 0; i < n; i++) {
             std::string path = pathOf(files[i]), text;
@@ -813,7 +821,8 @@ struct ManufacturerExt : IOmsiManufacturerExt {
         return OMSI_OK;
     }
 
-    int OMSI_CALL SaveSettingsToFile(const wchar* sessionId, const wchar* connectionId, ISettingsFile* file, const wchar* settings) override {
+    int OMSI_CALL SaveSettingsToFile(const wchar* sessionId, const wchar* connectionId, ISettingsFile* file,
+                                     const wchar* settings) override {
         Settings s;
         std::string name = u8(settings);
         int r = ph->extAccess(sessionId, connectionId);
@@ -821,7 +830,8 @@ struct ManufacturerExt : IOmsiManufacturerExt {
         return writeFile(pathOf(file), settingsXml(s, true)) ? OMSI_OK : OMSI_UNABLE_TO_WRITE_FILE;
     }
 
-    int OMSI_CALL LoadSettingsFromFile(const wchar* sessionId, const wchar* connectionId, ISettingsFile* file, IOmsiString* data) override {
+    int OMSI_CALL LoadSettingsFromFile(const wchar* sessionId, const wchar* connectionId, ISettingsFile* file,
+                                       IOmsiString* data) override {
         std::string text;
         if (int r = ph->extAccess(sessionId, connectionId)) return r;
         if (!readFile(pathOf(file), text)) return OMSI_UNABLE_TO_READ_FILE;
@@ -864,8 +874,9 @@ struct ManufacturerExt : IOmsiManufacturerExt {
         }
         std::string x = "<TestResults>";
         for (const Test* t : run) {
-            bool passed = t->kind == "ask" ? ask(ph->extClient, action, 2, t->name, t->question, OMSI_SYSTEM_CHOICE_SET_YES_NO) == OMSI_ID_YES
-                                           : t->kind == "pass";
+            bool passed = t->kind == "pass";
+            if (t->kind == "ask")
+                passed = ask(ph->extClient, action, 2, t->name, t->question, OMSI_SYSTEM_CHOICE_SET_YES_NO) == OMSI_ID_YES;
             x += "<Test Name=\"" + esc(t->name) + "\" Result=\"" + (passed ? "Passed" : "Failed") + "\"/>";
         }
         setBytes(result, x + "</TestResults>");
