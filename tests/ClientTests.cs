@@ -34,8 +34,9 @@ public class ClientTests
         OmsiConnectionAlertListener listener = new OmsiConnectionAlertListener();
         ManualResetEvent alerted = new ManualResetEvent(false);
         ConnectionEventArgs alert = null;
-        listener.PhoneConnected += (sender, e) => { alert = e; alerted.Set(); };
         adapter.SetOmsiConnectionAlertListener(listener);
+        // Subscribed after the adapter, so the adapter has updated its list when this runs.
+        listener.PhoneConnected += (sender, e) => { alert = e; alerted.Set(); };
         DeviceConnectionListPublic connections = new DeviceConnectionListPublic();
         adapter.GetAllConnections("a1", connections);
         Assert.False(connections[2].IsPhoneConnected);
