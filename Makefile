@@ -41,7 +41,7 @@ test: $(CRT) $(MODULE) runtime
 example: $(CRT) $(MODULE) runtime
 	dotnet build example/Example.csproj -c $(CONFIG) -nologo
 	cp $(CRT) $(EXAMPLE_OUT)/
-	OMSI_PHONE_FILE=stubs/phone.txt $(RUN) $(EXAMPLE_OUT)/Example.exe $(MODULE)
+	OMSI_PHONE_FILE=$(CURDIR)/stubs/phone.txt $(RUN) $(EXAMPLE_OUT)/Example.exe $(MODULE)
 
 # Debian packages: the amd64 Mono supplies the class libraries, the foreign-architecture
 # libraries serve the 32-bit mono-sgen extracted below.
@@ -51,7 +51,7 @@ deps:
 	    dpkg-query -W -f='$${Status}' $$p 2>/dev/null | grep -q 'ok installed' || echo $$p; done); \
 	if [ -n "$$missing" ]; then \
 	    echo "installing $$missing"; \
-	    dpkg --add-architecture $(DEB_ARCH) && apt-get update && apt-get install -y $$missing; \
+	    dpkg --add-architecture $(DEB_ARCH) && apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y $$missing; \
 	fi
 
 # The 32-bit runtime cannot be installed beside the 64-bit one, so it is unpacked here.
