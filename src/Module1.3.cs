@@ -671,7 +671,7 @@ internal unsafe partial class Module1
     internal static void SetModuleName(CModuleInformation* e, char* p)
     {
         // Setters write the same offsets the getters read, and storage of the text is left to
-        // SetStringData.
+        // AssignString.
         AssignString((CStringBuffer*)((sbyte*)e + 4), p);
     }
 

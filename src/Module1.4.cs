@@ -266,7 +266,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		CPartialBackupOption** current = *(CPartialBackupOption***)((byte*)e + 4);
-		// The container's last pointer is at +16 of the container returned by aws. current == last
+		// The container's last pointer is at +16 of the container returned by GetIteratorContainer. current == last
 		// is the end position and may not be dereferenced.
 		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)GetIteratorContainer((std._Iterator_base_aux*)e) + 16);
 		if (current >= last)
@@ -338,7 +338,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		// The container is bound before the slot is stored, so later checks through aws see the
+		// The container is bound before the slot is stored, so later checks through GetIteratorContainer see the
 		// right vector.
 		BindIteratorToContainer((std._Iterator_base_aux*)e, _Pvector);
 		*(CPartialBackupOption***)((byte*)e + 4) = _Ptr;

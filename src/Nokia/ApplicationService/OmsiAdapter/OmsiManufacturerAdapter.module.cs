@@ -61,7 +61,7 @@ namespace Nokia.ApplicationService.OmsiAdapter
                 if (!m_unImplementedMethods.Contains(name))
                 {
                     m_unImplementedMethods.Add(name);
-                    unImplementedMethods?.Add(name);
+                    unImplementedMethods.Add(name);
                 }
             }
             return (int)ErrorCode.OMSI_OK;
