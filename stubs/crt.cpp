@@ -103,8 +103,6 @@ EXPORT THISCALL CStringBuffer* AssignStringCopy(CStringBuffer* self, const CStri
     return src->data ? set_text(self, src->data, src->length) : set_text(self, u"", 0);
 }
 
-EXPORT THISCALL uint32_t GetStringLength(CStringBuffer* self) { return self->length; }
-
 /* ---- KERNEL32: stdcall ---- */
 
 EXPORT STDCALL void* LoadLibraryW(const char16_t* path) {
@@ -203,5 +201,3 @@ EXPORT STDCALL int CloseHandle(void* handle) {
     }
     return 1;
 }
-
-EXPORT STDCALL uint32_t GetLastError() { return 0; }
