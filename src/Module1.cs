@@ -207,12 +207,12 @@ internal partial class Module1
 	public static extern void abort();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern void* _encode_pointer(void* _0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public unsafe static extern void* _decode_pointer(void* _0);
 

@@ -37,6 +37,8 @@ public class ClientTests
         adapter.SetOmsiConnectionAlertListener(listener);
         // Subscribed after the adapter, so the adapter has updated its list when this runs.
         listener.PhoneConnected += (sender, e) => { alert = e; alerted.Set(); };
+        // Another listener's first subscriber must not take this listener's handlers away.
+        new OmsiConnectionAlertListener().PhoneConnected += (sender, e) => { };
         DeviceConnectionListPublic connections = new DeviceConnectionListPublic();
         adapter.GetAllConnections("a1", connections);
         Assert.False(connections[2].IsPhoneConnected);

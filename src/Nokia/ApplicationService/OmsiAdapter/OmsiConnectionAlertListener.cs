@@ -30,10 +30,9 @@ namespace Nokia.ApplicationService.OmsiAdapter
     public class OmsiConnectionAlertListener
     {
         /// <summary>
-        /// The key is static but the list is per instance; every new list replaces the shared key,
-        /// so an older instance can no longer find its handlers.
+        /// The key belongs to the instance, like the list it indexes.
         /// </summary>
-        private static object connectionEventKey;
+        private object connectionEventKey;
         private EventHandlerList listEventDelegates;
 
         /// <summary>
