@@ -94,7 +94,7 @@ internal partial class Module1
         // callers must check for null.
         if (nIndex >= 0 && GetDeviceConnectionSize((std.DeviceConnectionVector*)((nint)e + 4)) > nIndex)
         {
-            p = (IDeviceConnection*)*(int*)bid((std.DeviceConnectionVector*)((nint)e + 4), nIndex);
+            p = (IDeviceConnection*)*(int*)GetDeviceConnectionElement((std.DeviceConnectionVector*)((nint)e + 4), nIndex);
         }
         else
         {
@@ -159,7 +159,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyDeviceConnectionIteratorRange(std.DeviceConnectionIteratorRange* e)
     {
-        bis((std.DeviceConnectionIteratorRangeBase*)e);
+        DisposeDeviceConnectionVectorBase((std.DeviceConnectionIteratorRangeBase*)e);
     }
 
     internal static unsafe uint GetDeviceConnectionCapacity(std.DeviceConnectionVector* e)
@@ -207,11 +207,11 @@ internal partial class Module1
         {
             if (GetDeviceConnectionMaxCount(e) < _Capacity)
             {
-                bjd();
+                ThrowDeviceConnectionVectorTooLong();
             }
             else
             {
-                *(int*)((nint)e + 12) = (int)AllocateDeviceConnections((std.NativeCopyHelper*)((nint)e + 8), _Capacity);
+                *(int*)((nint)e + 12) = (int)AllocateDeviceConnections((std.DeviceConnectionAllocator*)((nint)e + 8), _Capacity);
                 *(int*)((nint)e + 16) = *(int*)((nint)e + 12);
                 *(int*)((nint)e + 20) = *(int*)((nint)e + 12) + (int)_Capacity * 4;
             }
@@ -229,7 +229,7 @@ internal partial class Module1
         if (*(int*)((nint)e + 12) != 0)
         {
             DeallocateDeviceConnections(e, (CDeviceConnection**)*(int*)((nint)e + 12), (CDeviceConnection**)*(int*)((nint)e + 16));
-            DeallocateDeviceConnectionStorage((std.NativeCopyHelper*)((nint)e + 8), (CDeviceConnection**)*(int*)((nint)e + 12), (uint)(*(int*)((nint)e + 20) - *(int*)((nint)e + 12) >> 2));
+            DeallocateDeviceConnectionStorage((std.DeviceConnectionAllocator*)((nint)e + 8), (CDeviceConnection**)*(int*)((nint)e + 12), (uint)(*(int*)((nint)e + 20) - *(int*)((nint)e + 12) >> 2));
         }
 
         *(int*)((nint)e + 12) = 0;
@@ -242,19 +242,19 @@ internal partial class Module1
         uint _Count, 
         CDeviceConnection** _Val)
     {
-        bjq(_Ptr, _Count, _Val, (std.NativeCopyHelper*)((nint)e + 8));
+        UninitializedFillDeviceConnectionPointers(_Ptr, _Count, _Val, (std.DeviceConnectionAllocator*)((nint)e + 8));
         // The returned pointer is one slot past the filled range; filling 3 slots from 0x2000
         // returns 0x200C.
         CDeviceConnection** p = (CDeviceConnection**)((nint)_Ptr + (int)(_Count * 4));
         return p;
     }
-    internal static unsafe std.NativeCopyHelper* GetDeviceConnectionAllocator(std.NativeCopyHelper* e)
+    internal static unsafe std.DeviceConnectionAllocator* GetDeviceConnectionAllocator(std.DeviceConnectionAllocator* e)
     {
         return e;
     }
 
     [SpecialName]
-    internal static unsafe std.NativeCopyHelper* AssignDeviceConnectionAllocator(std.NativeCopyHelper* e, std.NativeCopyHelper* p)
+    internal static unsafe std.DeviceConnectionAllocator* AssignDeviceConnectionAllocator(std.DeviceConnectionAllocator* e, std.DeviceConnectionAllocator* p)
     {
         return e;
     }
@@ -329,7 +329,7 @@ internal partial class Module1
 
     internal static unsafe uint GetDeviceConnectionMaxCount(std.DeviceConnectionVector* e)
     {
-        uint p = GetDeviceConnectionMaxAllocation((std.NativeCopyHelper*)((nint)e + 8));
+        uint p = GetDeviceConnectionMaxAllocation((std.DeviceConnectionAllocator*)((nint)e + 8));
         return p;
     }
 
@@ -337,19 +337,19 @@ internal partial class Module1
         CDeviceConnection** _First, 
         CDeviceConnection** _Last)
     {
-        bjr(_First, _Last, (std.NativeCopyHelper*)((nint)e + 8));
+        DestroyDeviceConnectionPointers(_First, _Last, (std.DeviceConnectionAllocator*)((nint)e + 8));
     }
 
-    internal static unsafe void DeallocateDeviceConnectionStorage(std.NativeCopyHelper* e, 
+    internal static unsafe void DeallocateDeviceConnectionStorage(std.DeviceConnectionAllocator* e, 
         CDeviceConnection** _Ptr, 
         uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe CDeviceConnection** AllocateDeviceConnections(std.NativeCopyHelper* e, uint _Count)
+    internal static unsafe CDeviceConnection** AllocateDeviceConnections(std.DeviceConnectionAllocator* e, uint _Count)
     {
-        CDeviceConnection** p = bjw(_Count, 0);
+        CDeviceConnection** p = AllocateDeviceConnectionPointers(_Count, 0);
         return p;
     }
 
@@ -418,7 +418,7 @@ internal partial class Module1
         return e;
     }
 
-    internal static unsafe uint GetDeviceConnectionMaxAllocation(std.NativeCopyHelper* e)
+    internal static unsafe uint GetDeviceConnectionMaxAllocation(std.DeviceConnectionAllocator* e)
     {
         // 1073741823 is 0x3FFFFFFF, the largest count whose byte size still fits in 32 bits:
         // 1073741823 * 4 = 4294967292, which is just under 2^32.
@@ -448,11 +448,11 @@ internal partial class Module1
         CDeviceConnection** _Last, 
         CDeviceConnection** _Ptr)
     {
-        CDeviceConnection** p = bkc(_First, _Last, _Ptr, (std.NativeCopyHelper*)((nint)e + 8));
+        CDeviceConnection** p = UninitializedMoveDeviceConnectionPointers(_First, _Last, _Ptr, (std.DeviceConnectionAllocator*)((nint)e + 8));
         return p;
     }
 
-    internal static unsafe std.AllocatorTag* GetDeviceConnectionAllocatorTag(std.AllocatorTag* e, std.NativeCopyHelper* p)
+    internal static unsafe std.AllocatorTag* GetDeviceConnectionAllocatorTag(std.AllocatorTag* e, std.DeviceConnectionAllocator* p)
     {
         return e;
     }
@@ -506,16 +506,16 @@ internal partial class Module1
     internal static unsafe void FillDeviceConnections(CDeviceConnection** _First, 
         uint _Count, 
         CDeviceConnection** _Val, 
-        std.NativeCopyHelper* __unnamed003, 
+        std.DeviceConnectionAllocator* __unnamed003, 
         std._Scalar_ptr_iterator_tag __unnamed004, 
         std._Range_checked_iterator_tag __unnamed005)
     {
-        bkg(_First, _Count, _Val);
+        FillDeviceConnectionPointers(_First, _Count, _Val);
     }
 
     internal static unsafe void DeallocateDeviceConnectionRange(CDeviceConnection** _First, 
         CDeviceConnection** _Last, 
-        std.NativeCopyHelper* _Al, 
+        std.DeviceConnectionAllocator* _Al, 
         std._Scalar_ptr_iterator_tag __unnamed003)
     {
     }
@@ -552,11 +552,11 @@ internal partial class Module1
     internal static unsafe CDeviceConnection** UninitializedMoveDeviceConnections(CDeviceConnection** _First, 
         CDeviceConnection** _Last, 
         CDeviceConnection** _Dest, 
-        std.NativeCopyHelper* _Al, 
+        std.DeviceConnectionAllocator* _Al, 
         std._Undefined_move_tag __unnamed004, 
         std._Range_checked_iterator_tag __unnamed005)
     {
-        CDeviceConnection** e = bkl(_First, _Last, _Dest, _Al);
+        CDeviceConnection** e = CopyDeviceConnectionPointersToAllocated(_First, _Last, _Dest, _Al);
         return e;
     }
 
@@ -604,7 +604,7 @@ internal partial class Module1
     internal static unsafe CDeviceConnection** MoveDeviceConnectionsChecked(CDeviceConnection** _First, 
         CDeviceConnection** _Last, 
         CDeviceConnection** _Dest, 
-        std.NativeCopyHelper* __unnamed003, 
+        std.DeviceConnectionAllocator* __unnamed003, 
         std._Scalar_ptr_iterator_tag __unnamed004, 
         std._Range_checked_iterator_tag __unnamed005)
     {
@@ -741,7 +741,7 @@ internal partial class Module1
         // An out-of-range index yields null, and no firmware record is read in that case.
         if (nIndex >= 0 && GetFirmwareVersionSize((std.FirmwareVersionVector*)((nint)e + 4)) > nIndex)
         {
-            p = (IFirmwareVersion*)*(int*)bmt((std.FirmwareVersionVector*)((nint)e + 4), nIndex);
+            p = (IFirmwareVersion*)*(int*)GetFirmwareVersionElement((std.FirmwareVersionVector*)((nint)e + 4), nIndex);
         }
         else
         {
@@ -805,7 +805,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyFirmwareVersionIteratorRange(std.FirmwareVersionIteratorRange* e)
     {
-        bni((std.FirmwareVersionIteratorRangeBase*)e);
+        DisposeFirmwareVersionVectorBase((std.FirmwareVersionIteratorRangeBase*)e);
     }
 
     internal static unsafe uint GetFirmwareVersionCapacity(std.FirmwareVersionVector* e)
@@ -851,11 +851,11 @@ internal partial class Module1
         {
             if (GetFirmwareVersionMaxCount(e) < _Capacity)
             {
-                bnt();
+                ThrowFirmwareVersionVectorTooLong();
             }
             else
             {
-                *(int*)((nint)e + 12) = (int)AllocateFirmwareVersions((std.NativeTransferHelper*)((nint)e + 8), _Capacity);
+                *(int*)((nint)e + 12) = (int)AllocateFirmwareVersions((std.FirmwareVersionAllocator*)((nint)e + 8), _Capacity);
                 *(int*)((nint)e + 16) = *(int*)((nint)e + 12);
                 *(int*)((nint)e + 20) = *(int*)((nint)e + 12) + (int)_Capacity * 4;
             }
@@ -872,7 +872,7 @@ internal partial class Module1
         if (*(int*)((nint)e + 12) != 0)
         {
             DeallocateFirmwareVersions(e, (CFirmwareVersion**)*(int*)((nint)e + 12), (CFirmwareVersion**)*(int*)((nint)e + 16));
-            DeallocateFirmwareVersionStorage((std.NativeTransferHelper*)((nint)e + 8), (CFirmwareVersion**)*(int*)((nint)e + 12), (uint)(*(int*)((nint)e + 20) - *(int*)((nint)e + 12) >> 2));
+            DeallocateFirmwareVersionStorage((std.FirmwareVersionAllocator*)((nint)e + 8), (CFirmwareVersion**)*(int*)((nint)e + 12), (uint)(*(int*)((nint)e + 20) - *(int*)((nint)e + 12) >> 2));
         }
 
         *(int*)((nint)e + 12) = 0;
@@ -885,19 +885,19 @@ internal partial class Module1
         uint _Count, 
         CFirmwareVersion** _Val)
     {
-        bog(_Ptr, _Count, _Val, (std.NativeTransferHelper*)((nint)e + 8));
+        UninitializedFillFirmwareVersionPointers(_Ptr, _Count, _Val, (std.FirmwareVersionAllocator*)((nint)e + 8));
         // The returned pointer points just past the count filled slots, at count * 4 bytes from
         // the start.
         CFirmwareVersion** p = (CFirmwareVersion**)((nint)_Ptr + (int)(_Count * 4));
         return p;
     }
-    internal static unsafe std.NativeTransferHelper* GetFirmwareVersionAllocator(std.NativeTransferHelper* e)
+    internal static unsafe std.FirmwareVersionAllocator* GetFirmwareVersionAllocator(std.FirmwareVersionAllocator* e)
     {
         return e;
     }
 
     [SpecialName]
-    internal static unsafe std.NativeTransferHelper* AssignFirmwareVersionAllocator(std.NativeTransferHelper* e, std.NativeTransferHelper* p)
+    internal static unsafe std.FirmwareVersionAllocator* AssignFirmwareVersionAllocator(std.FirmwareVersionAllocator* e, std.FirmwareVersionAllocator* p)
     {
         return e;
     }
@@ -968,7 +968,7 @@ internal partial class Module1
 
     internal static unsafe uint GetFirmwareVersionMaxCount(std.FirmwareVersionVector* e)
     {
-        uint p = GetFirmwareVersionMaxAllocation((std.NativeTransferHelper*)((nint)e + 8));
+        uint p = GetFirmwareVersionMaxAllocation((std.FirmwareVersionAllocator*)((nint)e + 8));
         return p;
     }
 
@@ -976,19 +976,19 @@ internal partial class Module1
         CFirmwareVersion** _First, 
         CFirmwareVersion** _Last)
     {
-        boh(_First, _Last, (std.NativeTransferHelper*)((nint)e + 8));
+        DestroyFirmwareVersionPointers(_First, _Last, (std.FirmwareVersionAllocator*)((nint)e + 8));
     }
 
-    internal static unsafe void DeallocateFirmwareVersionStorage(std.NativeTransferHelper* e, 
+    internal static unsafe void DeallocateFirmwareVersionStorage(std.FirmwareVersionAllocator* e, 
         CFirmwareVersion** _Ptr, 
         uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe CFirmwareVersion** AllocateFirmwareVersions(std.NativeTransferHelper* e, uint _Count)
+    internal static unsafe CFirmwareVersion** AllocateFirmwareVersions(std.FirmwareVersionAllocator* e, uint _Count)
     {
-        CFirmwareVersion** p = bom(_Count, 0);
+        CFirmwareVersion** p = AllocateFirmwareVersionPointers(_Count, 0);
         return p;
     }
 
@@ -1052,7 +1052,7 @@ internal partial class Module1
         return e;
     }
 
-    internal static unsafe uint GetFirmwareVersionMaxAllocation(std.NativeTransferHelper* e)
+    internal static unsafe uint GetFirmwareVersionMaxAllocation(std.FirmwareVersionAllocator* e)
     {
         // This is the same 0x3FFFFFFF limit as the connection list, so Capacity * 4 in
         // ReserveFirmwareVersions cannot wrap for any count that passes the check.
@@ -1082,11 +1082,11 @@ internal partial class Module1
         CFirmwareVersion** _Last, 
         CFirmwareVersion** _Ptr)
     {
-        CFirmwareVersion** p = bos(_First, _Last, _Ptr, (std.NativeTransferHelper*)((nint)e + 8));
+        CFirmwareVersion** p = UninitializedMoveFirmwareVersionPointers(_First, _Last, _Ptr, (std.FirmwareVersionAllocator*)((nint)e + 8));
         return p;
     }
 
-    internal static unsafe std.AllocatorTag* GetFirmwareVersionAllocatorTag(std.AllocatorTag* e, std.NativeTransferHelper* p)
+    internal static unsafe std.AllocatorTag* GetFirmwareVersionAllocatorTag(std.AllocatorTag* e, std.FirmwareVersionAllocator* p)
     {
         return e;
     }
@@ -1138,16 +1138,16 @@ internal partial class Module1
     internal static unsafe void FillFirmwareVersions(CFirmwareVersion** _First, 
         uint _Count, 
         CFirmwareVersion** _Val, 
-        std.NativeTransferHelper* __unnamed003, 
+        std.FirmwareVersionAllocator* __unnamed003, 
         std._Scalar_ptr_iterator_tag __unnamed004, 
         std._Range_checked_iterator_tag __unnamed005)
     {
-        bow(_First, _Count, _Val);
+        FillFirmwareVersionPointers(_First, _Count, _Val);
     }
 
     internal static unsafe void DeallocateFirmwareVersionRange(CFirmwareVersion** _First, 
         CFirmwareVersion** _Last, 
-        std.NativeTransferHelper* _Al, 
+        std.FirmwareVersionAllocator* _Al, 
         std._Scalar_ptr_iterator_tag __unnamed003)
     {
     }
@@ -1182,11 +1182,11 @@ internal partial class Module1
     internal static unsafe CFirmwareVersion** UninitializedMoveFirmwareVersions(CFirmwareVersion** _First, 
         CFirmwareVersion** _Last, 
         CFirmwareVersion** _Dest, 
-        std.NativeTransferHelper* _Al, 
+        std.FirmwareVersionAllocator* _Al, 
         std._Undefined_move_tag __unnamed004, 
         std._Range_checked_iterator_tag __unnamed005)
     {
-        CFirmwareVersion** e = bpb(_First, _Last, _Dest, _Al);
+        CFirmwareVersion** e = CopyFirmwareVersionPointersToAllocated(_First, _Last, _Dest, _Al);
         return e;
     }
 

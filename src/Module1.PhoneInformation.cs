@@ -8,7 +8,7 @@ internal partial class Module1
 	/// Moves count pointers to _Dest and returns one past the last written slot. memmove_s
 	/// tolerates overlapping source and destination, so this works when shifting within one buffer.
 	/// </summary>
-	internal static unsafe CModuleInformation** MoveModuleInfoPointers(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, NativeRelocateHelper* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe CModuleInformation** MoveModuleInfoPointers(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, ModuleInformationAllocator* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
 	{
 		uint count = (uint)(_Last - _First);
 		CModuleInformation** end = _Dest + count;
@@ -99,22 +99,22 @@ internal partial class Module1
 
 	internal static unsafe uint GetOptionListCount(CPartialBackupOptionList* e)
 	{
-		return GetOptionListSize((std.po*)((byte*)e + 4));
+		return GetOptionListSize((std.PartialBackupOptionVector*)((byte*)e + 4));
 	}
 
 	internal static unsafe IPartialBackupOption* GetOptionListItem(CPartialBackupOptionList* e, uint nIndex)
 	{
-		std.po* options = (std.po*)((byte*)e + 4);
+		std.PartialBackupOptionVector* options = (std.PartialBackupOptionVector*)((byte*)e + 4);
 		// nIndex is unsigned, so only the upper bound matters. Any index at or past the size gives
 		// null instead of reading past the last element.
 		if (nIndex >= 0u && GetOptionListSize(options) > nIndex)
 		{
-			return *(IPartialBackupOption**)bxk(options, nIndex);
+			return *(IPartialBackupOption**)GetPartialBackupOptionElement(options, nIndex);
 		}
 		return null;
 	}
 
-	internal static unsafe std.pp* OptionListBeginIterator(std.po* e, std.pp* p)
+	internal static unsafe std.PartialBackupOptionIterator* OptionListBeginIterator(std.PartialBackupOptionVector* e, std.PartialBackupOptionIterator* p)
 	{
 		// The vector keeps first at +12, last at +16 and the end of its storage at +20. Begin
 		// iterators start at first.
@@ -122,7 +122,7 @@ internal partial class Module1
 		return p;
 	}
 
-	internal static unsafe std.pp* OptionListEndIterator(std.po* e, std.pp* p)
+	internal static unsafe std.PartialBackupOptionIterator* OptionListEndIterator(std.PartialBackupOptionVector* e, std.PartialBackupOptionIterator* p)
 	{
 		// The end iterator points at last, one past the final element. It must never be
 		// dereferenced.
@@ -130,7 +130,7 @@ internal partial class Module1
 		return p;
 	}
 
-	internal static unsafe uint GetOptionListSize(std.po* e)
+	internal static unsafe uint GetOptionListSize(std.PartialBackupOptionVector* e)
 	{
 		CPartialBackupOption** first = *(CPartialBackupOption***)((byte*)e + 12);
 		CPartialBackupOption** last = *(CPartialBackupOption***)((byte*)e + 16);
@@ -139,29 +139,29 @@ internal partial class Module1
 		return (uint)(last - first);
 	}
 
-	internal static unsafe CPartialBackupOption** GetOptionIteratorTarget(std.pp* e)
+	internal static unsafe CPartialBackupOption** GetOptionIteratorTarget(std.PartialBackupOptionIterator* e)
 	{
-		return DereferenceOptionIterator((std.pn*)e);
+		return DereferenceOptionIterator((std.PartialBackupOptionConstIterator*)e);
 	}
 
-	internal static unsafe std.pp* IncrementOptionIterator(std.pp* e)
+	internal static unsafe std.PartialBackupOptionIterator* IncrementOptionIterator(std.PartialBackupOptionIterator* e)
 	{
-		AdvanceIterator((std.pn*)e);
+		AdvanceIterator((std.PartialBackupOptionConstIterator*)e);
 		return e;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool OptionIteratorNotEqual(std.pn* e, std.pn* _Right)
+	internal static unsafe bool OptionIteratorNotEqual(std.PartialBackupOptionConstIterator* e, std.PartialBackupOptionConstIterator* _Right)
 	{
 		return !IteratorEquals(e, _Right);
 	}
 
-	internal static unsafe void ResetOptionVector(std.pt* e)
+	internal static unsafe void ResetOptionVector(std.PartialBackupOptionVectorHolder* e)
 	{
-		bxz((std.pu*)e);
+		DisposePartialBackupOptionVectorBase((std.PartialBackupOptionVectorBase*)e);
 	}
 
-	internal static unsafe uint GetOptionVectorCapacity(std.po* e)
+	internal static unsafe uint GetOptionVectorCapacity(std.PartialBackupOptionVector* e)
 	{
 		CPartialBackupOption** first = *(CPartialBackupOption***)((byte*)e + 12);
 		// An unallocated vector has first == null, and capacity is then 0 without reading the end
@@ -175,14 +175,14 @@ internal partial class Module1
 		return (uint)(end - first);
 	}
 
-	internal static unsafe std.pn* OptionListBeginPointer(std.po* e, std.pn* p)
+	internal static unsafe std.PartialBackupOptionConstIterator* OptionListBeginPointer(std.PartialBackupOptionVector* e, std.PartialBackupOptionConstIterator* p)
 	{
 		InitIteratorWithContainer(p, *(CPartialBackupOption***)((byte*)e + 12), (std._Container_base_aux*)e);
 		return p;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ReserveOptionList(std.po* e, uint _Capacity)
+	internal static unsafe bool ReserveOptionList(std.PartialBackupOptionVector* e, uint _Capacity)
 	{
 		// All three pointers are cleared before anything else, so a zero request or a failed size
 		// check leaves an empty but consistent vector.
@@ -199,21 +199,21 @@ internal partial class Module1
 			return false;
 		}
 		// The request is checked against GetOptionMaxSize before allocating. A larger count goes
-		// to byk and never reaches AllocateOptionBuffer.
+		// to ThrowPartialBackupOptionVectorTooLong and never reaches AllocateOptionBuffer.
 		if (GetOptionMaxSize(e) < _Capacity)
 		{
-			byk();
+			ThrowPartialBackupOptionVectorTooLong();
 		}
 		else
 		{
-			*first = AllocateOptionBuffer((NativeDuplicateHelper*)((byte*)e + 8), _Capacity);
+			*first = AllocateOptionBuffer((PartialBackupOptionAllocator*)((byte*)e + 8), _Capacity);
 			*last = *first;
 			*end = *first + _Capacity;
 		}
 		return true;
 	}
 
-	internal static unsafe void ReleaseOptionList(std.po* e)
+	internal static unsafe void ReleaseOptionList(std.PartialBackupOptionVector* e)
 	{
 		CPartialBackupOption*** first = (CPartialBackupOption***)((byte*)e + 12);
 		CPartialBackupOption*** last = (CPartialBackupOption***)((byte*)e + 16);
@@ -225,39 +225,39 @@ internal partial class Module1
 			// Elements in [first, last) are destroyed before the whole buffer [first, end) is
 			// handed back.
 			DestroyOptionRange(e, *first, *last);
-			DeallocateOptionBuffer((NativeDuplicateHelper*)((byte*)e + 8), *first, (uint)(*end - *first));
+			DeallocateOptionBuffer((PartialBackupOptionAllocator*)((byte*)e + 8), *first, (uint)(*end - *first));
 		}
 		*first = null;
 		*last = null;
 		*end = null;
 	}
 
-	internal static unsafe CPartialBackupOption** UninitCopyOptions(std.po* e, CPartialBackupOption** _Ptr, uint _Count, CPartialBackupOption** _Val)
+	internal static unsafe CPartialBackupOption** UninitCopyOptions(std.PartialBackupOptionVector* e, CPartialBackupOption** _Ptr, uint _Count, CPartialBackupOption** _Val)
 	{
 		// Fills _Count uninitialised slots from _Ptr with *_Val and returns one past the last one
 		// filled.
-		byx(_Ptr, _Count, _Val, (NativeDuplicateHelper*)((byte*)e + 8));
+		UninitializedFillPartialBackupOptions(_Ptr, _Count, _Val, (PartialBackupOptionAllocator*)((byte*)e + 8));
 		return _Ptr + _Count;
 	}
 
-	internal static unsafe NativeDuplicateHelper* GetOptionAllocator(NativeDuplicateHelper* e)
+	internal static unsafe PartialBackupOptionAllocator* GetOptionAllocator(PartialBackupOptionAllocator* e)
 	{
 		return e;
 	}
 
 	[SpecialName]
-	internal static unsafe NativeDuplicateHelper* SetOptionAllocator(NativeDuplicateHelper* e, NativeDuplicateHelper* p)
+	internal static unsafe PartialBackupOptionAllocator* SetOptionAllocator(PartialBackupOptionAllocator* e, PartialBackupOptionAllocator* p)
 	{
 		return e;
 	}
 
-	internal static unsafe std.pp* InitOptionIterator(std.pp* e, CPartialBackupOption** _Ptr, std._Container_base_aux* _Pvector)
+	internal static unsafe std.PartialBackupOptionIterator* InitOptionIterator(std.PartialBackupOptionIterator* e, CPartialBackupOption** _Ptr, std._Container_base_aux* _Pvector)
 	{
-		InitIteratorWithContainer((std.pn*)e, _Ptr, _Pvector);
+		InitIteratorWithContainer((std.PartialBackupOptionConstIterator*)e, _Ptr, _Pvector);
 		return e;
 	}
 
-	internal static unsafe CPartialBackupOption** DereferenceOptionIterator(std.pn* e)
+	internal static unsafe CPartialBackupOption** DereferenceOptionIterator(std.PartialBackupOptionConstIterator* e)
 	{
 		// Each checked iterator operation first validates the iterator through its base, then
 		// bounds-checks against the container it is bound to.
@@ -276,7 +276,7 @@ internal partial class Module1
 		return *(CPartialBackupOption***)((byte*)e + 4);
 	}
 
-	internal static unsafe std.pn* AdvanceIterator(std.pn* e)
+	internal static unsafe std.PartialBackupOptionConstIterator* AdvanceIterator(std.PartialBackupOptionConstIterator* e)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)e))
 		{
@@ -295,7 +295,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IteratorEquals(std.pn* e, std.pn* _Right)
+	internal static unsafe bool IteratorEquals(std.PartialBackupOptionConstIterator* e, std.PartialBackupOptionConstIterator* _Right)
 	{
 		// Both iterators must be valid and belong to the same container before their slots are
 		// compared.
@@ -307,29 +307,29 @@ internal partial class Module1
 		return *(CPartialBackupOption***)((byte*)e + 4) == *(CPartialBackupOption***)((byte*)_Right + 4);
 	}
 
-	internal static unsafe uint GetOptionMaxSize(std.po* e)
+	internal static unsafe uint GetOptionMaxSize(std.PartialBackupOptionVector* e)
 	{
-		return GetOptionMaxAllocCount((NativeDuplicateHelper*)((byte*)e + 8));
+		return GetOptionMaxAllocCount((PartialBackupOptionAllocator*)((byte*)e + 8));
 	}
 
-	internal static unsafe void DestroyOptionRange(std.po* e, CPartialBackupOption** _First, CPartialBackupOption** _Last)
+	internal static unsafe void DestroyOptionRange(std.PartialBackupOptionVector* e, CPartialBackupOption** _First, CPartialBackupOption** _Last)
 	{
-		DisposeOptionRange(_First, _Last, (NativeDuplicateHelper*)((byte*)e + 8));
+		DisposeOptionRange(_First, _Last, (PartialBackupOptionAllocator*)((byte*)e + 8));
 	}
 
-	internal static unsafe void DeallocateOptionBuffer(NativeDuplicateHelper* e, CPartialBackupOption** _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateOptionBuffer(PartialBackupOptionAllocator* e, CPartialBackupOption** _Ptr, uint __unnamed001)
 	{
 		delete(_Ptr);
 	}
 
-	internal static unsafe CPartialBackupOption** AllocateOptionBuffer(NativeDuplicateHelper* e, uint _Count)
+	internal static unsafe CPartialBackupOption** AllocateOptionBuffer(PartialBackupOptionAllocator* e, uint _Count)
 	{
-		return bzd(_Count, null);
+		return AllocatePartialBackupOptionPointers(_Count, null);
 	}
 
-	internal static unsafe std.pn* InitIteratorWithContainer(std.pn* e, CPartialBackupOption** _Ptr, std._Container_base_aux* _Pvector)
+	internal static unsafe std.PartialBackupOptionConstIterator* InitIteratorWithContainer(std.PartialBackupOptionConstIterator* e, CPartialBackupOption** _Ptr, std._Container_base_aux* _Pvector)
 	{
-		ReadIteratorBase((std.pv*)e);
+		ReadIteratorBase((std.PartialBackupOptionRanitBase*)e);
 		// The range is inclusive at the top: _Ptr may equal last, which is how end iterators are
 		// built. A null container or a pointer outside [first, last] is rejected.
 		if (_Pvector == null
@@ -345,7 +345,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal static unsafe std.pn* OffsetIterator(std.pn* e, int _Off)
+	internal static unsafe std.PartialBackupOptionConstIterator* OffsetIterator(std.PartialBackupOptionConstIterator* e, int _Off)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)e))
 		{
@@ -364,7 +364,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal static unsafe int IteratorDifference(std.pn* e, std.pn* _Right)
+	internal static unsafe int IteratorDifference(std.PartialBackupOptionConstIterator* e, std.PartialBackupOptionConstIterator* _Right)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)e) || !IteratorEquals((std._Iterator_base_aux*)e, (std._Iterator_base_aux*)_Right))
 		{
@@ -374,19 +374,19 @@ internal partial class Module1
 		return (int)(*(CPartialBackupOption***)((byte*)e + 4) - *(CPartialBackupOption***)((byte*)_Right + 4));
 	}
 
-	internal static unsafe std.pv* ReadIteratorBase(std.pv* e)
+	internal static unsafe std.PartialBackupOptionRanitBase* ReadIteratorBase(std.PartialBackupOptionRanitBase* e)
 	{
-		ResetIteratorBase((std.pw*)e);
+		ResetIteratorBase((std.PartialBackupOptionIteratorCore*)e);
 		return e;
 	}
 
-	internal static unsafe std.pw* ResetIteratorBase(std.pw* e)
+	internal static unsafe std.PartialBackupOptionIteratorCore* ResetIteratorBase(std.PartialBackupOptionIteratorCore* e)
 	{
 		InitIteratorBase((std._Iterator_base_aux*)e);
 		return e;
 	}
 
-	internal static unsafe uint GetOptionMaxAllocCount(NativeDuplicateHelper* e)
+	internal static unsafe uint GetOptionMaxAllocCount(PartialBackupOptionAllocator* e)
 	{
 		// The limit is 1073741823 elements. With 4-byte pointers that is 4294967292 bytes, just
 		// under 2^32, so a byte count for any allowed size still fits in a uint. The conditional
@@ -395,18 +395,18 @@ internal partial class Module1
 		return 0u < count ? count : 1u;
 	}
 
-	internal static unsafe std.pp* OffsetOptionIterator(std.pp* e, int _Off)
+	internal static unsafe std.PartialBackupOptionIterator* OffsetOptionIterator(std.PartialBackupOptionIterator* e, int _Off)
 	{
-		OffsetIterator((std.pn*)e, _Off);
+		OffsetIterator((std.PartialBackupOptionConstIterator*)e, _Off);
 		return e;
 	}
 
-	internal static unsafe CPartialBackupOption** MoveOptionsToPosition(std.po* e, CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Ptr)
+	internal static unsafe CPartialBackupOption** MoveOptionsToPosition(std.PartialBackupOptionVector* e, CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Ptr)
 	{
-		return bzj(_First, _Last, _Ptr, (NativeDuplicateHelper*)((byte*)e + 8));
+		return UninitializedMovePartialBackupOptions(_First, _Last, _Ptr, (PartialBackupOptionAllocator*)((byte*)e + 8));
 	}
 
-	internal static unsafe AllocatorTag* ForwardAllocatorTag(AllocatorTag* e, NativeDuplicateHelper* p)
+	internal static unsafe AllocatorTag* ForwardAllocatorTag(AllocatorTag* e, PartialBackupOptionAllocator* p)
 	{
 		return e;
 	}
@@ -442,16 +442,16 @@ internal partial class Module1
 		return end;
 	}
 
-	internal static unsafe void FillOptionRange(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, NativeDuplicateHelper* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe void FillOptionRange(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, PartialBackupOptionAllocator* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
 	{
-		bzn(_First, _Count, _Val);
+		FillPartialBackupOptions(_First, _Count, _Val);
 	}
 
 	/// <summary>
 	/// The elements are raw pointers, so this overload runs no destructors and frees no pointed-to
 	/// objects.
 	/// </summary>
-	internal static unsafe void DisposeOptionRange(CPartialBackupOption** _First, CPartialBackupOption** _Last, NativeDuplicateHelper* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+	internal static unsafe void DisposeOptionRange(CPartialBackupOption** _First, CPartialBackupOption** _Last, PartialBackupOptionAllocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
 	{
 	}
 
@@ -475,9 +475,9 @@ internal partial class Module1
 		return *_It;
 	}
 
-	internal static unsafe CPartialBackupOption** MoveOptionRangeAllocated(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, NativeDuplicateHelper* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe CPartialBackupOption** MoveOptionRangeAllocated(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, PartialBackupOptionAllocator* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
 	{
-		return bzs(_First, _Last, _Dest, _Al);
+		return CopyPartialBackupOptionsToAllocated(_First, _Last, _Dest, _Al);
 	}
 
 	internal static unsafe CPartialBackupOption** CopyOptionRangeBackward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, std.random_access_iterator_tag __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
@@ -509,7 +509,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe CPartialBackupOption** MoveOptionRangeForward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, NativeDuplicateHelper* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe CPartialBackupOption** MoveOptionRangeForward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, PartialBackupOptionAllocator* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
 	{
 		uint count = (uint)(_Last - _First);
 		CPartialBackupOption** end = _Dest + count;
@@ -699,65 +699,65 @@ internal partial class Module1
 
 	internal static unsafe uint GetPhoneModelCount(CPhoneModelInformationList* e)
 	{
-		return GetPhoneModelListSize((std.rb*)((byte*)e + 4));
+		return GetPhoneModelListSize((std.PhoneModelInformationVector*)((byte*)e + 4));
 	}
 
 	internal static unsafe IPhoneModelInformation* GetPhoneModelAt(CPhoneModelInformationList* e, uint nIndex)
 	{
-		std.rb* models = (std.rb*)((byte*)e + 4);
+		std.PhoneModelInformationVector* models = (std.PhoneModelInformationVector*)((byte*)e + 4);
 		// Out-of-range indices return null. The model vector uses the same first/last/end layout
 		// at +12/+16/+20.
 		if (nIndex >= 0u && GetPhoneModelListSize(models) > nIndex)
 		{
-			return *(IPhoneModelInformation**)cbo(models, nIndex);
+			return *(IPhoneModelInformation**)GetPhoneModelElement(models, nIndex);
 		}
 		return null;
 	}
 
-	internal static unsafe std.rc* PhoneModelBeginIterator(std.rb* e, std.rc* p)
+	internal static unsafe std.PhoneModelInformationIterator* PhoneModelBeginIterator(std.PhoneModelInformationVector* e, std.PhoneModelInformationIterator* p)
 	{
 		InitPhoneModelIterator(p, *(CPhoneModelInformation***)((byte*)e + 12), (std._Container_base_aux*)e);
 		return p;
 	}
 
-	internal static unsafe std.rc* PhoneModelEndIterator(std.rb* e, std.rc* p)
+	internal static unsafe std.PhoneModelInformationIterator* PhoneModelEndIterator(std.PhoneModelInformationVector* e, std.PhoneModelInformationIterator* p)
 	{
 		InitPhoneModelIterator(p, *(CPhoneModelInformation***)((byte*)e + 16), (std._Container_base_aux*)e);
 		return p;
 	}
 
-	internal static unsafe uint GetPhoneModelListSize(std.rb* e)
+	internal static unsafe uint GetPhoneModelListSize(std.PhoneModelInformationVector* e)
 	{
 		CPhoneModelInformation** first = *(CPhoneModelInformation***)((byte*)e + 12);
 		CPhoneModelInformation** last = *(CPhoneModelInformation***)((byte*)e + 16);
 		return (uint)(last - first);
 	}
 
-	internal static unsafe CPhoneModelInformation** DereferencePhoneModelIterator(std.rc* e)
+	internal static unsafe CPhoneModelInformation** DereferencePhoneModelIterator(std.PhoneModelInformationIterator* e)
 	{
-		return DereferencePhoneModelPointer((std.ra*)e);
+		return DereferencePhoneModelPointer((std.PhoneModelInformationConstIterator*)e);
 	}
 
-	internal static unsafe std.rc* IncrementPhoneModelIterator(std.rc* e)
+	internal static unsafe std.PhoneModelInformationIterator* IncrementPhoneModelIterator(std.PhoneModelInformationIterator* e)
 	{
-		IncrementPhoneModelPointer((std.ra*)e);
+		IncrementPhoneModelPointer((std.PhoneModelInformationConstIterator*)e);
 		return e;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool PhoneModelIteratorNotEqual(std.ra* e, std.ra* _Right)
+	internal static unsafe bool PhoneModelIteratorNotEqual(std.PhoneModelInformationConstIterator* e, std.PhoneModelInformationConstIterator* _Right)
 	{
 		// PhoneModelPointerNotEqual returns true when both iterators hold the same slot, so the
 		// negation here is true while they differ.
 		return !PhoneModelPointerNotEqual(e, _Right);
 	}
 
-	internal static unsafe void ResetPhoneModelVector(std.rg* e)
+	internal static unsafe void ResetPhoneModelVector(std.PhoneModelInformationVectorHolder* e)
 	{
-		ccd((std.rh*)e);
+		DisposePhoneModelVectorBase((std.PhoneModelInformationVectorBase*)e);
 	}
 
-	internal static unsafe uint GetPhoneModelCapacity(std.rb* e)
+	internal static unsafe uint GetPhoneModelCapacity(std.PhoneModelInformationVector* e)
 	{
 		CPhoneModelInformation** first = *(CPhoneModelInformation***)((byte*)e + 12);
 		if (first == null)
@@ -768,14 +768,14 @@ internal partial class Module1
 		return (uint)(end - first);
 	}
 
-	internal static unsafe std.ra* PhoneModelBeginPointer(std.rb* e, std.ra* p)
+	internal static unsafe std.PhoneModelInformationConstIterator* PhoneModelBeginPointer(std.PhoneModelInformationVector* e, std.PhoneModelInformationConstIterator* p)
 	{
 		InitPhoneModelPointer(p, *(CPhoneModelInformation***)((byte*)e + 12), (std._Container_base_aux*)e);
 		return p;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ReservePhoneModelList(std.rb* e, uint _Capacity)
+	internal static unsafe bool ReservePhoneModelList(std.PhoneModelInformationVector* e, uint _Capacity)
 	{
 		CPhoneModelInformation*** first = (CPhoneModelInformation***)((byte*)e + 12);
 		CPhoneModelInformation*** last = (CPhoneModelInformation***)((byte*)e + 16);
@@ -787,22 +787,22 @@ internal partial class Module1
 		{
 			return false;
 		}
-		// Over-limit requests go to cco instead of allocating. The limit is 1073741823 elements,
+		// Over-limit requests go to ThrowPhoneModelVectorTooLong instead of allocating. The limit is 1073741823 elements,
 		// the same as for options.
 		if (GetPhoneModelMaxSize(e) < _Capacity)
 		{
-			cco();
+			ThrowPhoneModelVectorTooLong();
 		}
 		else
 		{
-			*first = AllocatePhoneModelBuffer((NativeRebindHelper*)((byte*)e + 8), _Capacity);
+			*first = AllocatePhoneModelBuffer((PhoneModelInformationAllocator*)((byte*)e + 8), _Capacity);
 			*last = *first;
 			*end = *first + _Capacity;
 		}
 		return true;
 	}
 
-	internal static unsafe void ReleasePhoneModelList(std.rb* e)
+	internal static unsafe void ReleasePhoneModelList(std.PhoneModelInformationVector* e)
 	{
 		CPhoneModelInformation*** first = (CPhoneModelInformation***)((byte*)e + 12);
 		CPhoneModelInformation*** last = (CPhoneModelInformation***)((byte*)e + 16);
@@ -812,37 +812,37 @@ internal partial class Module1
 		if (*first != null)
 		{
 			DestroyPhoneModelRange(e, *first, *last);
-			DeallocatePhoneModelBuffer((NativeRebindHelper*)((byte*)e + 8), *first, (uint)(*end - *first));
+			DeallocatePhoneModelBuffer((PhoneModelInformationAllocator*)((byte*)e + 8), *first, (uint)(*end - *first));
 		}
 		*first = null;
 		*last = null;
 		*end = null;
 	}
 
-	internal static unsafe CPhoneModelInformation** UninitCopyPhoneModels(std.rb* e, CPhoneModelInformation** _Ptr, uint _Count, CPhoneModelInformation** _Val)
+	internal static unsafe CPhoneModelInformation** UninitCopyPhoneModels(std.PhoneModelInformationVector* e, CPhoneModelInformation** _Ptr, uint _Count, CPhoneModelInformation** _Val)
 	{
-		cdb(_Ptr, _Count, _Val, (NativeRebindHelper*)((byte*)e + 8));
+		UninitializedFillPhoneModels(_Ptr, _Count, _Val, (PhoneModelInformationAllocator*)((byte*)e + 8));
 		return _Ptr + _Count;
 	}
 
-	internal static unsafe NativeRebindHelper* GetPhoneModelAllocator(NativeRebindHelper* e)
+	internal static unsafe PhoneModelInformationAllocator* GetPhoneModelAllocator(PhoneModelInformationAllocator* e)
 	{
 		return e;
 	}
 
 	[SpecialName]
-	internal static unsafe NativeRebindHelper* SetPhoneModelAllocator(NativeRebindHelper* e, NativeRebindHelper* p)
+	internal static unsafe PhoneModelInformationAllocator* SetPhoneModelAllocator(PhoneModelInformationAllocator* e, PhoneModelInformationAllocator* p)
 	{
 		return e;
 	}
 
-	internal static unsafe std.rc* InitPhoneModelIterator(std.rc* e, CPhoneModelInformation** _Ptr, std._Container_base_aux* _Pvector)
+	internal static unsafe std.PhoneModelInformationIterator* InitPhoneModelIterator(std.PhoneModelInformationIterator* e, CPhoneModelInformation** _Ptr, std._Container_base_aux* _Pvector)
 	{
-		InitPhoneModelPointer((std.ra*)e, _Ptr, _Pvector);
+		InitPhoneModelPointer((std.PhoneModelInformationConstIterator*)e, _Ptr, _Pvector);
 		return e;
 	}
 
-	internal static unsafe CPhoneModelInformation** DereferencePhoneModelPointer(std.ra* e)
+	internal static unsafe CPhoneModelInformation** DereferencePhoneModelPointer(std.PhoneModelInformationConstIterator* e)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)e))
 		{
@@ -857,7 +857,7 @@ internal partial class Module1
 		return *(CPhoneModelInformation***)((byte*)e + 4);
 	}
 
-	internal static unsafe std.ra* IncrementPhoneModelPointer(std.ra* e)
+	internal static unsafe std.PhoneModelInformationConstIterator* IncrementPhoneModelPointer(std.PhoneModelInformationConstIterator* e)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)e))
 		{
@@ -874,7 +874,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool PhoneModelPointerNotEqual(std.ra* e, std.ra* _Right)
+	internal static unsafe bool PhoneModelPointerNotEqual(std.PhoneModelInformationConstIterator* e, std.PhoneModelInformationConstIterator* _Right)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)e) || !IteratorEquals((std._Iterator_base_aux*)e, (std._Iterator_base_aux*)_Right))
 		{
@@ -883,29 +883,29 @@ internal partial class Module1
 		return *(CPhoneModelInformation***)((byte*)e + 4) == *(CPhoneModelInformation***)((byte*)_Right + 4);
 	}
 
-	internal static unsafe uint GetPhoneModelMaxSize(std.rb* e)
+	internal static unsafe uint GetPhoneModelMaxSize(std.PhoneModelInformationVector* e)
 	{
-		return GetPhoneModelMaxAllocCount((NativeRebindHelper*)((byte*)e + 8));
+		return GetPhoneModelMaxAllocCount((PhoneModelInformationAllocator*)((byte*)e + 8));
 	}
 
-	internal static unsafe void DestroyPhoneModelRange(std.rb* e, CPhoneModelInformation** _First, CPhoneModelInformation** _Last)
+	internal static unsafe void DestroyPhoneModelRange(std.PhoneModelInformationVector* e, CPhoneModelInformation** _First, CPhoneModelInformation** _Last)
 	{
-		DeallocateRange(_First, _Last, (NativeRebindHelper*)((byte*)e + 8));
+		DeallocateRange(_First, _Last, (PhoneModelInformationAllocator*)((byte*)e + 8));
 	}
 
-	internal static unsafe void DeallocatePhoneModelBuffer(NativeRebindHelper* e, CPhoneModelInformation** _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocatePhoneModelBuffer(PhoneModelInformationAllocator* e, CPhoneModelInformation** _Ptr, uint __unnamed001)
 	{
 		delete(_Ptr);
 	}
 
-	internal static unsafe CPhoneModelInformation** AllocatePhoneModelBuffer(NativeRebindHelper* e, uint _Count)
+	internal static unsafe CPhoneModelInformation** AllocatePhoneModelBuffer(PhoneModelInformationAllocator* e, uint _Count)
 	{
-		return cdh(_Count, null);
+		return AllocatePhoneModelPointers(_Count, null);
 	}
 
-	internal static unsafe std.ra* InitPhoneModelPointer(std.ra* e, CPhoneModelInformation** _Ptr, std._Container_base_aux* _Pvector)
+	internal static unsafe std.PhoneModelInformationConstIterator* InitPhoneModelPointer(std.PhoneModelInformationConstIterator* e, CPhoneModelInformation** _Ptr, std._Container_base_aux* _Pvector)
 	{
-		ResetPhoneModelIteratorBase((std.ri*)e);
+		ResetPhoneModelIteratorBase((std.PhoneModelInformationRanitBase*)e);
 		// As with option iterators, _Ptr must lie in [first, last], with last allowed for the end
 		// position.
 		if (_Pvector == null
@@ -919,7 +919,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal static unsafe std.ra* OffsetPhoneModelPointer(std.ra* e, int _Off)
+	internal static unsafe std.PhoneModelInformationConstIterator* OffsetPhoneModelPointer(std.PhoneModelInformationConstIterator* e, int _Off)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)e))
 		{
@@ -938,7 +938,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal static unsafe int PhoneModelPointerDifference(std.ra* e, std.ra* _Right)
+	internal static unsafe int PhoneModelPointerDifference(std.PhoneModelInformationConstIterator* e, std.PhoneModelInformationConstIterator* _Right)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)e) || !IteratorEquals((std._Iterator_base_aux*)e, (std._Iterator_base_aux*)_Right))
 		{
@@ -947,36 +947,36 @@ internal partial class Module1
 		return (int)(*(CPhoneModelInformation***)((byte*)e + 4) - *(CPhoneModelInformation***)((byte*)_Right + 4));
 	}
 
-	internal static unsafe std.ri* ResetPhoneModelIteratorBase(std.ri* e)
+	internal static unsafe std.PhoneModelInformationRanitBase* ResetPhoneModelIteratorBase(std.PhoneModelInformationRanitBase* e)
 	{
-		ResetPhoneModelIteratorCore((std.rj*)e);
+		ResetPhoneModelIteratorCore((std.PhoneModelInformationIteratorCore*)e);
 		return e;
 	}
 
-	internal static unsafe std.rj* ResetPhoneModelIteratorCore(std.rj* e)
+	internal static unsafe std.PhoneModelInformationIteratorCore* ResetPhoneModelIteratorCore(std.PhoneModelInformationIteratorCore* e)
 	{
 		InitIteratorBase((std._Iterator_base_aux*)e);
 		return e;
 	}
 
-	internal static unsafe uint GetPhoneModelMaxAllocCount(NativeRebindHelper* e)
+	internal static unsafe uint GetPhoneModelMaxAllocCount(PhoneModelInformationAllocator* e)
 	{
 		uint count = 1073741823u;
 		return 0u < count ? count : 1u;
 	}
 
-	internal static unsafe std.rc* OffsetPhoneModelIterator(std.rc* e, int _Off)
+	internal static unsafe std.PhoneModelInformationIterator* OffsetPhoneModelIterator(std.PhoneModelInformationIterator* e, int _Off)
 	{
-		OffsetPhoneModelPointer((std.ra*)e, _Off);
+		OffsetPhoneModelPointer((std.PhoneModelInformationConstIterator*)e, _Off);
 		return e;
 	}
 
-	internal static unsafe CPhoneModelInformation** MovePhoneModelsToPosition(std.rb* e, CPhoneModelInformation** _First, CPhoneModelInformation** _Last, CPhoneModelInformation** _Ptr)
+	internal static unsafe CPhoneModelInformation** MovePhoneModelsToPosition(std.PhoneModelInformationVector* e, CPhoneModelInformation** _First, CPhoneModelInformation** _Last, CPhoneModelInformation** _Ptr)
 	{
-		return cdn(_First, _Last, _Ptr, (NativeRebindHelper*)((byte*)e + 8));
+		return UninitializedMovePhoneModels(_First, _Last, _Ptr, (PhoneModelInformationAllocator*)((byte*)e + 8));
 	}
 
-	internal static unsafe AllocatorTag* PhoneModelForwardAllocatorTag(AllocatorTag* e, NativeRebindHelper* p)
+	internal static unsafe AllocatorTag* PhoneModelForwardAllocatorTag(AllocatorTag* e, PhoneModelInformationAllocator* p)
 	{
 		return e;
 	}

@@ -39,7 +39,7 @@ internal partial class Module1 {
 		CPhoneModelInformation** _First,
 		uint _Count,
 		CPhoneModelInformation** _Val,
-		std.NativeRebindHelper* allocator,
+		std.PhoneModelInformationAllocator* allocator,
 		std._Scalar_ptr_iterator_tag pointerCategory,
 		std._Range_checked_iterator_tag rangeChecked)
 	{
@@ -49,7 +49,7 @@ internal partial class Module1 {
 	internal static unsafe void DeallocateRange(
 		CPhoneModelInformation** _First,
 		CPhoneModelInformation** _Last,
-		std.NativeRebindHelper* _Al,
+		std.PhoneModelInformationAllocator* _Al,
 		std._Scalar_ptr_iterator_tag pointerCategory)
 	{
 	}
@@ -86,7 +86,7 @@ internal partial class Module1 {
 		CPhoneModelInformation** _First,
 		CPhoneModelInformation** _Last,
 		CPhoneModelInformation** _Dest,
-		std.NativeRebindHelper* _Al,
+		std.PhoneModelInformationAllocator* _Al,
 		std._Undefined_move_tag moveCategory,
 		std._Range_checked_iterator_tag rangeChecked)
 	{
@@ -138,7 +138,7 @@ internal partial class Module1 {
 		CPhoneModelInformation** _First,
 		CPhoneModelInformation** _Last,
 		CPhoneModelInformation** _Dest,
-		std.NativeRebindHelper* allocator,
+		std.PhoneModelInformationAllocator* allocator,
 		std._Scalar_ptr_iterator_tag pointerCategory,
 		std._Range_checked_iterator_tag rangeChecked)
 	{
@@ -456,31 +456,31 @@ internal partial class Module1 {
 
 	internal static unsafe uint GetStringListCount(CStringList* list)
 	{
-		uint count = GetElementCount((std.td*)((byte*)list + 4));
+		uint count = GetElementCount((std.OmsiStringVector*)((byte*)list + 4));
 		return count;
 	}
 
-	internal static unsafe std.te* BeginIterator(std.td* vector, std.te* iterator)
+	internal static unsafe std.OmsiStringIterator* BeginIterator(std.OmsiStringVector* vector, std.OmsiStringIterator* iterator)
 	{
 		// Begin iterator built from the vector's first-element pointer at offset 12.
 		MakeIteratorAt(iterator, *(COmsiString***)((byte*)vector + 12), (std._Container_base_aux*)vector);
 		return iterator;
 	}
 
-	internal static unsafe std.tc* BeginIterator(std.td* vector, std.tc* iterator)
+	internal static unsafe std.OmsiStringConstIterator* BeginIterator(std.OmsiStringVector* vector, std.OmsiStringConstIterator* iterator)
 	{
 		InitIteratorAt(iterator, *(COmsiString***)((byte*)vector + 12), (std._Container_base_aux*)vector);
 		return iterator;
 	}
 
-	internal static unsafe std.te* EndIterator(std.td* vector, std.te* iterator)
+	internal static unsafe std.OmsiStringIterator* EndIterator(std.OmsiStringVector* vector, std.OmsiStringIterator* iterator)
 	{
 		// End iterator built from the one-past-last pointer at offset 16.
 		MakeIteratorAt(iterator, *(COmsiString***)((byte*)vector + 16), (std._Container_base_aux*)vector);
 		return iterator;
 	}
 
-	internal static unsafe std.tc* EndIterator(std.td* vector, std.tc* iterator)
+	internal static unsafe std.OmsiStringConstIterator* EndIterator(std.OmsiStringVector* vector, std.OmsiStringConstIterator* iterator)
 	{
 		InitIteratorAt(iterator, *(COmsiString***)((byte*)vector + 16), (std._Container_base_aux*)vector);
 		return iterator;
@@ -490,26 +490,26 @@ internal partial class Module1 {
 	/// Element count is end minus begin in bytes divided by 4; no null check is needed because both
 	/// pointers are zero when empty.
 	/// </summary>
-	internal static unsafe uint GetElementCount(std.td* vector)
+	internal static unsafe uint GetElementCount(std.OmsiStringVector* vector)
 	{
 		uint count = (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
 		return count;
 	}
 
-	internal static unsafe COmsiString** GetIteratorPtr(std.te* iterator)
+	internal static unsafe COmsiString** GetIteratorPtr(std.OmsiStringIterator* iterator)
 	{
-		COmsiString** element = DereferenceStringIterator((std.tc*)iterator);
+		COmsiString** element = DereferenceStringIterator((std.OmsiStringConstIterator*)iterator);
 		return element;
 	}
 
-	internal static unsafe std.te* AdvanceIterator(std.te* iterator)
+	internal static unsafe std.OmsiStringIterator* AdvanceIterator(std.OmsiStringIterator* iterator)
 	{
-		IncrementIterator((std.tc*)iterator);
+		IncrementIterator((std.OmsiStringConstIterator*)iterator);
 		return iterator;
 	}
 
 	internal static unsafe COmsiString** DereferenceStringIterator(
-		std.tc* iterator)
+		std.OmsiStringConstIterator* iterator)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)iterator))
 		{
@@ -526,7 +526,7 @@ internal partial class Module1 {
 		return element;
 	}
 
-	internal static unsafe std.tc* IncrementIterator(std.tc* iterator)
+	internal static unsafe std.OmsiStringConstIterator* IncrementIterator(std.OmsiStringConstIterator* iterator)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)iterator))
 		{
@@ -544,23 +544,23 @@ internal partial class Module1 {
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IsNotEqual(
-		std.tc* iterator,
-		std.tc* _Right)
+		std.OmsiStringConstIterator* iterator,
+		std.OmsiStringConstIterator* _Right)
 	{
 		bool notEqual = !IteratorEquals(iterator, _Right);
 		return notEqual;
 	}
 
-	internal static unsafe void ClearContainer(std.ti* container)
+	internal static unsafe void ClearContainer(std.OmsiStringVectorHolder* container)
 	{
-		TidyContainer((std.tj*)container);
+		TidyContainer((std.OmsiStringVectorBase*)container);
 	}
 
 	/// <summary>
 	/// Returns capacity in elements, measured up to the capacity-end at offset 20; an unallocated
 	/// vector (null begin) reports 0.
 	/// </summary>
-	internal static unsafe uint GetVectorSize(std.td* vector)
+	internal static unsafe uint GetVectorSize(std.OmsiStringVector* vector)
 	{
 		int size;
 		if (*(int*)((byte*)vector + 12) == 0)
@@ -572,7 +572,7 @@ internal partial class Module1 {
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool ReserveCapacity(
-		std.td* vector,
+		std.OmsiStringVector* vector,
 		uint _Capacity)
 	{
 		// The begin, end and capacity-end pointers are cleared first so the vector is empty even
@@ -593,7 +593,7 @@ internal partial class Module1 {
 			}
 			else
 			{
-				*(COmsiString***)((byte*)vector + 12) = AllocateBuffer((std.NativeReplaceHelper*)((byte*)vector + 8), _Capacity);
+				*(COmsiString***)((byte*)vector + 12) = AllocateBuffer((std.OmsiStringAllocator*)((byte*)vector + 8), _Capacity);
 				*(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
 				*(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
 			}
@@ -606,7 +606,7 @@ internal partial class Module1 {
 		return result;
 	}
 
-	internal static unsafe void ReleaseStorage(std.td* vector)
+	internal static unsafe void ReleaseStorage(std.OmsiStringVector* vector)
 	{
 		// Elements are destroyed and the buffer freed only when a buffer exists; the pointers are
 		// zeroed either way so a second call does nothing.
@@ -615,7 +615,7 @@ internal partial class Module1 {
 			DestroyRange(vector, *(COmsiString***)((byte*)vector + 12), *(COmsiString***)((byte*)vector + 16));
 			// The capacity passed to deallocation is the capacity-end minus begin in elements, not
 			// the element count.
-			DeallocateBuffer((std.NativeReplaceHelper*)((byte*)vector + 8), *(COmsiString***)((byte*)vector + 12), (uint)((*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12)) >> 2));
+			DeallocateBuffer((std.OmsiStringAllocator*)((byte*)vector + 8), *(COmsiString***)((byte*)vector + 12), (uint)((*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12)) >> 2));
 		}
 		*(int*)((byte*)vector + 12) = 0;
 		*(int*)((byte*)vector + 16) = 0;
@@ -623,43 +623,43 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe COmsiString** UninitializedFillCount(
-		std.td* vector,
+		std.OmsiStringVector* vector,
 		COmsiString** _Ptr,
 		uint _Count,
 		COmsiString** _Val)
 	{
-		UninitializedFillStrings(_Ptr, _Count, _Val, (std.NativeReplaceHelper*)((byte*)vector + 8));
+		UninitializedFillStrings(_Ptr, _Count, _Val, (std.OmsiStringAllocator*)((byte*)vector + 8));
 		// The returned pointer is one past the last filled slot, _Count * 4 bytes after _Ptr.
 		COmsiString** end = (COmsiString**)((byte*)_Ptr + (int)(_Count * 4u));
 		return end;
 	}
 
-	internal static unsafe std.NativeReplaceHelper* GetAllocator(std.NativeReplaceHelper* result)
+	internal static unsafe std.OmsiStringAllocator* GetAllocator(std.OmsiStringAllocator* result)
 	{
 		return result;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe std.NativeReplaceHelper* AssignAllocator(std.NativeReplaceHelper* result, std.NativeReplaceHelper* source)
+	internal static unsafe std.OmsiStringAllocator* AssignAllocator(std.OmsiStringAllocator* result, std.OmsiStringAllocator* source)
 	{
 		return result;
 	}
 
-	internal static unsafe std.te* MakeIteratorAt(std.te* result,
+	internal static unsafe std.OmsiStringIterator* MakeIteratorAt(std.OmsiStringIterator* result,
 		COmsiString** _Ptr,
 		std._Container_base_aux* _Pvector)
 	{
-		InitIteratorAt((std.tc*)result, _Ptr, _Pvector);
+		InitIteratorAt((std.OmsiStringConstIterator*)result, _Ptr, _Pvector);
 		return result;
 	}
 
-	internal static unsafe std.tc* InitIteratorAt(std.tc* iterator,
+	internal static unsafe std.OmsiStringConstIterator* InitIteratorAt(std.OmsiStringConstIterator* iterator,
 		COmsiString** _Ptr,
 		std._Container_base_aux* _Pvector)
 	{
 		// The iterator base is reset before binding so no stale container link survives from an
 		// earlier use of the same storage.
-		ResetIteratorBase((std.tk*)iterator);
+		ResetIteratorBase((std.OmsiStringRanitBase*)iterator);
 		// A null container, or a pointer outside the range from the container's begin (offset 12)
 		// to its end (offset 16) inclusive, is rejected; the end pointer itself is allowed so end
 		// iterators can be built.
@@ -675,7 +675,7 @@ internal partial class Module1 {
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IteratorEquals(std.tc* iterator, std.tc* _Right)
+	internal static unsafe bool IteratorEquals(std.OmsiStringConstIterator* iterator, std.OmsiStringConstIterator* _Right)
 	{
 		// Both iterators must be valid and bound to the same container before their element
 		// pointers are compared; comparing across containers reports an invalid parameter.
@@ -688,35 +688,35 @@ internal partial class Module1 {
 		return equal;
 	}
 
-	internal static unsafe std.tk* ResetIteratorBase(std.tk* iterator)
+	internal static unsafe std.OmsiStringRanitBase* ResetIteratorBase(std.OmsiStringRanitBase* iterator)
 	{
-		ResetIteratorAux((std.tl*)iterator);
+		ResetIteratorAux((std.OmsiStringIteratorCore*)iterator);
 		return iterator;
 	}
 
-	internal static unsafe std.tl* ResetIteratorAux(std.tl* result)
+	internal static unsafe std.OmsiStringIteratorCore* ResetIteratorAux(std.OmsiStringIteratorCore* result)
 	{
 		InitIteratorBase((std._Iterator_base_aux*)result);
 		return result;
 	}
 
 	internal static unsafe uint GetCapacity(
-		std.td* vector)
+		std.OmsiStringVector* vector)
 	{
-		uint capacity = GetMaxAllocationCount((std.NativeReplaceHelper*)((byte*)vector + 8));
+		uint capacity = GetMaxAllocationCount((std.OmsiStringAllocator*)((byte*)vector + 8));
 		return capacity;
 	}
 
 	internal static unsafe void DestroyRange(
-		std.td* vector,
+		std.OmsiStringVector* vector,
 		COmsiString** _First,
 		COmsiString** _Last)
 	{
-		DeallocateStringRange(_First, _Last, (std.NativeReplaceHelper*)((byte*)vector + 8));
+		DeallocateStringRange(_First, _Last, (std.OmsiStringAllocator*)((byte*)vector + 8));
 	}
 
 	internal static unsafe void DeallocateBuffer(
-		std.NativeReplaceHelper* allocator,
+		std.OmsiStringAllocator* allocator,
 		COmsiString** _Ptr,
 		uint count)
 	{
@@ -724,14 +724,14 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe COmsiString** AllocateBuffer(
-		std.NativeReplaceHelper* allocator,
+		std.OmsiStringAllocator* allocator,
 		uint _Count)
 	{
 		COmsiString** buffer = AllocateStrings(_Count, 0);
 		return buffer;
 	}
 
-	internal static unsafe std.tc* AdvanceIteratorBy(std.tc* iterator, int _Off)
+	internal static unsafe std.OmsiStringConstIterator* AdvanceIteratorBy(std.OmsiStringConstIterator* iterator, int _Off)
 	{
 		if (!IteratorIsValid((std._Iterator_base_aux*)iterator))
 		{
@@ -750,7 +750,7 @@ internal partial class Module1 {
 		return iterator;
 	}
 
-	internal static unsafe int IteratorDifference(std.tc* iterator, std.tc* _Right)
+	internal static unsafe int IteratorDifference(std.OmsiStringConstIterator* iterator, std.OmsiStringConstIterator* _Right)
 	{
 		// Iterators must share one container; the byte difference is shifted right by 2 to count
 		// 4-byte elements, so 0x1010 minus 0x1000 gives 4.
@@ -763,7 +763,7 @@ internal partial class Module1 {
 		return result;
 	}
 
-	internal static unsafe uint GetMaxAllocationCount(std.NativeReplaceHelper* allocator)
+	internal static unsafe uint GetMaxAllocationCount(std.OmsiStringAllocator* allocator)
 	{
 		// Largest element count for 4-byte pointers within a 32-bit address space; the branch
 		// keeps the result at least 1.
@@ -776,24 +776,24 @@ internal partial class Module1 {
 		return result;
 	}
 
-	internal static unsafe std.te* AdvanceIteratorOffset(std.te* result, int _Off)
+	internal static unsafe std.OmsiStringIterator* AdvanceIteratorOffset(std.OmsiStringIterator* result, int _Off)
 	{
-		AdvanceIteratorBy((std.tc*)result, _Off);
+		AdvanceIteratorBy((std.OmsiStringConstIterator*)result, _Off);
 		return result;
 	}
 
 	internal static unsafe COmsiString** InsertRangeAt(
-		std.td* vector,
+		std.OmsiStringVector* vector,
 		COmsiString** _First,
 		COmsiString** _Last,
 		COmsiString** _Ptr)
 	{
-		COmsiString** end = CopyStringsUninitialized(_First, _Last, _Ptr, (std.NativeReplaceHelper*)((byte*)vector + 8));
+		COmsiString** end = CopyStringsUninitialized(_First, _Last, _Ptr, (std.OmsiStringAllocator*)((byte*)vector + 8));
 		return end;
 	}
 
 	internal static unsafe std.AllocatorTag* GetAllocatorRef(std.AllocatorTag* result,
-		std.NativeReplaceHelper* allocator)
+		std.OmsiStringAllocator* allocator)
 	{
 		return result;
 	}
@@ -836,14 +836,14 @@ internal partial class Module1 {
 		COmsiString** _First,
 		uint _Count,
 		COmsiString** _Val,
-		std.NativeReplaceHelper* allocator,
+		std.OmsiStringAllocator* allocator,
 		std._Scalar_ptr_iterator_tag pointerCategory,
 		std._Range_checked_iterator_tag rangeChecked)
 	{
 		FillStrings(_First, _Count, _Val);
 	}
 
-	internal static unsafe void DeallocateStringRange(COmsiString** _First, COmsiString** _Last, std.NativeReplaceHelper* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
+	internal static unsafe void DeallocateStringRange(COmsiString** _First, COmsiString** _Last, std.OmsiStringAllocator* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
 	{
 	}
 
@@ -870,7 +870,7 @@ internal partial class Module1 {
 		return value;
 	}
 
-	internal static unsafe COmsiString** MoveStringRange(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.NativeReplaceHelper* _Al, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe COmsiString** MoveStringRange(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.OmsiStringAllocator* _Al, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		COmsiString** result = UninitializedCopyStrings(_First, _Last, _Dest, _Al);
 		return result;
@@ -903,7 +903,7 @@ internal partial class Module1 {
 		}
 	}
 
-	internal static unsafe COmsiString** CopyStringRangeUnsigned(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.NativeReplaceHelper* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
+	internal static unsafe COmsiString** CopyStringRangeUnsigned(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.OmsiStringAllocator* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		uint count = (uint)(int)(((byte*)_Last - (byte*)_First) >> 2);
 		COmsiString** end = (COmsiString**)((byte*)_Dest + (int)(count * 4u));
@@ -976,7 +976,7 @@ namespace std {
 		[System.Runtime.CompilerServices.SpecialName]
 		public static unsafe void CopyFrom(NativeValue* target, NativeValue* source)
 		{
-			Module1.AyIdentity(target, source);
+			Module1.AssignValue(target, source);
 		}
 	}
 }

@@ -89,7 +89,7 @@ internal unsafe partial class Module1
                        CFirmwareVersion** _First, 
                        CFirmwareVersion** _Last, 
                        CFirmwareVersion** _Dest, 
-                       NativeTransferHelper* __unnamed003,
+                       FirmwareVersionAllocator* __unnamed003,
                        std._Scalar_ptr_iterator_tag __unnamed004,
                        std._Range_checked_iterator_tag __unnamed005)
     {
@@ -253,7 +253,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                *(CSettingsFile***)((sbyte*)e + 12) = AllocateBuffer((NativeCloneHelper*)((sbyte*)e + 8), _Capacity);
+                *(CSettingsFile***)((sbyte*)e + 12) = AllocateBuffer((SettingsFileAllocator*)((sbyte*)e + 8), _Capacity);
                 *(CSettingsFile***)((sbyte*)e + 16) = *(CSettingsFile***)((sbyte*)e + 12);
                 *(CSettingsFile***)((sbyte*)e + 20) = *(CSettingsFile***)((sbyte*)e + 12) + _Capacity;
             }
@@ -273,7 +273,7 @@ internal unsafe partial class Module1
             // never filled. The buffer is then released with its full slot count from begin to
             // storage-end.
             DestroyRange(e, *(CSettingsFile***)((sbyte*)e + 12), *(CSettingsFile***)((sbyte*)e + 16));
-            DeallocateBuffer((NativeCloneHelper*)((sbyte*)e + 8), *(CSettingsFile***)((sbyte*)e + 12), (uint)(*(CSettingsFile***)((sbyte*)e + 20) - *(CSettingsFile***)((sbyte*)e + 12)));
+            DeallocateBuffer((SettingsFileAllocator*)((sbyte*)e + 8), *(CSettingsFile***)((sbyte*)e + 12), (uint)(*(CSettingsFile***)((sbyte*)e + 20) - *(CSettingsFile***)((sbyte*)e + 12)));
         }
 
         *(CSettingsFile***)((sbyte*)e + 12) = *(CSettingsFile***)((sbyte*)e + 16) = *(CSettingsFile***)((sbyte*)e + 20) = null;
@@ -283,17 +283,17 @@ internal unsafe partial class Module1
     {
         // Fills _Count slots from _Ptr with the pointer at _Val without reading what was there.
         // The return is the first slot after the run: filling 3 from slot 4 returns slot 7.
-        UninitializedFillSettingsFiles(_Ptr, _Count, _Val, (NativeCloneHelper*)((sbyte*)e + 8));
+        UninitializedFillSettingsFiles(_Ptr, _Count, _Val, (SettingsFileAllocator*)((sbyte*)e + 8));
         return _Ptr + _Count;
     }
 
-    internal static NativeCloneHelper* GetAllocator(NativeCloneHelper* e)
+    internal static SettingsFileAllocator* GetAllocator(SettingsFileAllocator* e)
     {
         // Returns e unchanged.
         return e;
     }
 
-    internal static NativeCloneHelper* SetAllocator(NativeCloneHelper* e, NativeCloneHelper* p)
+    internal static SettingsFileAllocator* SetAllocator(SettingsFileAllocator* e, SettingsFileAllocator* p)
     {
         // Returns e unchanged; p is not read.
         return e;
@@ -361,22 +361,22 @@ internal unsafe partial class Module1
     internal static uint GetMaxSize(std.SettingsFileVector* e)
     {
         // The size limit comes from the allocator helper at offset 8 of the vector.
-        return GetMaxVectorSize((NativeCloneHelper*)((sbyte*)e + 8));
+        return GetMaxVectorSize((SettingsFileAllocator*)((sbyte*)e + 8));
     }
 
     internal static void DestroyRange(std.SettingsFileVector* e, CSettingsFile** _First, CSettingsFile** _Last)
     {
         // Destruction of the pointer range is handed on with the vector's allocator helper.
-        DestroySettingsFilePointers(_First, _Last, (NativeCloneHelper*)((sbyte*)e + 8));
+        DestroySettingsFilePointers(_First, _Last, (SettingsFileAllocator*)((sbyte*)e + 8));
     }
 
-    internal static void DeallocateBuffer(NativeCloneHelper* e, CSettingsFile** _Ptr, uint __unnamed001)
+    internal static void DeallocateBuffer(SettingsFileAllocator* e, CSettingsFile** _Ptr, uint __unnamed001)
     {
         // The slot count is not read; the whole block is released with delete.
         delete(_Ptr);
     }
 
-    internal static CSettingsFile** AllocateBuffer(NativeCloneHelper* e, uint _Count)
+    internal static CSettingsFile** AllocateBuffer(SettingsFileAllocator* e, uint _Count)
     {
         // The 0 is passed on to AllocateSettingsFilePointers as given.
         return AllocateSettingsFilePointers(_Count, 0);
@@ -449,7 +449,7 @@ internal unsafe partial class Module1
        return e;
     }
 
-    internal static uint GetMaxVectorSize(NativeCloneHelper* e)
+    internal static uint GetMaxVectorSize(SettingsFileAllocator* e)
     {
        // The element limit is fixed at 0x3fffffff. Since that is nonzero the fallback to 1 is
        // never taken, and the helper argument is not read.
@@ -468,10 +468,10 @@ internal unsafe partial class Module1
     {
         // Copies into slots that hold no elements yet, using the vector's allocator helper at
         // offset 8.
-        return UninitializedCopySettingsFiles(_First, _Last, _Ptr, (NativeCloneHelper*)((sbyte*)e + 8));
+        return UninitializedCopySettingsFiles(_First, _Last, _Ptr, (SettingsFileAllocator*)((sbyte*)e + 8));
     }
 
-    internal static AllocatorTag* GetAllocatorReference(AllocatorTag* e, NativeCloneHelper* p)
+    internal static AllocatorTag* GetAllocatorReference(AllocatorTag* e, SettingsFileAllocator* p)
     {
         return e;
     }
@@ -524,7 +524,7 @@ internal unsafe partial class Module1
                (CSettingsFile** _First, 
                 uint _Count, 
                 CSettingsFile** _Val, 
-                NativeCloneHelper* __unnamed003,
+                SettingsFileAllocator* __unnamed003,
                 std._Scalar_ptr_iterator_tag __unnamed004, 
                 std._Range_checked_iterator_tag __unnamed005 )
     {
@@ -536,7 +536,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Leaves the range untouched; none of the arguments are read.
     /// </summary>
-    internal static void DeallocateRangeNoOp(CSettingsFile** _First, CSettingsFile** _Last, NativeCloneHelper* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    internal static void DeallocateRangeNoOp(CSettingsFile** _First, CSettingsFile** _Last, SettingsFileAllocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
     {
     }
 
@@ -562,7 +562,7 @@ internal unsafe partial class Module1
         return *_It;
     }
 
-    internal static CSettingsFile** MoveRangeToAllocated(CSettingsFile** _First, CSettingsFile** _Last, CSettingsFile** _Dest, NativeCloneHelper* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static CSettingsFile** MoveRangeToAllocated(CSettingsFile** _First, CSettingsFile** _Last, CSettingsFile** _Dest, SettingsFileAllocator* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
         // With the undefined-move tag, moving is a copy into unfilled storage through
         // CopySettingsFilesToAllocated.
@@ -616,7 +616,7 @@ internal unsafe partial class Module1
                  (CSettingsFile** _First,
                   CSettingsFile** _Last, 
                   CSettingsFile** _Dest, 
-                  NativeCloneHelper* __unnamed003, 
+                  SettingsFileAllocator* __unnamed003, 
                   std._Scalar_ptr_iterator_tag __unnamed004, 
                   std._Range_checked_iterator_tag __unnamed005)
     {
@@ -800,7 +800,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                *(CModuleInformation***)((sbyte*)e + 12) = AllocateModuleBuffer((NativeRelocateHelper*)((sbyte*)e + 8), _Capacity);
+                *(CModuleInformation***)((sbyte*)e + 12) = AllocateModuleBuffer((ModuleInformationAllocator*)((sbyte*)e + 8), _Capacity);
                 *(CModuleInformation***)((sbyte*)e + 16) = *(CModuleInformation***)((sbyte*)e + 12);
                 *(CModuleInformation***)((sbyte*)e + 20) = *(CModuleInformation***)((sbyte*)e + 12) + _Capacity;
             }
@@ -817,7 +817,7 @@ internal unsafe partial class Module1
         {
             // Only the filled range is destroyed before the whole buffer is released.
             DestroyModuleRange(e, *(CModuleInformation***)((sbyte*)e + 12), *(CModuleInformation***)((sbyte*)e + 16));
-            DeallocateModuleBuffer((NativeRelocateHelper*)((sbyte*)e + 8), *(CModuleInformation***)((sbyte*)e + 12), (uint)(*(CModuleInformation***)((sbyte*)e + 20) - *(CModuleInformation***)((sbyte*)e + 12)));
+            DeallocateModuleBuffer((ModuleInformationAllocator*)((sbyte*)e + 8), *(CModuleInformation***)((sbyte*)e + 12), (uint)(*(CModuleInformation***)((sbyte*)e + 20) - *(CModuleInformation***)((sbyte*)e + 12)));
         }
 
         *(CModuleInformation***)((sbyte*)e + 12) = *(CModuleInformation***)((sbyte*)e + 16) = *(CModuleInformation***)((sbyte*)e + 20) = null;
@@ -826,17 +826,17 @@ internal unsafe partial class Module1
     internal static CModuleInformation** FillModuleInformationRange(std.ModuleInformationVector* e, CModuleInformation** _Ptr, uint _Count, CModuleInformation** _Val)
     {
         // Fills _Count slots and returns the slot after them: 2 from slot 0 returns slot 2.
-        UninitializedFillModuleInformation(_Ptr, _Count, _Val, (NativeRelocateHelper*)((sbyte*)e + 8));
+        UninitializedFillModuleInformation(_Ptr, _Count, _Val, (ModuleInformationAllocator*)((sbyte*)e + 8));
         return _Ptr + _Count;
     }
 
-    internal static NativeRelocateHelper* GetModuleAllocator(NativeRelocateHelper* e)
+    internal static ModuleInformationAllocator* GetModuleAllocator(ModuleInformationAllocator* e)
     {
         // Returns e unchanged.
         return e;
     }
 
-    internal static NativeRelocateHelper* SetModuleAllocator(NativeRelocateHelper* e, NativeRelocateHelper* p)
+    internal static ModuleInformationAllocator* SetModuleAllocator(ModuleInformationAllocator* e, ModuleInformationAllocator* p)
     {
         // Returns e unchanged; p is not read.
         return e;
@@ -902,21 +902,21 @@ internal unsafe partial class Module1
     internal static uint GetModuleMaxSize(std.ModuleInformationVector* e)
     {
         // Limit from the module vector's allocator helper at offset 8.
-        return GetModuleMaxSizeLimit((NativeRelocateHelper*)((sbyte*)e + 8));
+        return GetModuleMaxSizeLimit((ModuleInformationAllocator*)((sbyte*)e + 8));
     }
 
     internal static void DestroyModuleRange(std.ModuleInformationVector* e, CModuleInformation** _First, CModuleInformation** _Last)
     {
-        DestroyModuleInformationPointers(_First, _Last, (NativeRelocateHelper*)((sbyte*)e + 8));
+        DestroyModuleInformationPointers(_First, _Last, (ModuleInformationAllocator*)((sbyte*)e + 8));
     }
 
-    internal static void DeallocateModuleBuffer(NativeRelocateHelper* e, CModuleInformation** _Ptr, uint __unnamed001)
+    internal static void DeallocateModuleBuffer(ModuleInformationAllocator* e, CModuleInformation** _Ptr, uint __unnamed001)
     {
         // The count is not read; the whole block is deleted.
         delete(_Ptr);
     }
 
-    internal static CModuleInformation** AllocateModuleBuffer(NativeRelocateHelper* e, uint _Count)
+    internal static CModuleInformation** AllocateModuleBuffer(ModuleInformationAllocator* e, uint _Count)
     {
         return AllocateModuleInformationPointers(_Count, 0);
     }
@@ -983,7 +983,7 @@ internal unsafe partial class Module1
         return e;
     }
 
-    internal static uint GetModuleMaxSizeLimit(NativeRelocateHelper* e)
+    internal static uint GetModuleMaxSizeLimit(ModuleInformationAllocator* e)
     {
         // Fixed at 0x3fffffff, so the fallback to 1 is never used.
         uint _Count = 0x3fffffffU;
@@ -1004,10 +1004,10 @@ internal unsafe partial class Module1
                    CModuleInformation** _Ptr)
     {
         // Copies into unfilled module slots with the helper at offset 8.
-        return UninitializedCopyModuleInformation(_First, _Last, _Ptr, (NativeRelocateHelper*)((sbyte*)e + 8));
+        return UninitializedCopyModuleInformation(_First, _Last, _Ptr, (ModuleInformationAllocator*)((sbyte*)e + 8));
     }
 
-    internal static AllocatorTag* GetModuleAllocatorReference(AllocatorTag* e, NativeRelocateHelper* p)
+    internal static AllocatorTag* GetModuleAllocatorReference(AllocatorTag* e, ModuleInformationAllocator* p)
     {
         return e;
     }
@@ -1057,7 +1057,7 @@ internal unsafe partial class Module1
     internal static void FillModuleRangeValues(CModuleInformation** _First,
          uint _Count, 
          CModuleInformation** _Val, 
-         NativeRelocateHelper* __unnamed003, 
+         ModuleInformationAllocator* __unnamed003, 
          std._Scalar_ptr_iterator_tag __unnamed004, 
          std._Range_checked_iterator_tag __unnamed005)
     {
@@ -1069,7 +1069,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Leaves the range untouched; no argument is read.
     /// </summary>
-    internal static void ReleaseModuleRange(CModuleInformation** _First, CModuleInformation** _Last, NativeRelocateHelper* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    internal static void ReleaseModuleRange(CModuleInformation** _First, CModuleInformation** _Last, ModuleInformationAllocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
     {
     }
 
@@ -1100,7 +1100,7 @@ internal unsafe partial class Module1
                         (CModuleInformation** _First, 
                          CModuleInformation** _Last, 
                          CModuleInformation** _Dest, 
-                         NativeRelocateHelper* _Al, 
+                         ModuleInformationAllocator* _Al, 
                          std._Undefined_move_tag __unnamed004, 
                          std._Range_checked_iterator_tag __unnamed005)
     {

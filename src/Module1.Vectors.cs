@@ -37,12 +37,12 @@ internal unsafe partial class Module1
         return *(std._Container_base_aux**)e;
     }
 
-    internal static std.NativeValue* AyIdentity(std.NativeValue* target, std.NativeValue* source)
+    internal static std.NativeValue* AssignValue(std.NativeValue* target, std.NativeValue* source)
     {
         return target;
     }
 
-    internal static CDeviceConnection** bid(std.DeviceConnectionVector* e, uint _Pos)
+    internal static CDeviceConnection** GetDeviceConnectionElement(std.DeviceConnectionVector* e, uint _Pos)
     {
         if (GetDeviceConnectionSize(e) <= _Pos)
         {
@@ -53,56 +53,56 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void bis(std.DeviceConnectionIteratorRangeBase* e)
+    internal static void DisposeDeviceConnectionVectorBase(std.DeviceConnectionIteratorRangeBase* e)
     {
         ReleaseDeviceConnections((std.DeviceConnectionVector*)e);
     }
 
-    internal static void bjd()
+    internal static void ThrowDeviceConnectionVectorTooLong()
     {
         throw new System.InvalidOperationException("vector<CDeviceConnection*> too long");
     }
 
-    internal static void bjq(CDeviceConnection** _First, uint _Count, CDeviceConnection** _Val, std.NativeCopyHelper* _Al)
+    internal static void UninitializedFillDeviceConnectionPointers(CDeviceConnection** _First, uint _Count, CDeviceConnection** _Val, std.DeviceConnectionAllocator* _Al)
     {
         FillDeviceConnections(_First, _Count, _Val, _Al, GetScalarPtrIteratorTag(&_First, &_First), new std._Range_checked_iterator_tag());
     }
 
-    internal static void bjr(CDeviceConnection** _First, CDeviceConnection** _Last, std.NativeCopyHelper* _Al)
+    internal static void DestroyDeviceConnectionPointers(CDeviceConnection** _First, CDeviceConnection** _Last, std.DeviceConnectionAllocator* _Al)
     {
         DeallocateDeviceConnectionRange(_First, _Last, _Al, GetScalarPtrIteratorTag(&_First, &_Last));
     }
 
-    internal static CDeviceConnection** bjw(uint _Count, int __unnamed001)
+    internal static CDeviceConnection** AllocateDeviceConnectionPointers(uint _Count, int __unnamed001)
     {
         // Above 0x3FFFFFFF slots the byte size would wrap in 32 bits.
         if (_Count > 1073741823)
         {
-            bjd();
+            ThrowDeviceConnectionVectorTooLong();
         }
 
         CDeviceConnection** p = (CDeviceConnection**)@new(_Count * 4);
         return p;
     }
 
-    internal static CDeviceConnection** bkc(CDeviceConnection** _First, CDeviceConnection** _Last, CDeviceConnection** _Dest, std.NativeCopyHelper* _Al)
+    internal static CDeviceConnection** UninitializedMoveDeviceConnectionPointers(CDeviceConnection** _First, CDeviceConnection** _Last, CDeviceConnection** _Dest, std.DeviceConnectionAllocator* _Al)
     {
         CDeviceConnection** p = UninitializedMoveDeviceConnections(_First, _Last, _Dest, _Al, GetDeviceConnectionUndefinedMoveTag(&_Dest), new std._Range_checked_iterator_tag());
         return p;
     }
 
-    internal static void bkg(CDeviceConnection** _First, uint _Count, CDeviceConnection** _Val)
+    internal static void FillDeviceConnectionPointers(CDeviceConnection** _First, uint _Count, CDeviceConnection** _Val)
     {
         FillNDeviceConnections(_First, _Count, _Val, new std._Range_checked_iterator_tag());
     }
 
-    internal static CDeviceConnection** bkl(CDeviceConnection** _First, CDeviceConnection** _Last, CDeviceConnection** _Dest, std.NativeCopyHelper* _Al)
+    internal static CDeviceConnection** CopyDeviceConnectionPointersToAllocated(CDeviceConnection** _First, CDeviceConnection** _Last, CDeviceConnection** _Dest, std.DeviceConnectionAllocator* _Al)
     {
         CDeviceConnection** p = MoveDeviceConnectionsChecked(_First, _Last, _Dest, _Al, GetScalarPtrIteratorTag(&_First, &_Dest), new std._Range_checked_iterator_tag());
         return p;
     }
 
-    internal static CFirmwareVersion** bmt(std.FirmwareVersionVector* e, uint _Pos)
+    internal static CFirmwareVersion** GetFirmwareVersionElement(std.FirmwareVersionVector* e, uint _Pos)
     {
         if (GetFirmwareVersionSize(e) <= _Pos)
         {
@@ -113,49 +113,49 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void bni(std.FirmwareVersionIteratorRangeBase* e)
+    internal static void DisposeFirmwareVersionVectorBase(std.FirmwareVersionIteratorRangeBase* e)
     {
         ReleaseFirmwareVersions((std.FirmwareVersionVector*)e);
     }
 
-    internal static void bnt()
+    internal static void ThrowFirmwareVersionVectorTooLong()
     {
         throw new System.InvalidOperationException("vector<CFirmwareVersion*> too long");
     }
 
-    internal static void bog(CFirmwareVersion** _First, uint _Count, CFirmwareVersion** _Val, std.NativeTransferHelper* _Al)
+    internal static void UninitializedFillFirmwareVersionPointers(CFirmwareVersion** _First, uint _Count, CFirmwareVersion** _Val, std.FirmwareVersionAllocator* _Al)
     {
         FillFirmwareVersions(_First, _Count, _Val, _Al, GetFirmwareScalarPtrIteratorTag(&_First, &_First), new std._Range_checked_iterator_tag());
     }
 
-    internal static void boh(CFirmwareVersion** _First, CFirmwareVersion** _Last, std.NativeTransferHelper* _Al)
+    internal static void DestroyFirmwareVersionPointers(CFirmwareVersion** _First, CFirmwareVersion** _Last, std.FirmwareVersionAllocator* _Al)
     {
         DeallocateFirmwareVersionRange(_First, _Last, _Al, GetFirmwareScalarPtrIteratorTag(&_First, &_Last));
     }
 
-    internal static CFirmwareVersion** bom(uint _Count, int __unnamed001)
+    internal static CFirmwareVersion** AllocateFirmwareVersionPointers(uint _Count, int __unnamed001)
     {
         if (_Count > 1073741823)
         {
-            bnt();
+            ThrowFirmwareVersionVectorTooLong();
         }
 
         CFirmwareVersion** p = (CFirmwareVersion**)@new(_Count * 4);
         return p;
     }
 
-    internal static CFirmwareVersion** bos(CFirmwareVersion** _First, CFirmwareVersion** _Last, CFirmwareVersion** _Dest, std.NativeTransferHelper* _Al)
+    internal static CFirmwareVersion** UninitializedMoveFirmwareVersionPointers(CFirmwareVersion** _First, CFirmwareVersion** _Last, CFirmwareVersion** _Dest, std.FirmwareVersionAllocator* _Al)
     {
         CFirmwareVersion** p = UninitializedMoveFirmwareVersions(_First, _Last, _Dest, _Al, GetFirmwareUndefinedMoveTag(&_Dest), new std._Range_checked_iterator_tag());
         return p;
     }
 
-    internal static void bow(CFirmwareVersion** _First, uint _Count, CFirmwareVersion** _Val)
+    internal static void FillFirmwareVersionPointers(CFirmwareVersion** _First, uint _Count, CFirmwareVersion** _Val)
     {
         FillNFirmwareVersions(_First, _Count, _Val, new std._Range_checked_iterator_tag());
     }
 
-    internal static CFirmwareVersion** bpb(CFirmwareVersion** _First, CFirmwareVersion** _Last, CFirmwareVersion** _Dest, std.NativeTransferHelper* _Al)
+    internal static CFirmwareVersion** CopyFirmwareVersionPointersToAllocated(CFirmwareVersion** _First, CFirmwareVersion** _Last, CFirmwareVersion** _Dest, std.FirmwareVersionAllocator* _Al)
     {
         CFirmwareVersion** p = CopyFirmwareVersions(_First, _Last, _Dest, _Al, GetFirmwareScalarPtrIteratorTag(&_First, &_Dest), new std._Range_checked_iterator_tag());
         return p;
@@ -181,12 +181,12 @@ internal unsafe partial class Module1
         throw new System.InvalidOperationException("vector<CSettingsFile*> too long");
     }
 
-    internal static void UninitializedFillSettingsFiles(CSettingsFile** _First, uint _Count, CSettingsFile** _Val, NativeCloneHelper* _Al)
+    internal static void UninitializedFillSettingsFiles(CSettingsFile** _First, uint _Count, CSettingsFile** _Val, SettingsFileAllocator* _Al)
     {
         FillRangeValues(_First, _Count, _Val, _Al, GetScalarPtrTag(&_First, &_First), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void DestroySettingsFilePointers(CSettingsFile** _First, CSettingsFile** _Last, NativeCloneHelper* _Al)
+    internal static void DestroySettingsFilePointers(CSettingsFile** _First, CSettingsFile** _Last, SettingsFileAllocator* _Al)
     {
         DeallocateRangeNoOp(_First, _Last, _Al, GetScalarPtrTag(&_First, &_Last));
     }
@@ -202,7 +202,7 @@ internal unsafe partial class Module1
         return (CSettingsFile**)@new(_Count * (uint)sizeof(CSettingsFile*));
     }
 
-    internal static CSettingsFile** UninitializedCopySettingsFiles(CSettingsFile** _First, CSettingsFile** _Last, CSettingsFile** _Dest, NativeCloneHelper* _Al)
+    internal static CSettingsFile** UninitializedCopySettingsFiles(CSettingsFile** _First, CSettingsFile** _Last, CSettingsFile** _Dest, SettingsFileAllocator* _Al)
     {
         return MoveRangeToAllocated(_First, _Last, _Dest, _Al, GetUndefinedMoveTag(&_Dest), default(std._Range_checked_iterator_tag));
     }
@@ -212,7 +212,7 @@ internal unsafe partial class Module1
         FillRangeCount(_First, _Count, _Val, default(std._Range_checked_iterator_tag));
     }
 
-    internal static CSettingsFile** CopySettingsFilesToAllocated(CSettingsFile** _First, CSettingsFile** _Last, CSettingsFile** _Dest, NativeCloneHelper* _Al)
+    internal static CSettingsFile** CopySettingsFilesToAllocated(CSettingsFile** _First, CSettingsFile** _Last, CSettingsFile** _Dest, SettingsFileAllocator* _Al)
     {
         return CopyRangeToDestination(_First, _Last, _Dest, _Al, GetScalarPtrTag(&_First, &_Dest), default(std._Range_checked_iterator_tag));
     }
@@ -237,12 +237,12 @@ internal unsafe partial class Module1
         throw new System.InvalidOperationException("vector<CModuleInformation*> too long");
     }
 
-    internal static void UninitializedFillModuleInformation(CModuleInformation** _First, uint _Count, CModuleInformation** _Val, NativeRelocateHelper* _Al)
+    internal static void UninitializedFillModuleInformation(CModuleInformation** _First, uint _Count, CModuleInformation** _Val, ModuleInformationAllocator* _Al)
     {
         FillModuleRangeValues(_First, _Count, _Val, _Al, GetModuleScalarPtrTag(&_First, &_First), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void DestroyModuleInformationPointers(CModuleInformation** _First, CModuleInformation** _Last, NativeRelocateHelper* _Al)
+    internal static void DestroyModuleInformationPointers(CModuleInformation** _First, CModuleInformation** _Last, ModuleInformationAllocator* _Al)
     {
         ReleaseModuleRange(_First, _Last, _Al, GetModuleScalarPtrTag(&_First, &_Last));
     }
@@ -257,7 +257,7 @@ internal unsafe partial class Module1
         return (CModuleInformation**)@new(_Count * (uint)sizeof(CModuleInformation*));
     }
 
-    internal static CModuleInformation** UninitializedCopyModuleInformation(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, NativeRelocateHelper* _Al)
+    internal static CModuleInformation** UninitializedCopyModuleInformation(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, ModuleInformationAllocator* _Al)
     {
         return MoveModuleRangeToAllocated(_First, _Last, _Dest, _Al, GetModuleUndefinedMoveTag(&_Dest), default(std._Range_checked_iterator_tag));
     }
@@ -267,12 +267,12 @@ internal unsafe partial class Module1
         FillModuleRangeCount(_First, _Count, _Val, default(std._Range_checked_iterator_tag));
     }
 
-    internal static CModuleInformation** CopyModuleInformationToAllocated(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, NativeRelocateHelper* _Al)
+    internal static CModuleInformation** CopyModuleInformationToAllocated(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, ModuleInformationAllocator* _Al)
     {
         return MoveModuleInfoPointers(_First, _Last, _Dest, _Al, GetModuleScalarPtrTag(&_First, &_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static CPartialBackupOption** bxk(std.po* e, uint _Pos)
+    internal static CPartialBackupOption** GetPartialBackupOptionElement(std.PartialBackupOptionVector* e, uint _Pos)
     {
         if (GetOptionListSize(e) <= _Pos)
         {
@@ -282,53 +282,53 @@ internal unsafe partial class Module1
         return *(CPartialBackupOption***)((byte*)e + 12) + _Pos;
     }
 
-    internal static void bxz(std.pu* e)
+    internal static void DisposePartialBackupOptionVectorBase(std.PartialBackupOptionVectorBase* e)
     {
-        ReleaseOptionList((std.po*)e);
+        ReleaseOptionList((std.PartialBackupOptionVector*)e);
     }
 
-    internal static void byk()
+    internal static void ThrowPartialBackupOptionVectorTooLong()
     {
         throw new System.InvalidOperationException("vector<CPartialBackupOption*> too long");
     }
 
-    internal static void byx(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, NativeDuplicateHelper* _Al)
+    internal static void UninitializedFillPartialBackupOptions(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, PartialBackupOptionAllocator* _Al)
     {
         FillOptionRange(_First, _Count, _Val, _Al, ScalarIteratorTag(&_First, &_First), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void DisposeOptionRange(CPartialBackupOption** _First, CPartialBackupOption** _Last, NativeDuplicateHelper* _Al)
+    internal static void DisposeOptionRange(CPartialBackupOption** _First, CPartialBackupOption** _Last, PartialBackupOptionAllocator* _Al)
     {
         DisposeOptionRange(_First, _Last, _Al, ScalarIteratorTag(&_First, &_Last));
     }
 
-    internal static CPartialBackupOption** bzd(uint _Count, CPartialBackupOption** __unnamed001)
+    internal static CPartialBackupOption** AllocatePartialBackupOptionPointers(uint _Count, CPartialBackupOption** __unnamed001)
     {
         // Above 0x3fffffff slots the byte size would wrap in 32 bits.
         if (_Count > 1073741823u)
         {
-            byk();
+            ThrowPartialBackupOptionVectorTooLong();
         }
 
         return (CPartialBackupOption**)@new(_Count * (uint)sizeof(CPartialBackupOption*));
     }
 
-    internal static CPartialBackupOption** bzj(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, NativeDuplicateHelper* _Al)
+    internal static CPartialBackupOption** UninitializedMovePartialBackupOptions(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, PartialBackupOptionAllocator* _Al)
     {
         return MoveOptionRangeAllocated(_First, _Last, _Dest, _Al, UndefinedMoveTag(&_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void bzn(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val)
+    internal static void FillPartialBackupOptions(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val)
     {
         FillOptionRangeCount(_First, _Count, _Val, default(std._Range_checked_iterator_tag));
     }
 
-    internal static CPartialBackupOption** bzs(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, NativeDuplicateHelper* _Al)
+    internal static CPartialBackupOption** CopyPartialBackupOptionsToAllocated(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, PartialBackupOptionAllocator* _Al)
     {
         return MoveOptionRangeForward(_First, _Last, _Dest, _Al, ScalarIteratorTag(&_First, &_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static CPhoneModelInformation** cbo(std.rb* e, uint _Pos)
+    internal static CPhoneModelInformation** GetPhoneModelElement(std.PhoneModelInformationVector* e, uint _Pos)
     {
         if (GetPhoneModelListSize(e) <= _Pos)
         {
@@ -338,37 +338,37 @@ internal unsafe partial class Module1
         return *(CPhoneModelInformation***)((byte*)e + 12) + _Pos;
     }
 
-    internal static void ccd(std.rh* e)
+    internal static void DisposePhoneModelVectorBase(std.PhoneModelInformationVectorBase* e)
     {
-        ReleasePhoneModelList((std.rb*)e);
+        ReleasePhoneModelList((std.PhoneModelInformationVector*)e);
     }
 
-    internal static void cco()
+    internal static void ThrowPhoneModelVectorTooLong()
     {
         throw new System.InvalidOperationException("vector<CPhoneModelInformation*> too long");
     }
 
-    internal static void cdb(CPhoneModelInformation** _First, uint _Count, CPhoneModelInformation** _Val, NativeRebindHelper* _Al)
+    internal static void UninitializedFillPhoneModels(CPhoneModelInformation** _First, uint _Count, CPhoneModelInformation** _Val, PhoneModelInformationAllocator* _Al)
     {
         FillElements(_First, _Count, _Val, _Al, MakeScalarPtrTag(&_First, &_First), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void DeallocateRange(CPhoneModelInformation** _First, CPhoneModelInformation** _Last, NativeRebindHelper* _Al)
+    internal static void DeallocateRange(CPhoneModelInformation** _First, CPhoneModelInformation** _Last, PhoneModelInformationAllocator* _Al)
     {
         DeallocateRange(_First, _Last, _Al, MakeScalarPtrTag(&_First, &_Last));
     }
 
-    internal static CPhoneModelInformation** cdh(uint _Count, CPhoneModelInformation** __unnamed001)
+    internal static CPhoneModelInformation** AllocatePhoneModelPointers(uint _Count, CPhoneModelInformation** __unnamed001)
     {
         if (_Count > 1073741823u)
         {
-            cco();
+            ThrowPhoneModelVectorTooLong();
         }
 
         return (CPhoneModelInformation**)@new(_Count * (uint)sizeof(CPhoneModelInformation*));
     }
 
-    internal static CPhoneModelInformation** cdn(CPhoneModelInformation** _First, CPhoneModelInformation** _Last, CPhoneModelInformation** _Dest, NativeRebindHelper* _Al)
+    internal static CPhoneModelInformation** UninitializedMovePhoneModels(CPhoneModelInformation** _First, CPhoneModelInformation** _Last, CPhoneModelInformation** _Dest, PhoneModelInformationAllocator* _Al)
     {
         return MoveUninitializedRange(_First, _Last, _Dest, _Al, UndefinedMoveTagFor(&_Dest), default(std._Range_checked_iterator_tag));
     }
@@ -378,14 +378,14 @@ internal unsafe partial class Module1
         FillCount(_First, _Count, _Val, default(std._Range_checked_iterator_tag));
     }
 
-    internal static CPhoneModelInformation** UninitializedCopyPhoneModels(CPhoneModelInformation** _First, CPhoneModelInformation** _Last, CPhoneModelInformation** _Dest, NativeRebindHelper* _Al)
+    internal static CPhoneModelInformation** UninitializedCopyPhoneModels(CPhoneModelInformation** _First, CPhoneModelInformation** _Last, CPhoneModelInformation** _Dest, PhoneModelInformationAllocator* _Al)
     {
         return CopyRangeUnsigned(_First, _Last, _Dest, _Al, MakeScalarPtrTag(&_First, &_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void TidyContainer(std.tj* e)
+    internal static void TidyContainer(std.OmsiStringVectorBase* e)
     {
-        ReleaseStorage((std.td*)e);
+        ReleaseStorage((std.OmsiStringVector*)e);
     }
 
     internal static void ThrowLengthError()
@@ -393,12 +393,12 @@ internal unsafe partial class Module1
         throw new System.InvalidOperationException("vector<COmsiString*> too long");
     }
 
-    internal static void UninitializedFillStrings(COmsiString** _First, uint _Count, COmsiString** _Val, std.NativeReplaceHelper* _Al)
+    internal static void UninitializedFillStrings(COmsiString** _First, uint _Count, COmsiString** _Val, std.OmsiStringAllocator* _Al)
     {
         FillStringElements(_First, _Count, _Val, _Al, MakeStringScalarPtrTag(&_First, &_First), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void DeallocateStringRange(COmsiString** _First, COmsiString** _Last, std.NativeReplaceHelper* _Al)
+    internal static void DeallocateStringRange(COmsiString** _First, COmsiString** _Last, std.OmsiStringAllocator* _Al)
     {
         DeallocateStringRange(_First, _Last, _Al, MakeStringScalarPtrTag(&_First, &_Last));
     }
@@ -415,7 +415,7 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static COmsiString** CopyStringsUninitialized(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.NativeReplaceHelper* _Al)
+    internal static COmsiString** CopyStringsUninitialized(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.OmsiStringAllocator* _Al)
     {
         return MoveStringRange(_First, _Last, _Dest, _Al, UndefinedMoveTagMirror(&_Dest), default(std._Range_checked_iterator_tag));
     }
@@ -425,7 +425,7 @@ internal unsafe partial class Module1
         FillStringCount(_First, _Count, _Val, default(std._Range_checked_iterator_tag));
     }
 
-    internal static COmsiString** UninitializedCopyStrings(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.NativeReplaceHelper* _Al)
+    internal static COmsiString** UninitializedCopyStrings(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.OmsiStringAllocator* _Al)
     {
         return CopyStringRangeUnsigned(_First, _Last, _Dest, _Al, MakeStringScalarPtrTag(&_First, &_Dest), default(std._Range_checked_iterator_tag));
     }

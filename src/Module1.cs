@@ -31,22 +31,22 @@ internal partial class Module1
 	internal static int ProgressCount;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State CurrentState;
+	internal static CrtImplementationDetails.Progress.State CurrentState;
 
 	[FixedAddressValueType]
 	internal static bool IsInitialized;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State PreviousState;
+	internal static CrtImplementationDetails.Progress.State PreviousState;
 
 	[FixedAddressValueType]
 	internal static int RetryCount;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State PendingState;
+	internal static CrtImplementationDetails.Progress.State PendingState;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State SavedState;
+	internal static CrtImplementationDetails.Progress.State SavedState;
 
 	[FixedAddressValueType]
 	internal static unsafe void* FiberPointer;

@@ -236,7 +236,7 @@ internal unsafe partial class Module1
 		{
 			DeletePartialBackupOption((CPartialBackupOption*)GetOptionListItem(e, i), 1);
 		}
-		ResetOptionVector((pt*)((byte*)e + 4));
+		ResetOptionVector((PartialBackupOptionVectorHolder*)((byte*)e + 4));
 	}
 
 	internal static CPhoneIdentifier* ConstructPhoneIdentifier(CPhoneIdentifier* e)
@@ -376,8 +376,8 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static char* GetStringListAt(CStringList* e, uint nIndex)
 	{
-		te iterator;
-		BeginIterator((td*)((byte*)e + 4), &iterator);
+		OmsiStringIterator iterator;
+		BeginIterator((OmsiStringVector*)((byte*)e + 4), &iterator);
 		AdvanceIteratorOffset(&iterator, (int)nIndex);
 		return GetClientString(*GetIteratorPtr(&iterator));
 	}
@@ -397,7 +397,7 @@ internal unsafe partial class Module1
 		{
 			ReleaseOmsiString(entries[i], 1);
 		}
-		ClearContainer((ti*)((byte*)e + 4));
+		ClearContainer((OmsiStringVectorHolder*)((byte*)e + 4));
 		if ((p & 1) != 0)
 		{
 			delete(e);
@@ -442,7 +442,7 @@ internal unsafe partial class Module1
 		{
 			DeletePhoneModelInformation((CPhoneModelInformation*)GetPhoneModelAt(e, i), 1);
 		}
-		ResetPhoneModelVector((rg*)((byte*)e + 4));
+		ResetPhoneModelVector((PhoneModelInformationVectorHolder*)((byte*)e + 4));
 		if ((p & 1) != 0)
 		{
 			delete(e);

@@ -15,11 +15,11 @@ namespace std {
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	internal struct ModuleInformationVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct po { }
+	internal struct PartialBackupOptionVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct rb { }
+	internal struct PhoneModelInformationVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct td { }
+	internal struct OmsiStringVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	internal struct SettingsFileVectorHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
@@ -37,17 +37,17 @@ namespace std {
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
 	internal struct DeviceConnectionIteratorRange { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct pt { }
+	internal struct PartialBackupOptionVectorHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct pu { }
+	internal struct PartialBackupOptionVectorBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct rg { }
+	internal struct PhoneModelInformationVectorHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct rh { }
+	internal struct PhoneModelInformationVectorBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct ti { }
+	internal struct OmsiStringVectorHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct tj { }
+	internal struct OmsiStringVectorBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct DeviceConnectionIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -65,17 +65,17 @@ namespace std {
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct ModuleInformationConstIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct pn { }
+	internal struct PartialBackupOptionConstIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct pp { }
+	internal struct PartialBackupOptionIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct ra { }
+	internal struct PhoneModelInformationConstIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct rc { }
+	internal struct PhoneModelInformationIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct tc { }
+	internal struct OmsiStringConstIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct te { }
+	internal struct OmsiStringIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct _Container_base_aux { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
@@ -97,17 +97,17 @@ namespace std {
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	internal struct ModuleInformationIteratorCore { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct pv { }
+	internal struct PartialBackupOptionRanitBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct pw { }
+	internal struct PartialBackupOptionIteratorCore { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct ri { }
+	internal struct PhoneModelInformationRanitBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct rj { }
+	internal struct PhoneModelInformationIteratorCore { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct tk { }
+	internal struct OmsiStringRanitBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct tl { }
+	internal struct OmsiStringIteratorCore { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	internal struct _Scalar_ptr_iterator_tag { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
@@ -121,19 +121,19 @@ namespace std {
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	internal struct AllocatorTag { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct NativeCopyHelper { }
+	internal struct DeviceConnectionAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct NativeTransferHelper { }
+	internal struct FirmwareVersionAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct NativeReplaceHelper { }
+	internal struct OmsiStringAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct NativeRebindHelper { }
+	internal struct PhoneModelInformationAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct NativeCloneHelper { }
+	internal struct SettingsFileAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct NativeDuplicateHelper { }
+	internal struct PartialBackupOptionAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct NativeRelocateHelper { }
+	internal struct ModuleInformationAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	internal struct NativeMoveHelper { }
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
@@ -270,7 +270,7 @@ internal struct IOmsiConnectionAlert { }
 /// <summary>
 /// The states of the progress statics in Module1.
 /// </summary>
-internal static class b
+internal static class CrtImplementationDetails
 {
 	internal static class Progress
 	{
