@@ -342,7 +342,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateDeviceConnectionStorage(std.DeviceConnectionAllocator* e, 
         CDeviceConnection** _Ptr, 
-        uint __unnamed001)
+        uint count)
     {
         delete(_Ptr);
     }
@@ -484,9 +484,9 @@ internal partial class Module1
     internal static unsafe CDeviceConnection** MoveDeviceConnections(CDeviceConnection** _First, 
         CDeviceConnection** _Last, 
         CDeviceConnection** _Dest, 
-        std.random_access_iterator_tag __unnamed003, 
-        std._Scalar_ptr_iterator_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std.random_access_iterator_tag iteratorCategory, 
+        std._Scalar_ptr_iterator_tag pointerCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         // The element count comes from the byte distance; 8 bytes means 2 pointers. An empty range
         // skips memmove_s and returns the destination unchanged.
@@ -506,9 +506,9 @@ internal partial class Module1
     internal static unsafe void FillDeviceConnections(CDeviceConnection** _First, 
         uint _Count, 
         CDeviceConnection** _Val, 
-        std.DeviceConnectionAllocator* __unnamed003, 
-        std._Scalar_ptr_iterator_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std.DeviceConnectionAllocator* allocator, 
+        std._Scalar_ptr_iterator_tag pointerCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         FillDeviceConnectionPointers(_First, _Count, _Val);
     }
@@ -516,7 +516,7 @@ internal partial class Module1
     internal static unsafe void DeallocateDeviceConnectionRange(CDeviceConnection** _First, 
         CDeviceConnection** _Last, 
         std.DeviceConnectionAllocator* _Al, 
-        std._Scalar_ptr_iterator_tag __unnamed003)
+        std._Scalar_ptr_iterator_tag pointerCategory)
     {
     }
 
@@ -541,7 +541,7 @@ internal partial class Module1
     }
 
     internal static unsafe CDeviceConnection** UnwrapDeviceConnectionIteratorChecked(CDeviceConnection*** _It, 
-        std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+        std._Unchanged_checked_iterator_base_type_tag baseTypeTag)
     {
         // The slot pointer is read as a 32-bit value, matching the 4-byte pointer layout used
         // throughout.
@@ -553,8 +553,8 @@ internal partial class Module1
         CDeviceConnection** _Last, 
         CDeviceConnection** _Dest, 
         std.DeviceConnectionAllocator* _Al, 
-        std._Undefined_move_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std._Undefined_move_tag moveCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         CDeviceConnection** e = CopyDeviceConnectionPointersToAllocated(_First, _Last, _Dest, _Al);
         return e;
@@ -563,9 +563,9 @@ internal partial class Module1
     internal static unsafe CDeviceConnection** MoveBackwardDeviceConnections(CDeviceConnection** _First, 
         CDeviceConnection** _Last, 
         CDeviceConnection** _Dest, 
-        std.random_access_iterator_tag __unnamed003, 
-        std._Scalar_ptr_iterator_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std.random_access_iterator_tag iteratorCategory, 
+        std._Scalar_ptr_iterator_tag pointerCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         // The returned pointer lies count * 4 bytes before the destination, so the destination
         // address is treated as the end of the target range.
@@ -589,7 +589,7 @@ internal partial class Module1
     internal static unsafe void FillNDeviceConnections(CDeviceConnection** _First, 
         uint _Count, 
         CDeviceConnection** _Val, 
-        std._Range_checked_iterator_tag __unnamed003)
+        std._Range_checked_iterator_tag rangeChecked)
     {
         // The count is decremented before each write, so a count of 0 writes nothing, and each
         // pass stores one 4-byte pointer value.
@@ -604,9 +604,9 @@ internal partial class Module1
     internal static unsafe CDeviceConnection** MoveDeviceConnectionsChecked(CDeviceConnection** _First, 
         CDeviceConnection** _Last, 
         CDeviceConnection** _Dest, 
-        std.DeviceConnectionAllocator* __unnamed003, 
-        std._Scalar_ptr_iterator_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std.DeviceConnectionAllocator* allocator, 
+        std._Scalar_ptr_iterator_tag pointerCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         // The count is held unsigned here, so e * 4 goes straight to memmove_s without casts. It
         // returns one slot past the last written pointer.
@@ -981,7 +981,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateFirmwareVersionStorage(std.FirmwareVersionAllocator* e, 
         CFirmwareVersion** _Ptr, 
-        uint __unnamed001)
+        uint count)
     {
         delete(_Ptr);
     }
@@ -1118,9 +1118,9 @@ internal partial class Module1
     internal static unsafe CFirmwareVersion** MoveFirmwareVersions(CFirmwareVersion** _First, 
         CFirmwareVersion** _Last, 
         CFirmwareVersion** _Dest, 
-        std.random_access_iterator_tag __unnamed003, 
-        std._Scalar_ptr_iterator_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std.random_access_iterator_tag iteratorCategory, 
+        std._Scalar_ptr_iterator_tag pointerCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         // The element count comes from the byte distance between the pointers, and nothing is
         // copied when the range is empty.
@@ -1138,9 +1138,9 @@ internal partial class Module1
     internal static unsafe void FillFirmwareVersions(CFirmwareVersion** _First, 
         uint _Count, 
         CFirmwareVersion** _Val, 
-        std.FirmwareVersionAllocator* __unnamed003, 
-        std._Scalar_ptr_iterator_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std.FirmwareVersionAllocator* allocator, 
+        std._Scalar_ptr_iterator_tag pointerCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         FillFirmwareVersionPointers(_First, _Count, _Val);
     }
@@ -1148,7 +1148,7 @@ internal partial class Module1
     internal static unsafe void DeallocateFirmwareVersionRange(CFirmwareVersion** _First, 
         CFirmwareVersion** _Last, 
         std.FirmwareVersionAllocator* _Al, 
-        std._Scalar_ptr_iterator_tag __unnamed003)
+        std._Scalar_ptr_iterator_tag pointerCategory)
     {
     }
 
@@ -1173,7 +1173,7 @@ internal partial class Module1
     }
 
     internal static unsafe CFirmwareVersion** UnwrapFirmwareVersionIteratorChecked(CFirmwareVersion*** _It, 
-        std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+        std._Unchanged_checked_iterator_base_type_tag baseTypeTag)
     {
         CFirmwareVersion** e = (CFirmwareVersion**)*(int*)_It;
         return e;
@@ -1183,8 +1183,8 @@ internal partial class Module1
         CFirmwareVersion** _Last, 
         CFirmwareVersion** _Dest, 
         std.FirmwareVersionAllocator* _Al, 
-        std._Undefined_move_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std._Undefined_move_tag moveCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         CFirmwareVersion** e = CopyFirmwareVersionPointersToAllocated(_First, _Last, _Dest, _Al);
         return e;
@@ -1193,9 +1193,9 @@ internal partial class Module1
     internal static unsafe CFirmwareVersion** MoveBackwardFirmwareVersions(CFirmwareVersion** _First, 
         CFirmwareVersion** _Last, 
         CFirmwareVersion** _Dest, 
-        std.random_access_iterator_tag __unnamed003, 
-        std._Scalar_ptr_iterator_tag __unnamed004, 
-        std._Range_checked_iterator_tag __unnamed005)
+        std.random_access_iterator_tag iteratorCategory, 
+        std._Scalar_ptr_iterator_tag pointerCategory, 
+        std._Range_checked_iterator_tag rangeChecked)
     {
         // The result is count * 4 bytes before the destination, which marks the start of the
         // written range.
@@ -1219,7 +1219,7 @@ internal partial class Module1
     internal static unsafe void FillNFirmwareVersions(CFirmwareVersion** _First, 
         uint _Count, 
         CFirmwareVersion** _Val, 
-        std._Range_checked_iterator_tag __unnamed003)
+        std._Range_checked_iterator_tag rangeChecked)
     {
         // Each pass writes one slot, so exactly count slots are filled and a count of 0 leaves
         // memory untouched.

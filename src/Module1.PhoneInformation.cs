@@ -8,7 +8,7 @@ internal partial class Module1
 	/// Moves count pointers to _Dest and returns one past the last written slot. memmove_s
 	/// tolerates overlapping source and destination, so this works when shifting within one buffer.
 	/// </summary>
-	internal static unsafe CModuleInformation** MoveModuleInfoPointers(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, ModuleInformationAllocator* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe CModuleInformation** MoveModuleInfoPointers(CModuleInformation** _First, CModuleInformation** _Last, CModuleInformation** _Dest, ModuleInformationAllocator* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		uint count = (uint)(_Last - _First);
 		CModuleInformation** end = _Dest + count;
@@ -317,7 +317,7 @@ internal partial class Module1
 		DisposeOptionRange(_First, _Last, (PartialBackupOptionAllocator*)((byte*)e + 8));
 	}
 
-	internal static unsafe void DeallocateOptionBuffer(PartialBackupOptionAllocator* e, CPartialBackupOption** _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateOptionBuffer(PartialBackupOptionAllocator* e, CPartialBackupOption** _Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
@@ -429,7 +429,7 @@ internal partial class Module1
 		return default(std._Scalar_ptr_iterator_tag);
 	}
 
-	internal static unsafe CPartialBackupOption** CopyOptionRangeForward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, std.random_access_iterator_tag __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe CPartialBackupOption** CopyOptionRangeForward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, std.random_access_iterator_tag iteratorCategory, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		int count = (int)(_Last - _First);
 		// Returns _Dest + count even when count is 0, so callers can chain copies.
@@ -442,7 +442,7 @@ internal partial class Module1
 		return end;
 	}
 
-	internal static unsafe void FillOptionRange(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, PartialBackupOptionAllocator* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe void FillOptionRange(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, PartialBackupOptionAllocator* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		FillPartialBackupOptions(_First, _Count, _Val);
 	}
@@ -451,7 +451,7 @@ internal partial class Module1
 	/// The elements are raw pointers, so this overload runs no destructors and frees no pointed-to
 	/// objects.
 	/// </summary>
-	internal static unsafe void DisposeOptionRange(CPartialBackupOption** _First, CPartialBackupOption** _Last, PartialBackupOptionAllocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+	internal static unsafe void DisposeOptionRange(CPartialBackupOption** _First, CPartialBackupOption** _Last, PartialBackupOptionAllocator* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
 	{
 	}
 
@@ -470,17 +470,17 @@ internal partial class Module1
 		return default(std._Undefined_move_tag);
 	}
 
-	internal static unsafe CPartialBackupOption** GetUncheckedOptionPointer(CPartialBackupOption*** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+	internal static unsafe CPartialBackupOption** GetUncheckedOptionPointer(CPartialBackupOption*** _It, std._Unchanged_checked_iterator_base_type_tag baseTypeTag)
 	{
 		return *_It;
 	}
 
-	internal static unsafe CPartialBackupOption** MoveOptionRangeAllocated(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, PartialBackupOptionAllocator* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe CPartialBackupOption** MoveOptionRangeAllocated(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, PartialBackupOptionAllocator* _Al, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		return CopyPartialBackupOptionsToAllocated(_First, _Last, _Dest, _Al);
 	}
 
-	internal static unsafe CPartialBackupOption** CopyOptionRangeBackward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, std.random_access_iterator_tag __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe CPartialBackupOption** CopyOptionRangeBackward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, std.random_access_iterator_tag iteratorCategory, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		int count = (int)(_Last - _First);
 		// _Dest marks the end of the destination range. The copy fills the count slots that end
@@ -500,7 +500,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal static unsafe void FillOptionRangeCount(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, std._Range_checked_iterator_tag __unnamed003)
+	internal static unsafe void FillOptionRangeCount(CPartialBackupOption** _First, uint _Count, CPartialBackupOption** _Val, std._Range_checked_iterator_tag rangeChecked)
 	{
 		// Writes exactly _Count copies of *_Val. A count of 0 writes nothing.
 		for (; 0u < _Count; _Count--, _First++)
@@ -509,7 +509,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe CPartialBackupOption** MoveOptionRangeForward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, PartialBackupOptionAllocator* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe CPartialBackupOption** MoveOptionRangeForward(CPartialBackupOption** _First, CPartialBackupOption** _Last, CPartialBackupOption** _Dest, PartialBackupOptionAllocator* allocator, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
 		uint count = (uint)(_Last - _First);
 		CPartialBackupOption** end = _Dest + count;
@@ -893,7 +893,7 @@ internal partial class Module1
 		DeallocateRange(_First, _Last, (PhoneModelInformationAllocator*)((byte*)e + 8));
 	}
 
-	internal static unsafe void DeallocatePhoneModelBuffer(PhoneModelInformationAllocator* e, CPhoneModelInformation** _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocatePhoneModelBuffer(PhoneModelInformationAllocator* e, CPhoneModelInformation** _Ptr, uint count)
 	{
 		delete(_Ptr);
 	}

@@ -89,9 +89,9 @@ internal unsafe partial class Module1
                        CFirmwareVersion** _First, 
                        CFirmwareVersion** _Last, 
                        CFirmwareVersion** _Dest, 
-                       FirmwareVersionAllocator* __unnamed003,
-                       std._Scalar_ptr_iterator_tag __unnamed004,
-                       std._Range_checked_iterator_tag __unnamed005)
+                       FirmwareVersionAllocator* allocator,
+                       std._Scalar_ptr_iterator_tag pointerCategory,
+                       std._Range_checked_iterator_tag rangeChecked)
     {
         // Pointer subtraction yields a count of elements, not bytes: with _First at slot 2 and
         // _Last at slot 6, _Diff is 4.
@@ -370,7 +370,7 @@ internal unsafe partial class Module1
         DestroySettingsFilePointers(_First, _Last, (SettingsFileAllocator*)((sbyte*)e + 8));
     }
 
-    internal static void DeallocateBuffer(SettingsFileAllocator* e, CSettingsFile** _Ptr, uint __unnamed001)
+    internal static void DeallocateBuffer(SettingsFileAllocator* e, CSettingsFile** _Ptr, uint count)
     {
         // The slot count is not read; the whole block is released with delete.
         delete(_Ptr);
@@ -504,9 +504,9 @@ internal unsafe partial class Module1
                   (CSettingsFile** _First, 
                    CSettingsFile** _Last, 
                    CSettingsFile** _Dest, 
-                   std.random_access_iterator_tag __unnamed003,
-                   std._Scalar_ptr_iterator_tag __unnamed004,
-                   std._Range_checked_iterator_tag __unnamed005 )
+                   std.random_access_iterator_tag iteratorCategory,
+                   std._Scalar_ptr_iterator_tag pointerCategory,
+                   std._Range_checked_iterator_tag rangeChecked )
     {
         // The count is a signed int, so a range with _Last before _First gives a negative count
         // and copies nothing.
@@ -524,9 +524,9 @@ internal unsafe partial class Module1
                (CSettingsFile** _First, 
                 uint _Count, 
                 CSettingsFile** _Val, 
-                SettingsFileAllocator* __unnamed003,
-                std._Scalar_ptr_iterator_tag __unnamed004, 
-                std._Range_checked_iterator_tag __unnamed005 )
+                SettingsFileAllocator* allocator,
+                std._Scalar_ptr_iterator_tag pointerCategory, 
+                std._Range_checked_iterator_tag rangeChecked )
     {
         // The tag and helper arguments only select this overload; the fill goes straight to
         // FillSettingsFilesUnchecked.
@@ -536,7 +536,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Leaves the range untouched; none of the arguments are read.
     /// </summary>
-    internal static void DeallocateRangeNoOp(CSettingsFile** _First, CSettingsFile** _Last, SettingsFileAllocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    internal static void DeallocateRangeNoOp(CSettingsFile** _First, CSettingsFile** _Last, SettingsFileAllocator* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
     {
     }
 
@@ -556,13 +556,13 @@ internal unsafe partial class Module1
         return t;
     }
 
-    internal static CSettingsFile** GetIteratorPointerUnchecked(CSettingsFile*** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+    internal static CSettingsFile** GetIteratorPointerUnchecked(CSettingsFile*** _It, std._Unchanged_checked_iterator_base_type_tag baseTypeTag)
     {
         // Returns the pointer held in the iterator slot; the tag is not read.
         return *_It;
     }
 
-    internal static CSettingsFile** MoveRangeToAllocated(CSettingsFile** _First, CSettingsFile** _Last, CSettingsFile** _Dest, SettingsFileAllocator* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static CSettingsFile** MoveRangeToAllocated(CSettingsFile** _First, CSettingsFile** _Last, CSettingsFile** _Dest, SettingsFileAllocator* _Al, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
     {
         // With the undefined-move tag, moving is a copy into unfilled storage through
         // CopySettingsFilesToAllocated.
@@ -573,9 +573,9 @@ internal unsafe partial class Module1
                   (CSettingsFile** _First,
                    CSettingsFile** _Last, 
                    CSettingsFile** _Dest,
-                   std.random_access_iterator_tag __unnamed003,
-                   std._Scalar_ptr_iterator_tag __unnamed004,
-                   std._Range_checked_iterator_tag __unnamed005)
+                   std.random_access_iterator_tag iteratorCategory,
+                   std._Scalar_ptr_iterator_tag pointerCategory,
+                   std._Range_checked_iterator_tag rangeChecked)
     {
         // _Dest marks the end of the destination, and the copy lands just before it.
         int _Diff = (int)(_Last - _First);
@@ -603,7 +603,7 @@ internal unsafe partial class Module1
                   (CSettingsFile** _First,
                    uint _Count, 
                    CSettingsFile** _Val, 
-                   std._Range_checked_iterator_tag __unnamed003)
+                   std._Range_checked_iterator_tag rangeChecked)
     {
         // Counts down instead of using an end pointer, so a count of 0 writes nothing.
         for (; 0 < _Count; --_Count, ++_First)
@@ -616,9 +616,9 @@ internal unsafe partial class Module1
                  (CSettingsFile** _First,
                   CSettingsFile** _Last, 
                   CSettingsFile** _Dest, 
-                  SettingsFileAllocator* __unnamed003, 
-                  std._Scalar_ptr_iterator_tag __unnamed004, 
-                  std._Range_checked_iterator_tag __unnamed005)
+                  SettingsFileAllocator* allocator, 
+                  std._Scalar_ptr_iterator_tag pointerCategory, 
+                  std._Range_checked_iterator_tag rangeChecked)
     {
         // The difference passes through int before uint, so _Last must not be before _First or the
         // count turns into a very large unsigned value.
@@ -910,7 +910,7 @@ internal unsafe partial class Module1
         DestroyModuleInformationPointers(_First, _Last, (ModuleInformationAllocator*)((sbyte*)e + 8));
     }
 
-    internal static void DeallocateModuleBuffer(ModuleInformationAllocator* e, CModuleInformation** _Ptr, uint __unnamed001)
+    internal static void DeallocateModuleBuffer(ModuleInformationAllocator* e, CModuleInformation** _Ptr, uint count)
     {
         // The count is not read; the whole block is deleted.
         delete(_Ptr);
@@ -1039,9 +1039,9 @@ internal unsafe partial class Module1
                        (CModuleInformation** _First, 
                         CModuleInformation** _Last,
                         CModuleInformation** _Dest, 
-                        std.random_access_iterator_tag __unnamed003,
-                        std._Scalar_ptr_iterator_tag __unnamed004, 
-                        std._Range_checked_iterator_tag __unnamed005)
+                        std.random_access_iterator_tag iteratorCategory,
+                        std._Scalar_ptr_iterator_tag pointerCategory, 
+                        std._Range_checked_iterator_tag rangeChecked)
     {
         // A reversed range gives a negative count and nothing is copied.
         int _Diff = (int)(_Last - _First);
@@ -1057,9 +1057,9 @@ internal unsafe partial class Module1
     internal static void FillModuleRangeValues(CModuleInformation** _First,
          uint _Count, 
          CModuleInformation** _Val, 
-         ModuleInformationAllocator* __unnamed003, 
-         std._Scalar_ptr_iterator_tag __unnamed004, 
-         std._Range_checked_iterator_tag __unnamed005)
+         ModuleInformationAllocator* allocator, 
+         std._Scalar_ptr_iterator_tag pointerCategory, 
+         std._Range_checked_iterator_tag rangeChecked)
     {
         // Goes straight to FillModuleInformationUnchecked; the other arguments only pick this
         // overload.
@@ -1069,7 +1069,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Leaves the range untouched; no argument is read.
     /// </summary>
-    internal static void ReleaseModuleRange(CModuleInformation** _First, CModuleInformation** _Last, ModuleInformationAllocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    internal static void ReleaseModuleRange(CModuleInformation** _First, CModuleInformation** _Last, ModuleInformationAllocator* _Al, std._Scalar_ptr_iterator_tag pointerCategory)
     {
     }
 
@@ -1090,7 +1090,7 @@ internal unsafe partial class Module1
         return t;
     }
 
-    internal static CModuleInformation** GetModuleIteratorPointerUnchecked(CModuleInformation*** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+    internal static CModuleInformation** GetModuleIteratorPointerUnchecked(CModuleInformation*** _It, std._Unchanged_checked_iterator_base_type_tag baseTypeTag)
     {
         // Returns the pointer held in the slot; the tag is not read.
         return *_It;
@@ -1101,8 +1101,8 @@ internal unsafe partial class Module1
                          CModuleInformation** _Last, 
                          CModuleInformation** _Dest, 
                          ModuleInformationAllocator* _Al, 
-                         std._Undefined_move_tag __unnamed004, 
-                         std._Range_checked_iterator_tag __unnamed005)
+                         std._Undefined_move_tag moveCategory, 
+                         std._Range_checked_iterator_tag rangeChecked)
     {
         // Under the undefined-move tag this copies into unfilled storage through
         // CopyModuleInformationToAllocated.
@@ -1113,9 +1113,9 @@ internal unsafe partial class Module1
                 (CModuleInformation** _First,
                  CModuleInformation** _Last, 
                  CModuleInformation** _Dest, 
-                 std.random_access_iterator_tag __unnamed003,
-                 std._Scalar_ptr_iterator_tag __unnamed004,
-                 std._Range_checked_iterator_tag __unnamed005)
+                 std.random_access_iterator_tag iteratorCategory,
+                 std._Scalar_ptr_iterator_tag pointerCategory,
+                 std._Range_checked_iterator_tag rangeChecked)
     {
         // _Dest is the end of the destination. Moving 2 pointers with _Dest at slot 6 writes slots
         // 4 and 5 and returns slot 4.
@@ -1142,7 +1142,7 @@ internal unsafe partial class Module1
                (CModuleInformation** _First,
                 uint _Count, 
                 CModuleInformation** _Val, 
-                std._Range_checked_iterator_tag __unnamed003)
+                std._Range_checked_iterator_tag rangeChecked)
     {
         // Writes the pointer at _Val into _Count slots, counting down, so a count of 0 writes
         // nothing.

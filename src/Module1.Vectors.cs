@@ -73,7 +73,7 @@ internal unsafe partial class Module1
         DeallocateDeviceConnectionRange(_First, _Last, _Al, GetScalarPtrIteratorTag(&_First, &_Last));
     }
 
-    internal static CDeviceConnection** AllocateDeviceConnectionPointers(uint _Count, int __unnamed001)
+    internal static CDeviceConnection** AllocateDeviceConnectionPointers(uint _Count, int typeHint)
     {
         // Above 0x3FFFFFFF slots the byte size would wrap in 32 bits.
         if (_Count > 1073741823)
@@ -133,7 +133,7 @@ internal unsafe partial class Module1
         DeallocateFirmwareVersionRange(_First, _Last, _Al, GetFirmwareScalarPtrIteratorTag(&_First, &_Last));
     }
 
-    internal static CFirmwareVersion** AllocateFirmwareVersionPointers(uint _Count, int __unnamed001)
+    internal static CFirmwareVersion** AllocateFirmwareVersionPointers(uint _Count, int typeHint)
     {
         if (_Count > 1073741823)
         {
@@ -191,7 +191,7 @@ internal unsafe partial class Module1
         DeallocateRangeNoOp(_First, _Last, _Al, GetScalarPtrTag(&_First, &_Last));
     }
 
-    internal static CSettingsFile** AllocateSettingsFilePointers(uint _Count, int __unnamed001)
+    internal static CSettingsFile** AllocateSettingsFilePointers(uint _Count, int typeHint)
     {
         // Above 0x3fffffff slots the byte size would wrap in 32 bits.
         if (0x3fffffffU < _Count)
@@ -247,7 +247,7 @@ internal unsafe partial class Module1
         ReleaseModuleRange(_First, _Last, _Al, GetModuleScalarPtrTag(&_First, &_Last));
     }
 
-    internal static CModuleInformation** AllocateModuleInformationPointers(uint _Count, int __unnamed001)
+    internal static CModuleInformation** AllocateModuleInformationPointers(uint _Count, int typeHint)
     {
         if (0x3fffffffU < _Count)
         {
@@ -302,7 +302,7 @@ internal unsafe partial class Module1
         DisposeOptionRange(_First, _Last, _Al, ScalarIteratorTag(&_First, &_Last));
     }
 
-    internal static CPartialBackupOption** AllocatePartialBackupOptionPointers(uint _Count, CPartialBackupOption** __unnamed001)
+    internal static CPartialBackupOption** AllocatePartialBackupOptionPointers(uint _Count, CPartialBackupOption** typeHint)
     {
         // Above 0x3fffffff slots the byte size would wrap in 32 bits.
         if (_Count > 1073741823u)
@@ -358,7 +358,7 @@ internal unsafe partial class Module1
         DeallocateRange(_First, _Last, _Al, MakeScalarPtrTag(&_First, &_Last));
     }
 
-    internal static CPhoneModelInformation** AllocatePhoneModelPointers(uint _Count, CPhoneModelInformation** __unnamed001)
+    internal static CPhoneModelInformation** AllocatePhoneModelPointers(uint _Count, CPhoneModelInformation** typeHint)
     {
         if (_Count > 1073741823u)
         {
@@ -403,7 +403,7 @@ internal unsafe partial class Module1
         DeallocateStringRange(_First, _Last, _Al, MakeStringScalarPtrTag(&_First, &_Last));
     }
 
-    internal static COmsiString** AllocateStrings(uint _Count, int __unnamed001)
+    internal static COmsiString** AllocateStrings(uint _Count, int typeHint)
     {
         // Above 0x3FFFFFFF slots the byte size would wrap in 32 bits.
         if (_Count > 1073741823u)

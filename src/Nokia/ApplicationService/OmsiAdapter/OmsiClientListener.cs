@@ -66,7 +66,7 @@ namespace Nokia.ApplicationService.OmsiAdapter
             }
         }
 
-        private void raise_OnUserInteraction(object sender, UserInteractionEventArgs e)
+        private void RaiseOnUserInteraction(object sender, UserInteractionEventArgs e)
         {
             // Looking up the delegate once and testing it for null keeps raising with no
             // subscribers a no-op.
@@ -109,7 +109,7 @@ namespace Nokia.ApplicationService.OmsiAdapter
             }
         }
         
-        private void raise_OnProgress(object sender, ProgressEventArgs e)
+        private void RaiseOnProgress(object sender, ProgressEventArgs e)
         {
             EventHandler<ProgressEventArgs> handler = null;
             if (listEventDelegates != null)
@@ -129,14 +129,14 @@ namespace Nokia.ApplicationService.OmsiAdapter
         {
             // The manufacturer flag is stamped from this listener, so the receiver can route its
             // answer to the matching client.
-            raise_OnUserInteraction(sender,
+            RaiseOnUserInteraction(sender,
                 new UserInteractionEventArgs(actionId, dialogCode, dialogType,
                     dialogTitle, dialogMessage, texts, choiceSet, this.m_isManufacturerModule));
         }
 
         public void CallOnProgress(object sender, string actionId, IProgressPublic progress)
         {
-            raise_OnProgress(sender, new ProgressEventArgs(actionId, progress, this.m_isManufacturerModule));
+            RaiseOnProgress(sender, new ProgressEventArgs(actionId, progress, this.m_isManufacturerModule));
         }
 
         /// <summary>

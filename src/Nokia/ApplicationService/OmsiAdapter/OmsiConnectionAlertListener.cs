@@ -62,7 +62,7 @@ namespace Nokia.ApplicationService.OmsiAdapter
             }
         }
         
-        private void raise_PhoneConnected(object sender, ConnectionEventArgs e)
+        private void RaisePhoneConnected(object sender, ConnectionEventArgs e)
         {
             EventHandler<ConnectionEventArgs> handler = null;
             if (listEventDelegates != null)
@@ -89,7 +89,7 @@ namespace Nokia.ApplicationService.OmsiAdapter
         {
             // The sender is always null; handlers must take the connection from the event
             // arguments.
-            raise_PhoneConnected(null,
+            RaisePhoneConnected(null,
                 new ConnectionEventArgs(new DeviceConnectionPublic(connectionId,
                     isPhoneConnected,
                     description)));
