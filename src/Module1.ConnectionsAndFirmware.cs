@@ -42,7 +42,7 @@ internal partial class Module1
     internal static unsafe char* GetConnectionName(CDeviceConnection* e)
     {
         // The connection name is a string buffer at offset 4.
-        char* p = GetStringData((std.CStringBuffer*)((nint)e + 4));
+        char* p = GetStringData((std.wstring*)((nint)e + 4));
         return p;
     }
 
@@ -56,7 +56,7 @@ internal partial class Module1
     internal static unsafe char* GetConnectionDescription(CDeviceConnection* e)
     {
         // The description buffer starts at offset 36, after the state field.
-        char* p = GetStringData((std.CStringBuffer*)((nint)e + 36));
+        char* p = GetStringData((std.wstring*)((nint)e + 36));
         return p;
     }
 
@@ -671,46 +671,46 @@ internal partial class Module1
     /// </summary>
     internal static unsafe char* GetFirmwareVersionID(CFirmwareVersion* e)
     {
-        char* p = GetStringData((std.CStringBuffer*)((nint)e + 4));
+        char* p = GetStringData((std.wstring*)((nint)e + 4));
         return p;
     }
 
     internal static unsafe char* GetFirmwareVersionString(CFirmwareVersion* e)
     {
-        char* p = GetStringData((std.CStringBuffer*)((nint)e + 32));
+        char* p = GetStringData((std.wstring*)((nint)e + 32));
         return p;
     }
 
     internal static unsafe char* GetProductConfiguration(CFirmwareVersion* e)
     {
-        char* p = GetStringData((std.CStringBuffer*)((nint)e + 60));
+        char* p = GetStringData((std.wstring*)((nint)e + 60));
         return p;
     }
 
     internal static unsafe char* GetFirmwareDescription(CFirmwareVersion* e)
     {
-        char* p = GetStringData((std.CStringBuffer*)((nint)e + 88));
+        char* p = GetStringData((std.wstring*)((nint)e + 88));
         return p;
     }
 
     internal static unsafe void SetFirmwareVersionID(CFirmwareVersion* e, char* strFirmwareVersionID)
     {
-        AssignString((std.CStringBuffer*)((nint)e + 4), strFirmwareVersionID);
+        AssignString((std.wstring*)((nint)e + 4), strFirmwareVersionID);
     }
 
     internal static unsafe void SetFirmwareVersionString(CFirmwareVersion* e, char* strFirmwareVersion)
     {
-        AssignString((std.CStringBuffer*)((nint)e + 32), strFirmwareVersion);
+        AssignString((std.wstring*)((nint)e + 32), strFirmwareVersion);
     }
 
     internal static unsafe void SetProductConfiguration(CFirmwareVersion* e, char* strProductConfiguration)
     {
-        AssignString((std.CStringBuffer*)((nint)e + 60), strProductConfiguration);
+        AssignString((std.wstring*)((nint)e + 60), strProductConfiguration);
     }
 
     internal static unsafe void SetFirmwareDescription(CFirmwareVersion* e, char* strDescription)
     {
-        AssignString((std.CStringBuffer*)((nint)e + 88), strDescription);
+        AssignString((std.wstring*)((nint)e + 88), strDescription);
     }
 
     /// <summary>

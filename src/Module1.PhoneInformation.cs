@@ -25,7 +25,7 @@ internal partial class Module1
 	internal static unsafe void SetClientWsUrl(COmsiClient* e, char* strClientWSUrl)
 	{
 		// The string buffer sits 4 bytes into the object, just past the first pointer-sized field.
-		AssignString((CStringBuffer*)((byte*)e + 4), strClientWSUrl);
+		AssignString((wstring*)((byte*)e + 4), strClientWSUrl);
 	}
 
 	internal static unsafe void ReportClientAction(COmsiClient* e, char* strActionID, ErrorCode eCode, char* strDescription)
@@ -34,24 +34,24 @@ internal partial class Module1
 
 	internal static unsafe char* GetClientString(COmsiString* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((wstring*)((byte*)e + 4));
 	}
 
 	internal static unsafe void SetClientString(COmsiString* e, char* strString)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 4), strString);
+		AssignString((wstring*)((byte*)e + 4), strString);
 	}
 
 	internal static unsafe COmsiString* CopyClientString(COmsiString* e, COmsiString* srcString)
 	{
 		// Copies buffer to buffer, so e and srcString keep separate storage afterwards.
-		AssignString((CStringBuffer*)((byte*)e + 4), (CStringBuffer*)((byte*)srcString + 4));
+		AssignString((wstring*)((byte*)e + 4), (wstring*)((byte*)srcString + 4));
 		return e;
 	}
 
 	internal static unsafe char* GetOptionId(CPartialBackupOption* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((wstring*)((byte*)e + 4));
 	}
 
 	internal static unsafe int GetOptionDefault(CPartialBackupOption* e)
@@ -64,12 +64,12 @@ internal partial class Module1
 	internal static unsafe char* GetOptionDescription(CPartialBackupOption* e)
 	{
 		// The description buffer follows the default flag: 32 + 4 = 36.
-		return GetStringData((CStringBuffer*)((byte*)e + 36));
+		return GetStringData((wstring*)((byte*)e + 36));
 	}
 
 	internal static unsafe void SetOptionId(CPartialBackupOption* e, char* strOptionID)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 4), strOptionID);
+		AssignString((wstring*)((byte*)e + 4), strOptionID);
 	}
 
 	internal static unsafe void SetOptionDefault(CPartialBackupOption* e, int bDefault)
@@ -79,7 +79,7 @@ internal partial class Module1
 
 	internal static unsafe void SetOptionDescription(CPartialBackupOption* e, char* strDescription)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 36), strDescription);
+		AssignString((wstring*)((byte*)e + 36), strDescription);
 	}
 
 	/// <summary>
@@ -525,41 +525,41 @@ internal partial class Module1
 	{
 		// CPhoneIdentifier holds three 28-byte string buffers: IMEI at 4, ESN at 32 and MEID at
 		// 60.
-		return GetStringData((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((wstring*)((byte*)e + 4));
 	}
 
 	internal static unsafe char* GetPhoneEsn(CPhoneIdentifier* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 32));
+		return GetStringData((wstring*)((byte*)e + 32));
 	}
 
 	internal static unsafe char* GetPhoneMeid(CPhoneIdentifier* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 60));
+		return GetStringData((wstring*)((byte*)e + 60));
 	}
 
 	internal static unsafe void SetPhoneImei(CPhoneIdentifier* e, char* strIMEINumber)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 4), strIMEINumber);
+		AssignString((wstring*)((byte*)e + 4), strIMEINumber);
 	}
 
 	internal static unsafe void SetPhoneEsn(CPhoneIdentifier* e, char* strESNNumber)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 32), strESNNumber);
+		AssignString((wstring*)((byte*)e + 32), strESNNumber);
 	}
 
 	internal static unsafe void SetPhoneMeid(CPhoneIdentifier* e, char* strMEIDNumber)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 60), strMEIDNumber);
+		AssignString((wstring*)((byte*)e + 60), strMEIDNumber);
 	}
 
 	internal static unsafe CPhoneIdentifier* CopyPhoneIdentifier(CPhoneIdentifier* e, CPhoneIdentifier* srcIdentifier)
 	{
 		// Each field is copied buffer to buffer in the same order as the layout, so the copy owns
 		// its own storage.
-		AssignString((CStringBuffer*)((byte*)e + 4), (CStringBuffer*)((byte*)srcIdentifier + 4));
-		AssignString((CStringBuffer*)((byte*)e + 32), (CStringBuffer*)((byte*)srcIdentifier + 32));
-		AssignString((CStringBuffer*)((byte*)e + 60), (CStringBuffer*)((byte*)srcIdentifier + 60));
+		AssignString((wstring*)((byte*)e + 4), (wstring*)((byte*)srcIdentifier + 4));
+		AssignString((wstring*)((byte*)e + 32), (wstring*)((byte*)srcIdentifier + 32));
+		AssignString((wstring*)((byte*)e + 60), (wstring*)((byte*)srcIdentifier + 60));
 		return e;
 	}
 
@@ -591,32 +591,32 @@ internal partial class Module1
 	{
 		// CPhoneInformation string buffers are also 28 bytes apart: hardware ID at 264, model name
 		// at 292, serial number at 320.
-		AssignString((CStringBuffer*)((byte*)e + 264), strHardwareID);
+		AssignString((wstring*)((byte*)e + 264), strHardwareID);
 	}
 
 	internal static unsafe char* GetHardwareId(CPhoneInformation* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 264));
+		return GetStringData((wstring*)((byte*)e + 264));
 	}
 
 	internal static unsafe void SetModelName(CPhoneInformation* e, char* strModelName)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 292), strModelName);
+		AssignString((wstring*)((byte*)e + 292), strModelName);
 	}
 
 	internal static unsafe char* GetModelName(CPhoneInformation* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 292));
+		return GetStringData((wstring*)((byte*)e + 292));
 	}
 
 	internal static unsafe void SetSerialNumber(CPhoneInformation* e, char* strSerialNumber)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 320), strSerialNumber);
+		AssignString((wstring*)((byte*)e + 320), strSerialNumber);
 	}
 
 	internal static unsafe char* GetSerialNumber(CPhoneInformation* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 320));
+		return GetStringData((wstring*)((byte*)e + 320));
 	}
 
 	internal static unsafe IPartialBackupOptionList* GetPartialBackupOptions(CPhoneInformation* e)
@@ -650,7 +650,7 @@ internal partial class Module1
 	{
 		// CPhoneModelInformation layout: name at 4, string list at 32, function support at 60,
 		// binary at 88.
-		return GetStringData((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((wstring*)((byte*)e + 4));
 	}
 
 	internal static unsafe IStringList* GetModelStringList(CPhoneModelInformation* e)
@@ -680,7 +680,7 @@ internal partial class Module1
 
 	internal static unsafe void SetModelInfoName(CPhoneModelInformation* e, char* strModelName)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 4), strModelName);
+		AssignString((wstring*)((byte*)e + 4), strModelName);
 	}
 
 	/// <summary>

@@ -154,7 +154,7 @@ internal partial class Module1 {
 	{
 		// The report's string fields start at fixed byte offsets (4, 36, 68); these offsets must
 		// match the native record layout exactly.
-		char* text = GetStringData((std.CStringBuffer*)((byte*)report + 4));
+		char* text = GetStringData((std.wstring*)((byte*)report + 4));
 		return text;
 	}
 
@@ -168,7 +168,7 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetReportSummary(CPhoneUpdateReport* report)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)report + 36));
+		char* text = GetStringData((std.wstring*)((byte*)report + 36));
 		return text;
 	}
 
@@ -180,7 +180,7 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetReportNotes(CPhoneUpdateReport* report)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)report + 68));
+		char* text = GetStringData((std.wstring*)((byte*)report + 68));
 		return text;
 	}
 
@@ -318,7 +318,7 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetProgressMessage(CProgress* progress)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)progress + 8));
+		char* text = GetStringData((std.wstring*)((byte*)progress + 8));
 		return text;
 	}
 
@@ -336,31 +336,31 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetProxyAddress(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 4));
+		char* text = GetStringData((std.wstring*)((byte*)settings + 4));
 		return text;
 	}
 
 	internal static unsafe char* GetProxyPort(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 32));
+		char* text = GetStringData((std.wstring*)((byte*)settings + 32));
 		return text;
 	}
 
 	internal static unsafe char* GetProxyUserName(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 60));
+		char* text = GetStringData((std.wstring*)((byte*)settings + 60));
 		return text;
 	}
 
 	internal static unsafe char* GetProxyPassword(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 88));
+		char* text = GetStringData((std.wstring*)((byte*)settings + 88));
 		return text;
 	}
 
 	internal static unsafe char* GetProxyAutoConfigScript(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)settings + 116));
+		char* text = GetStringData((std.wstring*)((byte*)settings + 116));
 		return text;
 	}
 
@@ -372,23 +372,23 @@ internal partial class Module1 {
 		CProxySettings* settings,
 		CProxySettings* pSrcProxySettings)
 	{
-		AssignString((std.CStringBuffer*)((byte*)settings + 4), (std.CStringBuffer*)((byte*)pSrcProxySettings + 4));
-		AssignString((std.CStringBuffer*)((byte*)settings + 32), (std.CStringBuffer*)((byte*)pSrcProxySettings + 32));
-		AssignString((std.CStringBuffer*)((byte*)settings + 60), (std.CStringBuffer*)((byte*)pSrcProxySettings + 60));
-		AssignString((std.CStringBuffer*)((byte*)settings + 88), (std.CStringBuffer*)((byte*)pSrcProxySettings + 88));
-		AssignString((std.CStringBuffer*)((byte*)settings + 116), (std.CStringBuffer*)((byte*)pSrcProxySettings + 116));
+		AssignString((std.wstring*)((byte*)settings + 4), (std.wstring*)((byte*)pSrcProxySettings + 4));
+		AssignString((std.wstring*)((byte*)settings + 32), (std.wstring*)((byte*)pSrcProxySettings + 32));
+		AssignString((std.wstring*)((byte*)settings + 60), (std.wstring*)((byte*)pSrcProxySettings + 60));
+		AssignString((std.wstring*)((byte*)settings + 88), (std.wstring*)((byte*)pSrcProxySettings + 88));
+		AssignString((std.wstring*)((byte*)settings + 116), (std.wstring*)((byte*)pSrcProxySettings + 116));
 		return settings;
 	}
 
 	internal static unsafe char* GetSessionLanguage(CSessionParameters* parameters)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)parameters + 4));
+		char* text = GetStringData((std.wstring*)((byte*)parameters + 4));
 		return text;
 	}
 
 	internal static unsafe char* GetSessionCountry(CSessionParameters* parameters)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)parameters + 32));
+		char* text = GetStringData((std.wstring*)((byte*)parameters + 32));
 		return text;
 	}
 
@@ -409,13 +409,13 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetSessionClientWsUrl(CSessionParameters* parameters)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)parameters + 208));
+		char* text = GetStringData((std.wstring*)((byte*)parameters + 208));
 		return text;
 	}
 
 	internal static unsafe char* GetSessionUserName(CSessionParameters* parameters)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)parameters + 236));
+		char* text = GetStringData((std.wstring*)((byte*)parameters + 236));
 		return text;
 	}
 
@@ -427,14 +427,14 @@ internal partial class Module1 {
 		CSessionParameters* parameters,
 		CSessionParameters* srcParameters)
 	{
-		AssignString((std.CStringBuffer*)((byte*)parameters + 4), (std.CStringBuffer*)((byte*)srcParameters + 4));
-		AssignString((std.CStringBuffer*)((byte*)parameters + 32), (std.CStringBuffer*)((byte*)srcParameters + 32));
+		AssignString((std.wstring*)((byte*)parameters + 4), (std.wstring*)((byte*)srcParameters + 4));
+		AssignString((std.wstring*)((byte*)parameters + 32), (std.wstring*)((byte*)srcParameters + 32));
 		*(int*)((byte*)parameters + 60) = *(int*)((byte*)srcParameters + 60);
 		// The embedded proxy record is copied through its own copy routine so its strings are
 		// assigned, not bitwise copied.
 		CopyProxySettings((CProxySettings*)((byte*)parameters + 64), (CProxySettings*)((byte*)srcParameters + 64));
-		AssignString((std.CStringBuffer*)((byte*)parameters + 208), (std.CStringBuffer*)((byte*)srcParameters + 208));
-		AssignString((std.CStringBuffer*)((byte*)parameters + 236), (std.CStringBuffer*)((byte*)srcParameters + 236));
+		AssignString((std.wstring*)((byte*)parameters + 208), (std.wstring*)((byte*)srcParameters + 208));
+		AssignString((std.wstring*)((byte*)parameters + 236), (std.wstring*)((byte*)srcParameters + 236));
 		return parameters;
 	}
 
@@ -931,7 +931,7 @@ internal partial class Module1 {
 		CUpdateInformation* information,
 		char* strFirmwareID)
 	{
-		AssignString((std.CStringBuffer*)((byte*)information + 32), strFirmwareID);
+		AssignString((std.wstring*)((byte*)information + 32), strFirmwareID);
 	}
 
 	internal static unsafe void SetUpdateRecommended(
@@ -950,7 +950,7 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetFirmwareId(CUpdateInformation* information)
 	{
-		char* text = GetStringData((std.CStringBuffer*)((byte*)information + 32));
+		char* text = GetStringData((std.wstring*)((byte*)information + 32));
 		return text;
 	}
 

@@ -638,27 +638,27 @@ internal unsafe partial class Module1
         // Module strings are buffers 28 bytes apart: name at 4, description at 32, manufacturer at
         // 60, file path at 88, display name at 116. Each getter returns whatever GetStringData
         // gives for its buffer.
-        return GetStringData((CStringBuffer*)((sbyte*)e + 4));
+        return GetStringData((wstring*)((sbyte*)e + 4));
     }
 
     internal static char* GetModuleDescription(CModuleInformation* e)
     {
-        return GetStringData((CStringBuffer*)((sbyte*)e + 32));
+        return GetStringData((wstring*)((sbyte*)e + 32));
     }
 
     internal static char* GetModuleManufacturer(CModuleInformation* e)
     {
-        return GetStringData((CStringBuffer*)((sbyte*)e + 60));
+        return GetStringData((wstring*)((sbyte*)e + 60));
     }
 
     internal static char* GetModuleFilePath(CModuleInformation* e)
     {
-        return GetStringData((CStringBuffer*)((sbyte*)e + 88));
+        return GetStringData((wstring*)((sbyte*)e + 88));
     }
 
     internal static char* GetModuleDisplayName(CModuleInformation* e)
     {
-        return GetStringData((CStringBuffer*)((sbyte*)e + 116));
+        return GetStringData((wstring*)((sbyte*)e + 116));
     }
 
     internal static IBinary* GetBinaryImage(CModuleInformation* e)
@@ -672,27 +672,27 @@ internal unsafe partial class Module1
     {
         // Setters write the same offsets the getters read, and storage of the text is left to
         // AssignString.
-        AssignString((CStringBuffer*)((sbyte*)e + 4), p);
+        AssignString((wstring*)((sbyte*)e + 4), p);
     }
 
     internal static void SetModuleDescription(CModuleInformation* e, char* p)
     {
-        AssignString((CStringBuffer*)((sbyte*)e + 32), p);
+        AssignString((wstring*)((sbyte*)e + 32), p);
     }
 
     internal static void SetModuleManufacturer(CModuleInformation* e, char* p)
     {
-        AssignString((CStringBuffer*)((sbyte*)e + 60), p);
+        AssignString((wstring*)((sbyte*)e + 60), p);
     }
 
     internal static void SetModuleFilePath(CModuleInformation* e, char* p)
     {
-        AssignString((CStringBuffer*)((sbyte*)e + 88), p);
+        AssignString((wstring*)((sbyte*)e + 88), p);
     }
 
     internal static void SetModuleDisplayName(CModuleInformation* e, char* p)
     {
-        AssignString((CStringBuffer*)((sbyte*)e + 116), p);
+        AssignString((wstring*)((sbyte*)e + 116), p);
     }
 
     internal static void* DestroyModuleInformation(CModuleInformation* e, uint p)

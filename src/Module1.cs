@@ -280,27 +280,27 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* ConstructString(std.CStringBuffer* _0);
+	public unsafe static extern std.wstring* ConstructString(std.wstring* _0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* ConstructString(std.CStringBuffer* _0, char* _1);
+	public unsafe static extern std.wstring* ConstructString(std.wstring* _0, char* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern void DestroyString(std.CStringBuffer* _0);
+	public unsafe static extern void DestroyString(std.wstring* _0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern char* GetStringData(std.CStringBuffer* _0);
+	public unsafe static extern char* GetStringData(std.wstring* _0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* ConstructString(std.CStringBuffer* _0, std.CStringBuffer* _1);
+	public unsafe static extern std.wstring* ConstructString(std.wstring* _0, std.wstring* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
@@ -395,7 +395,7 @@ internal partial class Module1
 	[DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool StringsEqual(std.CStringBuffer* _0, std.CStringBuffer* _1);
+	public unsafe static extern bool StringsEqual(std.wstring* _0, std.wstring* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
@@ -436,12 +436,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* AppendCStringWithSource(std.CStringBuffer* _0, std.CStringBuffer* _1, char* _2);
+	public unsafe static extern std.wstring* AppendCStringWithSource(std.wstring* _0, std.wstring* _1, char* _2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* AssignString(std.CStringBuffer* _0, char* _1);
+	public unsafe static extern std.wstring* AssignString(std.wstring* _0, char* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
@@ -466,57 +466,57 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* ConstructString(std.CStringBuffer* _0, uint _1, [MarshalAs(UnmanagedType.U2)] char _2);
+	public unsafe static extern std.wstring* ConstructString(std.wstring* _0, uint _1, [MarshalAs(UnmanagedType.U2)] char _2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", EntryPoint = "AssignStringCopy", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* AssignString(std.CStringBuffer* _0, std.CStringBuffer* _1);
+	public unsafe static extern std.wstring* AssignString(std.wstring* _0, std.wstring* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* AppendString(std.CStringBuffer* _0, std.CStringBuffer* _1);
+	public unsafe static extern std.wstring* AppendString(std.wstring* _0, std.wstring* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* AppendString(std.CStringBuffer* _0, char* _1);
+	public unsafe static extern std.wstring* AppendString(std.wstring* _0, char* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* SubstringOf(std.CStringBuffer* _0, uint _1, uint _2);
+	public unsafe static extern std.wstring* SubstringOf(std.wstring* _0, uint _1, uint _2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* ReplaceRange(std.CStringBuffer* _0, uint _1, uint _2, char* _3);
+	public unsafe static extern std.wstring* ReplaceRange(std.wstring* _0, uint _1, uint _2, char* _3);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern uint GetStringLength(std.CStringBuffer* _0);
+	public unsafe static extern uint GetStringLength(std.wstring* _0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern uint FindString(std.CStringBuffer* _0, std.CStringBuffer* _1, uint _2);
+	public unsafe static extern uint FindString(std.wstring* _0, std.wstring* _1, uint _2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern uint FindCString(std.CStringBuffer* _0, char* _1, uint _2);
+	public unsafe static extern uint FindCString(std.wstring* _0, char* _1, uint _2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern uint FindCStringReverse(std.CStringBuffer* _0, char* _1, uint _2);
+	public unsafe static extern uint FindCStringReverse(std.wstring* _0, char* _1, uint _2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.CStringBuffer* SubstringFrom(std.CStringBuffer* _0, std.CStringBuffer* _1, uint _2, uint _3);
+	public unsafe static extern std.wstring* SubstringFrom(std.wstring* _0, std.wstring* _1, uint _2, uint _3);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
@@ -526,19 +526,19 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern std.al* AppendToList(std.al* _0, std.CStringBuffer* _1);
+	public unsafe static extern std.al* AppendToList(std.al* _0, std.wstring* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool StartsWith(std.CStringBuffer* _0, char* _1);
+	public unsafe static extern bool StartsWith(std.wstring* _0, char* _1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcp80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool EndsWith(std.CStringBuffer* _0, char* _1);
+	public unsafe static extern bool EndsWith(std.wstring* _0, char* _1);
 
 	/// <summary>
 	/// The second argument is the destination capacity in bytes. A count above it, such as 10 bytes

@@ -88,7 +88,7 @@ internal unsafe partial class Module1
 	{
 		foreach (int offset in offsets)
 		{
-			ConstructString((CStringBuffer*)((byte*)e + offset));
+			ConstructString((wstring*)((byte*)e + offset));
 		}
 	}
 
@@ -96,7 +96,7 @@ internal unsafe partial class Module1
 	{
 		foreach (int offset in offsets)
 		{
-			DestroyString((CStringBuffer*)((byte*)e + offset));
+			DestroyString((wstring*)((byte*)e + offset));
 		}
 	}
 
@@ -134,9 +134,9 @@ internal unsafe partial class Module1
 	internal static IDeviceConnection* AddDeviceConnection(CDeviceConnectionList* e, char* strName, int connected, char* strDescription)
 	{
 		CDeviceConnection* connection = ConstructDeviceConnection((CDeviceConnection*)@new((uint)sizeof(CDeviceConnection)));
-		AssignString((CStringBuffer*)((byte*)connection + 4), strName);
+		AssignString((wstring*)((byte*)connection + 4), strName);
 		SetConnected(connection, connected);
-		AssignString((CStringBuffer*)((byte*)connection + 36), strDescription);
+		AssignString((wstring*)((byte*)connection + 36), strDescription);
 		AppendPointer((byte*)e + 4, connection);
 		return (IDeviceConnection*)connection;
 	}
@@ -454,11 +454,11 @@ internal unsafe partial class Module1
 	{
 		SetVPtr(e, VTables.ProxySettings);
 		ConstructStrings(e, 4, 32, 60, 88, 116);
-		AssignString((CStringBuffer*)((byte*)e + 4), strAddress);
-		AssignString((CStringBuffer*)((byte*)e + 32), strPort);
-		AssignString((CStringBuffer*)((byte*)e + 60), strUserName);
-		AssignString((CStringBuffer*)((byte*)e + 88), strPassword);
-		AssignString((CStringBuffer*)((byte*)e + 116), strAutoConfigScript);
+		AssignString((wstring*)((byte*)e + 4), strAddress);
+		AssignString((wstring*)((byte*)e + 32), strPort);
+		AssignString((wstring*)((byte*)e + 60), strUserName);
+		AssignString((wstring*)((byte*)e + 88), strPassword);
+		AssignString((wstring*)((byte*)e + 116), strAutoConfigScript);
 		return e;
 	}
 
@@ -469,11 +469,11 @@ internal unsafe partial class Module1
 	{
 		SetVPtr(e, VTables.SessionParameters);
 		ConstructStrings(e, 4, 32, 208, 236);
-		AssignString((CStringBuffer*)((byte*)e + 4), strLanguage);
-		AssignString((CStringBuffer*)((byte*)e + 32), strCountry);
+		AssignString((wstring*)((byte*)e + 4), strLanguage);
+		AssignString((wstring*)((byte*)e + 32), strCountry);
 		*(int*)((byte*)e + 60) = bOfflineMode;
-		AssignString((CStringBuffer*)((byte*)e + 208), strClientWSUrl);
-		AssignString((CStringBuffer*)((byte*)e + 236), strUserName);
+		AssignString((wstring*)((byte*)e + 208), strClientWSUrl);
+		AssignString((wstring*)((byte*)e + 236), strUserName);
 		return e;
 	}
 
@@ -501,22 +501,22 @@ internal unsafe partial class Module1
 
 	internal static char* GetSettingsType(CSettingsFile* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 4));
+		return GetStringData((wstring*)((byte*)e + 4));
 	}
 
 	internal static char* GetSettingsFilePathName(CSettingsFile* e)
 	{
-		return GetStringData((CStringBuffer*)((byte*)e + 32));
+		return GetStringData((wstring*)((byte*)e + 32));
 	}
 
 	internal static void SetSettingsType(CSettingsFile* e, char* strSettingsType)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 4), strSettingsType);
+		AssignString((wstring*)((byte*)e + 4), strSettingsType);
 	}
 
 	internal static void SetSettingsFilePathName(CSettingsFile* e, char* strSettingsFilePathName)
 	{
-		AssignString((CStringBuffer*)((byte*)e + 32), strSettingsFilePathName);
+		AssignString((wstring*)((byte*)e + 32), strSettingsFilePathName);
 	}
 
 	internal static void DestroySettingsFileMembers(CSettingsFile* e)

@@ -1,6 +1,6 @@
 /*
  * The native types the adapter works on, sized by the byte offsets Module1 reads and writes
- * (32-bit layouts: pointers and ints are 4 bytes, a CStringBuffer is 28). Interfaces are
+ * (32-bit layouts: pointers and ints are 4 bytes, a wstring is 28). Interfaces are
  * the vptr alone.
  */
 using System.Runtime.InteropServices;
@@ -137,7 +137,7 @@ namespace std {
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	internal struct NativeMoveHelper { }
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	internal struct CStringBuffer { }
+	internal struct wstring { }
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
 	internal struct exception { }
 	[StructLayout(LayoutKind.Sequential, Size = 12)]

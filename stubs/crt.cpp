@@ -68,7 +68,7 @@ static uint32_t wlen(const char16_t* s) {
 }
 
 /* Replaces the text with n units from s; s may point into the string's own buffer. */
-static CStringBuffer* set_text(CStringBuffer* self, const char16_t* s, uint32_t n) {
+static wstring* set_text(wstring* self, const char16_t* s, uint32_t n) {
     char16_t* data = (char16_t*)crt_new((n + 1) * sizeof(char16_t));
     if (n) memcpy(data, s, n * sizeof(char16_t));
     data[n] = 0;
@@ -79,26 +79,26 @@ static CStringBuffer* set_text(CStringBuffer* self, const char16_t* s, uint32_t 
     return self;
 }
 
-EXPORT THISCALL CStringBuffer* ConstructString(CStringBuffer* self) {
+EXPORT THISCALL wstring* ConstructString(wstring* self) {
     memset(self, 0, sizeof *self);
     return set_text(self, u"", 0);
 }
 
-EXPORT THISCALL void DestroyString(CStringBuffer* self) {
+EXPORT THISCALL void DestroyString(wstring* self) {
     free(self->data);
     memset(self, 0, sizeof *self);
 }
 
-EXPORT THISCALL char16_t* GetStringData(CStringBuffer* self) {
+EXPORT THISCALL char16_t* GetStringData(wstring* self) {
     if (!self->data) set_text(self, u"", 0);
     return self->data;
 }
 
-EXPORT THISCALL CStringBuffer* AssignString(CStringBuffer* self, const char16_t* s) {
+EXPORT THISCALL wstring* AssignString(wstring* self, const char16_t* s) {
     return s ? set_text(self, s, wlen(s)) : set_text(self, u"", 0);
 }
 
-EXPORT THISCALL CStringBuffer* AssignStringCopy(CStringBuffer* self, const CStringBuffer* src) {
+EXPORT THISCALL wstring* AssignStringCopy(wstring* self, const wstring* src) {
     if (src == self) return self;
     return src->data ? set_text(self, src->data, src->length) : set_text(self, u"", 0);
 }

@@ -130,7 +130,7 @@ enum {
 };
 
 /* The C runtime stand-in's 28-byte std::wstring: data is malloc'ed and 0-terminated. */
-struct CStringBuffer {
+struct wstring {
     wchar* data;
     uint32_t length;
     uint32_t capacity;
@@ -313,7 +313,7 @@ struct IProgress {
 /* The layout the adapter reads: percent at 4, message at 8, step at 36, total at 40. */
 struct CProgress : IProgress {
     uint32_t percent;
-    CStringBuffer message;
+    wstring message;
     int step;
     int total;
 };

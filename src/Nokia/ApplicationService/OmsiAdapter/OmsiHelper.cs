@@ -47,7 +47,7 @@ namespace Nokia.ApplicationService.OmsiAdapter
         {
             OmsiClientImpl* client = (OmsiClientImpl*)Module1.@new((uint)sizeof(OmsiClientImpl));
             *(IntPtr*)client = clientVTable;
-            Module1.ConstructString((std.CStringBuffer*)((byte*)client + 4));
+            Module1.ConstructString((std.wstring*)((byte*)client + 4));
             client->Listener = IntPtr.Zero;
             client->ChoiceMade = Module1.CreateEventW(null, 0, 0, null);
             client->Choice = 0u;
@@ -58,7 +58,7 @@ namespace Nokia.ApplicationService.OmsiAdapter
         {
             FreeListener(&client->Listener);
             Module1.CloseHandle(client->ChoiceMade);
-            Module1.DestroyString((std.CStringBuffer*)((byte*)client + 4));
+            Module1.DestroyString((std.wstring*)((byte*)client + 4));
             if ((flags & 1u) != 0u)
             {
                 Module1.delete(client);
