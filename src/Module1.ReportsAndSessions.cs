@@ -4,16 +4,14 @@ internal partial class Module1 {
 		CPhoneModelInformation*** first,
 		CPhoneModelInformation*** last)
 	{
-		std.random_access_iterator_tag* result = tag;
-		return result;
+		return tag;
 	}
 
 	internal static unsafe std._Scalar_ptr_iterator_tag MakeScalarPtrTag(
 		CPhoneModelInformation*** first,
 		CPhoneModelInformation*** last)
 	{
-		std._Scalar_ptr_iterator_tag tag = default(std._Scalar_ptr_iterator_tag);
-		return tag;
+		return default(std._Scalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe CPhoneModelInformation** CopyRangeForward(
@@ -70,16 +68,14 @@ internal partial class Module1 {
 
 	internal static unsafe std._Undefined_move_tag UndefinedMoveTagFor(CPhoneModelInformation*** iterator)
 	{
-		std._Undefined_move_tag tag = default(std._Undefined_move_tag);
-		return tag;
+		return default(std._Undefined_move_tag);
 	}
 
 	internal static unsafe CPhoneModelInformation** DereferenceIterator(
 		CPhoneModelInformation*** _It,
 		std._Unchanged_checked_iterator_base_type_tag baseTypeTag)
 	{
-		CPhoneModelInformation** value = *_It;
-		return value;
+		return *_It;
 	}
 
 	internal static unsafe CPhoneModelInformation** MoveUninitializedRange(
@@ -90,8 +86,7 @@ internal partial class Module1 {
 		std._Undefined_move_tag moveCategory,
 		std._Range_checked_iterator_tag rangeChecked)
 	{
-		CPhoneModelInformation** result = UninitializedCopyPhoneModels(_First, _Last, _Dest, _Al);
-		return result;
+		return UninitializedCopyPhoneModels(_First, _Last, _Dest, _Al);
 	}
 
 	internal static unsafe CPhoneModelInformation** MoveRangeBackward(
@@ -115,8 +110,7 @@ internal partial class Module1 {
 		std.random_access_iterator_tag* tag,
 		CPhoneModelInformation*** iterator)
 	{
-		std.random_access_iterator_tag* result = tag;
-		return result;
+		return tag;
 	}
 
 	internal static unsafe void FillCount(
@@ -154,89 +148,75 @@ internal partial class Module1 {
 	{
 		// The report's string fields start at fixed byte offsets (4, 36, 68); these offsets must
 		// match the native record layout exactly.
-		char* text = GetStringData((std.wstring*)((byte*)report + 4));
-		return text;
+		return GetStringData((std.wstring*)((byte*)report + 4));
 	}
 
 	internal static unsafe IPhoneIdentifier* GetPhoneIdentifier(CPhoneUpdateReport* report)
 	{
 		// Pointer fields are read as raw 4-byte values; the report does not copy or own what they
 		// point to in this code.
-		IPhoneIdentifier* identifier = *(IPhoneIdentifier**)((byte*)report + 32);
-		return identifier;
+		return *(IPhoneIdentifier**)((byte*)report + 32);
 	}
 
 	internal static unsafe char* GetReportSummary(CPhoneUpdateReport* report)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)report + 36));
-		return text;
+		return GetStringData((std.wstring*)((byte*)report + 36));
 	}
 
 	internal static unsafe IDateTime* GetDateTime(CPhoneUpdateReport* report)
 	{
-		IDateTime* dateTime = *(IDateTime**)((byte*)report + 64);
-		return dateTime;
+		return *(IDateTime**)((byte*)report + 64);
 	}
 
 	internal static unsafe char* GetReportNotes(CPhoneUpdateReport* report)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)report + 68));
-		return text;
+		return GetStringData((std.wstring*)((byte*)report + 68));
 	}
 
 	internal static unsafe uint GetWarranty(CPhoneUpdateReport* report)
 	{
 		// The 32-bit field is reinterpreted as unsigned without range change.
-		uint warranty = (uint)(*(int*)((byte*)report + 96));
-		return warranty;
+		return (uint)(*(int*)((byte*)report + 96));
 	}
 
 	internal static unsafe uint GetSelfTestResult(CPhoneUpdateReport* report)
 	{
-		uint selfTestResult = (uint)(*(int*)((byte*)report + 100));
-		return selfTestResult;
+		return (uint)(*(int*)((byte*)report + 100));
 	}
 
 	internal static unsafe IBinary* GetFullSelfTestResult(CPhoneUpdateReport* report)
 	{
-		IBinary* fullSelfTestResult = *(IBinary**)((byte*)report + 104);
-		return fullSelfTestResult;
+		return *(IBinary**)((byte*)report + 104);
 	}
 
 	internal static unsafe int GetRefurbish(CPhoneUpdateReport* report)
 	{
-		int refurbish = *(int*)((byte*)report + 108);
-		return refurbish;
+		return *(int*)((byte*)report + 108);
 	}
 
 	internal static unsafe int GetBackup(CPhoneUpdateReport* report)
 	{
-		int backup = *(int*)((byte*)report + 112);
-		return backup;
+		return *(int*)((byte*)report + 112);
 	}
 
 	internal static unsafe int GetUpdateOK(CPhoneUpdateReport* report)
 	{
-		int updateOK = *(int*)((byte*)report + 116);
-		return updateOK;
+		return *(int*)((byte*)report + 116);
 	}
 
 	internal static unsafe int GetRestoreOK(CPhoneUpdateReport* report)
 	{
-		int restoreOK = *(int*)((byte*)report + 120);
-		return restoreOK;
+		return *(int*)((byte*)report + 120);
 	}
 
 	internal static unsafe IFirmwareVersion* GetOldFirmwareVersion(CPhoneUpdateReport* report)
 	{
-		IFirmwareVersion* version = *(IFirmwareVersion**)((byte*)report + 124);
-		return version;
+		return *(IFirmwareVersion**)((byte*)report + 124);
 	}
 
 	internal static unsafe IFirmwareVersion* GetNewFirmwareVersion(CPhoneUpdateReport* report)
 	{
-		IFirmwareVersion* version = *(IFirmwareVersion**)((byte*)report + 128);
-		return version;
+		return *(IFirmwareVersion**)((byte*)report + 128);
 	}
 
 	internal static unsafe void SetPhoneIdentifier(
@@ -312,56 +292,47 @@ internal partial class Module1 {
 
 	internal static unsafe uint GetProgressPercent(CProgress* progress)
 	{
-		uint percent = (uint)(*(int*)((byte*)progress + 4));
-		return percent;
+		return (uint)(*(int*)((byte*)progress + 4));
 	}
 
 	internal static unsafe char* GetProgressMessage(CProgress* progress)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)progress + 8));
-		return text;
+		return GetStringData((std.wstring*)((byte*)progress + 8));
 	}
 
 	internal static unsafe int GetProgressStep(CProgress* progress)
 	{
-		int step = *(int*)((byte*)progress + 36);
-		return step;
+		return *(int*)((byte*)progress + 36);
 	}
 
 	internal static unsafe int GetProgressTotal(CProgress* progress)
 	{
-		int total = *(int*)((byte*)progress + 40);
-		return total;
+		return *(int*)((byte*)progress + 40);
 	}
 
 	internal static unsafe char* GetProxyAddress(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)settings + 4));
-		return text;
+		return GetStringData((std.wstring*)((byte*)settings + 4));
 	}
 
 	internal static unsafe char* GetProxyPort(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)settings + 32));
-		return text;
+		return GetStringData((std.wstring*)((byte*)settings + 32));
 	}
 
 	internal static unsafe char* GetProxyUserName(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)settings + 60));
-		return text;
+		return GetStringData((std.wstring*)((byte*)settings + 60));
 	}
 
 	internal static unsafe char* GetProxyPassword(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)settings + 88));
-		return text;
+		return GetStringData((std.wstring*)((byte*)settings + 88));
 	}
 
 	internal static unsafe char* GetProxyAutoConfigScript(CProxySettings* settings)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)settings + 116));
-		return text;
+		return GetStringData((std.wstring*)((byte*)settings + 116));
 	}
 
 	/// <summary>
@@ -382,20 +353,17 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetSessionLanguage(CSessionParameters* parameters)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)parameters + 4));
-		return text;
+		return GetStringData((std.wstring*)((byte*)parameters + 4));
 	}
 
 	internal static unsafe char* GetSessionCountry(CSessionParameters* parameters)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)parameters + 32));
-		return text;
+		return GetStringData((std.wstring*)((byte*)parameters + 32));
 	}
 
 	internal static unsafe int GetSessionOfflineMode(CSessionParameters* parameters)
 	{
-		int offlineMode = *(int*)((byte*)parameters + 60);
-		return offlineMode;
+		return *(int*)((byte*)parameters + 60);
 	}
 
 	internal static unsafe IProxySettings* GetSessionProxySettings(
@@ -403,20 +371,17 @@ internal partial class Module1 {
 	{
 		// The proxy settings are embedded at offset 64, so this returns an address inside the
 		// record, not a stored pointer.
-		IProxySettings* proxySettings = (IProxySettings*)((byte*)parameters + 64);
-		return proxySettings;
+		return (IProxySettings*)((byte*)parameters + 64);
 	}
 
 	internal static unsafe char* GetSessionClientWsUrl(CSessionParameters* parameters)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)parameters + 208));
-		return text;
+		return GetStringData((std.wstring*)((byte*)parameters + 208));
 	}
 
 	internal static unsafe char* GetSessionUserName(CSessionParameters* parameters)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)parameters + 236));
-		return text;
+		return GetStringData((std.wstring*)((byte*)parameters + 236));
 	}
 
 	/// <summary>
@@ -450,14 +415,12 @@ internal partial class Module1 {
 		{
 			delete((void*)omsiString);
 		}
-		void* result = (void*)omsiString;
-		return result;
+		return omsiString;
 	}
 
 	internal static unsafe uint GetStringListCount(CStringList* list)
 	{
-		uint count = GetElementCount((std.OmsiStringVector*)((byte*)list + 4));
-		return count;
+		return GetElementCount((std.OmsiStringVector*)((byte*)list + 4));
 	}
 
 	internal static unsafe std.OmsiStringIterator* BeginIterator(std.OmsiStringVector* vector, std.OmsiStringIterator* iterator)
@@ -492,14 +455,12 @@ internal partial class Module1 {
 	/// </summary>
 	internal static unsafe uint GetElementCount(std.OmsiStringVector* vector)
 	{
-		uint count = (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
-		return count;
+		return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
 	}
 
 	internal static unsafe COmsiString** GetIteratorPtr(std.OmsiStringIterator* iterator)
 	{
-		COmsiString** element = DereferenceStringIterator((std.OmsiStringConstIterator*)iterator);
-		return element;
+		return DereferenceStringIterator((std.OmsiStringConstIterator*)iterator);
 	}
 
 	internal static unsafe std.OmsiStringIterator* AdvanceIterator(std.OmsiStringIterator* iterator)
@@ -522,8 +483,7 @@ internal partial class Module1 {
 		{
 			_invalid_parameter_noinfo();
 		}
-		COmsiString** element = *(COmsiString***)((byte*)iterator + 4);
-		return element;
+		return *(COmsiString***)((byte*)iterator + 4);
 	}
 
 	internal static unsafe std.OmsiStringConstIterator* IncrementIterator(std.OmsiStringConstIterator* iterator)
@@ -547,8 +507,7 @@ internal partial class Module1 {
 		std.OmsiStringConstIterator* iterator,
 		std.OmsiStringConstIterator* _Right)
 	{
-		bool notEqual = !IteratorEquals(iterator, _Right);
-		return notEqual;
+		return !IteratorEquals(iterator, _Right);
 	}
 
 	internal static unsafe void ClearContainer(std.OmsiStringVectorHolder* container)
@@ -630,8 +589,7 @@ internal partial class Module1 {
 	{
 		UninitializedFillStrings(_Ptr, _Count, _Val, (std.OmsiStringAllocator*)((byte*)vector + 8));
 		// The returned pointer is one past the last filled slot, _Count * 4 bytes after _Ptr.
-		COmsiString** end = (COmsiString**)((byte*)_Ptr + (int)(_Count * 4u));
-		return end;
+		return (COmsiString**)((byte*)_Ptr + (int)(_Count * 4u));
 	}
 
 	internal static unsafe std.OmsiStringAllocator* GetAllocator(std.OmsiStringAllocator* result)
@@ -684,8 +642,7 @@ internal partial class Module1 {
 		{
 			_invalid_parameter_noinfo();
 		}
-		bool equal = *(int*)((byte*)iterator + 4) == *(int*)((byte*)_Right + 4);
-		return equal;
+		return *(int*)((byte*)iterator + 4) == *(int*)((byte*)_Right + 4);
 	}
 
 	internal static unsafe std.OmsiStringRanitBase* ResetIteratorBase(std.OmsiStringRanitBase* iterator)
@@ -703,8 +660,7 @@ internal partial class Module1 {
 	internal static unsafe uint GetCapacity(
 		std.OmsiStringVector* vector)
 	{
-		uint capacity = GetMaxAllocationCount((std.OmsiStringAllocator*)((byte*)vector + 8));
-		return capacity;
+		return GetMaxAllocationCount((std.OmsiStringAllocator*)((byte*)vector + 8));
 	}
 
 	internal static unsafe void DestroyRange(
@@ -727,8 +683,7 @@ internal partial class Module1 {
 		std.OmsiStringAllocator* allocator,
 		uint _Count)
 	{
-		COmsiString** buffer = AllocateStrings(_Count, 0);
-		return buffer;
+		return AllocateStrings(_Count, 0);
 	}
 
 	internal static unsafe std.OmsiStringConstIterator* AdvanceIteratorBy(std.OmsiStringConstIterator* iterator, int _Off)
@@ -759,8 +714,7 @@ internal partial class Module1 {
 		{
 			_invalid_parameter_noinfo();
 		}
-		int result = (*(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4)) >> 2;
-		return result;
+		return (*(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4)) >> 2;
 	}
 
 	internal static unsafe uint GetMaxAllocationCount(std.OmsiStringAllocator* allocator)
@@ -788,8 +742,7 @@ internal partial class Module1 {
 		COmsiString** _Last,
 		COmsiString** _Ptr)
 	{
-		COmsiString** end = CopyStringsUninitialized(_First, _Last, _Ptr, (std.OmsiStringAllocator*)((byte*)vector + 8));
-		return end;
+		return CopyStringsUninitialized(_First, _Last, _Ptr, (std.OmsiStringAllocator*)((byte*)vector + 8));
 	}
 
 	internal static unsafe std.AllocatorTag* GetAllocatorRef(std.AllocatorTag* result,
@@ -802,8 +755,7 @@ internal partial class Module1 {
 		COmsiString*** _It)
 	{
 		std._Unchanged_checked_iterator_base_type_tag baseTypeTag = default(std._Unchanged_checked_iterator_base_type_tag);
-		COmsiString** value = UncheckedIteratorBase(_It, baseTypeTag);
-		return value;
+		return UncheckedIteratorBase(_It, baseTypeTag);
 	}
 
 	internal static unsafe std.random_access_iterator_tag* MirrorRandomAccessTag(
@@ -811,16 +763,14 @@ internal partial class Module1 {
 		COmsiString*** first,
 		COmsiString*** last)
 	{
-		std.random_access_iterator_tag* result = tag;
-		return result;
+		return tag;
 	}
 
 	internal static unsafe std._Scalar_ptr_iterator_tag MakeStringScalarPtrTag(
 		COmsiString*** first,
 		COmsiString*** last)
 	{
-		std._Scalar_ptr_iterator_tag tag = default(std._Scalar_ptr_iterator_tag);
-		return tag;
+		return default(std._Scalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe COmsiString** CopyStringRange(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.random_access_iterator_tag iteratorCategory, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
@@ -858,22 +808,19 @@ internal partial class Module1 {
 
 	internal static unsafe std._Undefined_move_tag UndefinedMoveTagMirror(COmsiString*** iterator)
 	{
-		std._Undefined_move_tag tag = default(std._Undefined_move_tag);
-		return tag;
+		return default(std._Undefined_move_tag);
 	}
 
 	internal static unsafe COmsiString** UncheckedIteratorBase(
 		COmsiString*** _It,
 		std._Unchanged_checked_iterator_base_type_tag baseTypeTag)
 	{
-		COmsiString** value = *_It;
-		return value;
+		return *_It;
 	}
 
 	internal static unsafe COmsiString** MoveStringRange(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.OmsiStringAllocator* _Al, std._Undefined_move_tag moveCategory, std._Range_checked_iterator_tag rangeChecked)
 	{
-		COmsiString** result = UninitializedCopyStrings(_First, _Last, _Dest, _Al);
-		return result;
+		return UninitializedCopyStrings(_First, _Last, _Dest, _Al);
 	}
 
 	internal static unsafe COmsiString** MoveStringRangeBackward(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.random_access_iterator_tag iteratorCategory, std._Scalar_ptr_iterator_tag pointerCategory, std._Range_checked_iterator_tag rangeChecked)
@@ -889,8 +836,7 @@ internal partial class Module1 {
 		std.random_access_iterator_tag* tag,
 		COmsiString*** iterator)
 	{
-		std.random_access_iterator_tag* result = tag;
-		return result;
+		return tag;
 	}
 
 	internal static unsafe void FillStringCount(COmsiString** _First, uint _Count, COmsiString** _Val, std._Range_checked_iterator_tag rangeChecked)
@@ -916,15 +862,13 @@ internal partial class Module1 {
 	{
 		// The firmware list is embedded at offset 4; both accessors return its address inside the
 		// record.
-		IFirmwareVersionList* list = (IFirmwareVersionList*)((byte*)information + 4);
-		return list;
+		return (IFirmwareVersionList*)((byte*)information + 4);
 	}
 
 	internal static unsafe IFirmwareVersionList* GetUpdateFirmwareListRef(
 		CUpdateInformation* information)
 	{
-		IFirmwareVersionList* list = (IFirmwareVersionList*)((byte*)information + 4);
-		return list;
+		return (IFirmwareVersionList*)((byte*)information + 4);
 	}
 
 	internal static unsafe void SetFirmwareId(
@@ -950,21 +894,18 @@ internal partial class Module1 {
 
 	internal static unsafe char* GetFirmwareId(CUpdateInformation* information)
 	{
-		char* text = GetStringData((std.wstring*)((byte*)information + 32));
-		return text;
+		return GetStringData((std.wstring*)((byte*)information + 32));
 	}
 
 	internal static unsafe uint GetUpdateRecommended(
 		CUpdateInformation* information)
 	{
-		uint recommended = (uint)(*(int*)((byte*)information + 60));
-		return recommended;
+		return (uint)(*(int*)((byte*)information + 60));
 	}
 
 	internal static unsafe int GetUpdateSupported(CUpdateInformation* information)
 	{
-		int supported = *(int*)((byte*)information + 64);
-		return supported;
+		return *(int*)((byte*)information + 64);
 	}
 }
 
@@ -1070,8 +1011,7 @@ namespace Nokia.ApplicationService.OmsiAdapter {
 
 		public int Count {
 			get {
-				int count = m_list.Count;
-				return count;
+				return m_list.Count;
 			}
 		}
 
@@ -1081,8 +1021,7 @@ namespace Nokia.ApplicationService.OmsiAdapter {
 		/// </summary>
 		public IDeviceConnectionPublic this[int index] {
 			get {
-				IDeviceConnectionPublic result = m_list[index];
-				return result;
+				return m_list[index];
 			}
 		}
 
@@ -1165,15 +1104,13 @@ namespace Nokia.ApplicationService.OmsiAdapter {
 
 		public int Count {
 			get {
-				int count = m_list.Count;
-				return count;
+				return m_list.Count;
 			}
 		}
 
 		public IFirmwareVersionPublic this[int index] {
 			get {
-				IFirmwareVersionPublic result = m_list[index];
-				return result;
+				return m_list[index];
 			}
 		}
 

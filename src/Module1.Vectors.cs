@@ -49,8 +49,7 @@ internal unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        CDeviceConnection** p = (CDeviceConnection**)((nint)(*(int*)((nint)e + 12)) + (int)(_Pos * 4));
-        return p;
+        return (CDeviceConnection**)((nint)(*(int*)((nint)e + 12)) + (int)(_Pos * 4));
     }
 
     internal static void DisposeDeviceConnectionVectorBase(std.DeviceConnectionIteratorRangeBase* e)
@@ -81,14 +80,12 @@ internal unsafe partial class Module1
             ThrowDeviceConnectionVectorTooLong();
         }
 
-        CDeviceConnection** p = (CDeviceConnection**)@new(_Count * 4);
-        return p;
+        return (CDeviceConnection**)@new(_Count * 4);
     }
 
     internal static CDeviceConnection** UninitializedMoveDeviceConnectionPointers(CDeviceConnection** _First, CDeviceConnection** _Last, CDeviceConnection** _Dest, std.DeviceConnectionAllocator* _Al)
     {
-        CDeviceConnection** p = UninitializedMoveDeviceConnections(_First, _Last, _Dest, _Al, GetDeviceConnectionUndefinedMoveTag(&_Dest), new std._Range_checked_iterator_tag());
-        return p;
+        return UninitializedMoveDeviceConnections(_First, _Last, _Dest, _Al, GetDeviceConnectionUndefinedMoveTag(&_Dest), new std._Range_checked_iterator_tag());
     }
 
     internal static void FillDeviceConnectionPointers(CDeviceConnection** _First, uint _Count, CDeviceConnection** _Val)
@@ -98,8 +95,7 @@ internal unsafe partial class Module1
 
     internal static CDeviceConnection** CopyDeviceConnectionPointersToAllocated(CDeviceConnection** _First, CDeviceConnection** _Last, CDeviceConnection** _Dest, std.DeviceConnectionAllocator* _Al)
     {
-        CDeviceConnection** p = MoveDeviceConnectionsChecked(_First, _Last, _Dest, _Al, GetScalarPtrIteratorTag(&_First, &_Dest), new std._Range_checked_iterator_tag());
-        return p;
+        return MoveDeviceConnectionsChecked(_First, _Last, _Dest, _Al, GetScalarPtrIteratorTag(&_First, &_Dest), new std._Range_checked_iterator_tag());
     }
 
     internal static CFirmwareVersion** GetFirmwareVersionElement(std.FirmwareVersionVector* e, uint _Pos)
@@ -109,8 +105,7 @@ internal unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        CFirmwareVersion** p = (CFirmwareVersion**)((nint)(*(int*)((nint)e + 12)) + (int)(_Pos * 4));
-        return p;
+        return (CFirmwareVersion**)((nint)(*(int*)((nint)e + 12)) + (int)(_Pos * 4));
     }
 
     internal static void DisposeFirmwareVersionVectorBase(std.FirmwareVersionIteratorRangeBase* e)
@@ -140,14 +135,12 @@ internal unsafe partial class Module1
             ThrowFirmwareVersionVectorTooLong();
         }
 
-        CFirmwareVersion** p = (CFirmwareVersion**)@new(_Count * 4);
-        return p;
+        return (CFirmwareVersion**)@new(_Count * 4);
     }
 
     internal static CFirmwareVersion** UninitializedMoveFirmwareVersionPointers(CFirmwareVersion** _First, CFirmwareVersion** _Last, CFirmwareVersion** _Dest, std.FirmwareVersionAllocator* _Al)
     {
-        CFirmwareVersion** p = UninitializedMoveFirmwareVersions(_First, _Last, _Dest, _Al, GetFirmwareUndefinedMoveTag(&_Dest), new std._Range_checked_iterator_tag());
-        return p;
+        return UninitializedMoveFirmwareVersions(_First, _Last, _Dest, _Al, GetFirmwareUndefinedMoveTag(&_Dest), new std._Range_checked_iterator_tag());
     }
 
     internal static void FillFirmwareVersionPointers(CFirmwareVersion** _First, uint _Count, CFirmwareVersion** _Val)
@@ -157,8 +150,7 @@ internal unsafe partial class Module1
 
     internal static CFirmwareVersion** CopyFirmwareVersionPointersToAllocated(CFirmwareVersion** _First, CFirmwareVersion** _Last, CFirmwareVersion** _Dest, std.FirmwareVersionAllocator* _Al)
     {
-        CFirmwareVersion** p = CopyFirmwareVersions(_First, _Last, _Dest, _Al, GetFirmwareScalarPtrIteratorTag(&_First, &_Dest), new std._Range_checked_iterator_tag());
-        return p;
+        return CopyFirmwareVersions(_First, _Last, _Dest, _Al, GetFirmwareScalarPtrIteratorTag(&_First, &_Dest), new std._Range_checked_iterator_tag());
     }
 
     internal static CSettingsFile** GetSettingsFileElement(std.SettingsFileVector* e, uint _Pos)
@@ -411,8 +403,7 @@ internal unsafe partial class Module1
             ThrowLengthError();
         }
 
-        COmsiString** p = (COmsiString**)@new(_Count * 4u);
-        return p;
+        return (COmsiString**)@new(_Count * 4u);
     }
 
     internal static COmsiString** CopyStringsUninitialized(COmsiString** _First, COmsiString** _Last, COmsiString** _Dest, std.OmsiStringAllocator* _Al)
