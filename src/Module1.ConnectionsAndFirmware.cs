@@ -42,22 +42,19 @@ internal partial class Module1
     internal static unsafe char* GetConnectionName(CDeviceConnection* e)
     {
         // The connection name is a string buffer at offset 4.
-        char* p = GetStringData((std.wstring*)((nint)e + 4));
-        return p;
+        return GetStringData((std.wstring*)((nint)e + 4));
     }
 
     internal static unsafe int GetConnectionState(CDeviceConnection* e)
     {
         // Offset 32 is the connection state, the same slot that SetConnected writes.
-        int p = *(int*)((nint)e + 32);
-        return p;
+        return *(int*)((nint)e + 32);
     }
 
     internal static unsafe char* GetConnectionDescription(CDeviceConnection* e)
     {
         // The description buffer starts at offset 36, after the state field.
-        char* p = GetStringData((std.wstring*)((nint)e + 36));
-        return p;
+        return GetStringData((std.wstring*)((nint)e + 36));
     }
 
     internal static unsafe void SetConnected(CDeviceConnection* e, int connected)
@@ -76,14 +73,12 @@ internal partial class Module1
         {
             delete(e);
         }
-        void* s = e;
-        return s;
+        return e;
     }
 
     internal static unsafe uint GetDeviceConnectionCount(CDeviceConnectionList* e)
     {
-        uint p = GetDeviceConnectionSize((std.DeviceConnectionVector*)((nint)e + 4));
-        return p;
+        return GetDeviceConnectionSize((std.DeviceConnectionVector*)((nint)e + 4));
     }
 
     internal static unsafe IDeviceConnection* GetDeviceConnectionAt(CDeviceConnectionList* e, 
@@ -108,15 +103,13 @@ internal partial class Module1
         // Begin binds the iterator to the first slot at offset 12, and End binds it to the used
         // end at offset 16.
         InitializeDeviceConnectionIterator(p, (CDeviceConnection**)*(int*)((nint)e + 12), (std._Container_base_aux*)e);
-        std.DeviceConnectionIterator* s = p;
-        return s;
+        return p;
     }
 
     internal static unsafe std.DeviceConnectionIterator* EndDeviceConnectionIterator(std.DeviceConnectionVector* e, std.DeviceConnectionIterator* p)
     {
         InitializeDeviceConnectionIterator(p, (CDeviceConnection**)*(int*)((nint)e + 16), (std._Container_base_aux*)e);
-        std.DeviceConnectionIterator* s = p;
-        return s;
+        return p;
     }
 
     internal static unsafe uint GetDeviceConnectionSize(std.DeviceConnectionVector* e)
@@ -124,21 +117,18 @@ internal partial class Module1
         // The list stores 4-byte pointers between the first slot at offset 12 and the end of the
         // used slots at offset 16, so the byte span shifted right by 2 is the count; a span of
         // 0x1000 to 0x100C gives 3 entries.
-        uint p = (uint)(*(int*)((nint)e + 16) - *(int*)((nint)e + 12) >> 2);
-        return p;
+        return (uint)(*(int*)((nint)e + 16) - *(int*)((nint)e + 12) >> 2);
     }
 
     internal static unsafe CDeviceConnection** DereferenceDeviceConnectionIterator(std.DeviceConnectionIterator* e)
     {
-        CDeviceConnection** p = DereferenceDeviceConnectionPtr((std.DeviceConnectionPtrIterator*)e);
-        return p;
+        return DereferenceDeviceConnectionPtr((std.DeviceConnectionPtrIterator*)e);
     }
 
     internal static unsafe std.DeviceConnectionIterator* IncrementDeviceConnectionIterator(std.DeviceConnectionIterator* e)
     {
         AdvanceDeviceConnectionPtr((std.DeviceConnectionPtrIterator*)e);
-        std.DeviceConnectionIterator* p = e;
-        return p;
+        return e;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -153,8 +143,7 @@ internal partial class Module1
         {
             s = 0;
         }
-        bool p = s != 0;
-        return p;
+        return s != 0;
     }
 
     internal static unsafe void DestroyDeviceConnectionIteratorRange(std.DeviceConnectionIteratorRange* e)
@@ -177,15 +166,13 @@ internal partial class Module1
             // end of the used slots at offset 16, so it is always at least the count.
             s = *(int*)((nint)e + 20) - *(int*)((nint)e + 12) >> 2;
         }
-        uint p = (uint)s;
-        return p;
+        return (uint)s;
     }
 
     internal static unsafe std.DeviceConnectionPtrIterator* BeginDeviceConnectionPtrIterator(std.DeviceConnectionVector* e, std.DeviceConnectionPtrIterator* p)
     {
         InitializeDeviceConnectionPtr(p, (CDeviceConnection**)*(int*)((nint)e + 12), (std._Container_base_aux*)e);
-        std.DeviceConnectionPtrIterator* s = p;
-        return s;
+        return p;
     }
 
     /// <summary>
@@ -245,8 +232,7 @@ internal partial class Module1
         UninitializedFillDeviceConnectionPointers(_Ptr, _Count, _Val, (std.DeviceConnectionAllocator*)((nint)e + 8));
         // The returned pointer is one slot past the filled range; filling 3 slots from 0x2000
         // returns 0x200C.
-        CDeviceConnection** p = (CDeviceConnection**)((nint)_Ptr + (int)(_Count * 4));
-        return p;
+        return (CDeviceConnection**)((nint)_Ptr + (int)(_Count * 4));
     }
     internal static unsafe std.DeviceConnectionAllocator* GetDeviceConnectionAllocator(std.DeviceConnectionAllocator* e)
     {
@@ -281,8 +267,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        CDeviceConnection** p = (CDeviceConnection**)*(int*)((nint)e + 4);
-        return p;
+        return (CDeviceConnection**)*(int*)((nint)e + 4);
     }
 
     internal static unsafe std.DeviceConnectionPtrIterator* AdvanceDeviceConnectionPtr(std.DeviceConnectionPtrIterator* e)
@@ -300,8 +285,7 @@ internal partial class Module1
         }
 
         *(int*)((nint)e + 4) = *(int*)((nint)e + 4) + 4;
-        std.DeviceConnectionPtrIterator* p = e;
-        return p;
+        return e;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -323,14 +307,12 @@ internal partial class Module1
         {
             s = 0;
         }
-        bool p = s != 0;
-        return p;
+        return s != 0;
     }
 
     internal static unsafe uint GetDeviceConnectionMaxCount(std.DeviceConnectionVector* e)
     {
-        uint p = GetDeviceConnectionMaxAllocation((std.DeviceConnectionAllocator*)((nint)e + 8));
-        return p;
+        return GetDeviceConnectionMaxAllocation((std.DeviceConnectionAllocator*)((nint)e + 8));
     }
 
     internal static unsafe void DeallocateDeviceConnections(std.DeviceConnectionVector* e, 
@@ -349,8 +331,7 @@ internal partial class Module1
 
     internal static unsafe CDeviceConnection** AllocateDeviceConnections(std.DeviceConnectionAllocator* e, uint _Count)
     {
-        CDeviceConnection** p = AllocateDeviceConnectionPointers(_Count, 0);
-        return p;
+        return AllocateDeviceConnectionPointers(_Count, 0);
     }
 
     internal static unsafe std.DeviceConnectionPtrIterator* InitializeDeviceConnectionPtr(std.DeviceConnectionPtrIterator* e, 
@@ -389,8 +370,7 @@ internal partial class Module1
         }
 
         *(int*)((nint)e + 4) = *(int*)((nint)e + 4) + _Off * 4;
-        std.DeviceConnectionPtrIterator* p = e;
-        return p;
+        return e;
     }
 
     internal static unsafe int DeviceConnectionPtrDifference(std.DeviceConnectionPtrIterator* e, std.DeviceConnectionPtrIterator* _Right)
@@ -402,8 +382,7 @@ internal partial class Module1
 
         // Both iterators must belong to the same container, otherwise the handler is raised. The
         // byte difference is divided by 4, so 0x1010 minus 0x1004 gives 3.
-        int p = *(int*)((nint)e + 4) - *(int*)((nint)_Right + 4) >> 2;
-        return p;
+        return *(int*)((nint)e + 4) - *(int*)((nint)_Right + 4) >> 2;
     }
 
     internal static unsafe std.DeviceConnectionIteratorAdapter* ValidateDeviceConnectionIteratorAdapter(std.DeviceConnectionIteratorAdapter* e)
@@ -432,15 +411,13 @@ internal partial class Module1
         {
             t = 1;
         }
-        uint s = (uint)t;
-        return s;
+        return (uint)t;
     }
 
     internal static unsafe std.DeviceConnectionIterator* OffsetDeviceConnectionIterator(std.DeviceConnectionIterator* e, int _Off)
     {
         OffsetDeviceConnectionPtr((std.DeviceConnectionPtrIterator*)e, _Off);
-        std.DeviceConnectionIterator* p = e;
-        return p;
+        return e;
     }
 
     internal static unsafe CDeviceConnection** CopyDeviceConnections(std.DeviceConnectionVector* e, 
@@ -448,8 +425,7 @@ internal partial class Module1
         CDeviceConnection** _Last, 
         CDeviceConnection** _Ptr)
     {
-        CDeviceConnection** p = UninitializedMoveDeviceConnectionPointers(_First, _Last, _Ptr, (std.DeviceConnectionAllocator*)((nint)e + 8));
-        return p;
+        return UninitializedMoveDeviceConnectionPointers(_First, _Last, _Ptr, (std.DeviceConnectionAllocator*)((nint)e + 8));
     }
 
     internal static unsafe std.AllocatorTag* GetDeviceConnectionAllocatorTag(std.AllocatorTag* e, std.DeviceConnectionAllocator* p)
@@ -469,8 +445,7 @@ internal partial class Module1
         CDeviceConnection*** p, 
         CDeviceConnection*** s)
     {
-        std.random_access_iterator_tag* t = e;
-        return t;
+        return e;
     }
 
     internal static unsafe std._Scalar_ptr_iterator_tag GetScalarPtrIteratorTag(CDeviceConnection*** e, 
@@ -545,8 +520,7 @@ internal partial class Module1
     {
         // The slot pointer is read as a 32-bit value, matching the 4-byte pointer layout used
         // throughout.
-        CDeviceConnection** e = (CDeviceConnection**)*(int*)_It;
-        return e;
+        return (CDeviceConnection**)*(int*)_It;
     }
 
     internal static unsafe CDeviceConnection** UninitializedMoveDeviceConnections(CDeviceConnection** _First, 
@@ -556,8 +530,7 @@ internal partial class Module1
         std._Undefined_move_tag moveCategory, 
         std._Range_checked_iterator_tag rangeChecked)
     {
-        CDeviceConnection** e = CopyDeviceConnectionPointersToAllocated(_First, _Last, _Dest, _Al);
-        return e;
+        return CopyDeviceConnectionPointersToAllocated(_First, _Last, _Dest, _Al);
     }
 
     internal static unsafe CDeviceConnection** MoveBackwardDeviceConnections(CDeviceConnection** _First, 
@@ -575,15 +548,13 @@ internal partial class Module1
         {
             memmove_s((void*)p, (uint)(e * 4), (void*)_First, (uint)(e * 4));
         }
-        CDeviceConnection** s = p;
-        return s;
+        return p;
     }
 
     internal static unsafe std.random_access_iterator_tag* GetRandomAccessTagFromDeviceConnectionIterator(std.random_access_iterator_tag* e, 
         CDeviceConnection*** p)
     {
-        std.random_access_iterator_tag* s = e;
-        return s;
+        return e;
     }
 
     internal static unsafe void FillNDeviceConnections(CDeviceConnection** _First, 
@@ -671,26 +642,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe char* GetFirmwareVersionID(CFirmwareVersion* e)
     {
-        char* p = GetStringData((std.wstring*)((nint)e + 4));
-        return p;
+        return GetStringData((std.wstring*)((nint)e + 4));
     }
 
     internal static unsafe char* GetFirmwareVersionString(CFirmwareVersion* e)
     {
-        char* p = GetStringData((std.wstring*)((nint)e + 32));
-        return p;
+        return GetStringData((std.wstring*)((nint)e + 32));
     }
 
     internal static unsafe char* GetProductConfiguration(CFirmwareVersion* e)
     {
-        char* p = GetStringData((std.wstring*)((nint)e + 60));
-        return p;
+        return GetStringData((std.wstring*)((nint)e + 60));
     }
 
     internal static unsafe char* GetFirmwareDescription(CFirmwareVersion* e)
     {
-        char* p = GetStringData((std.wstring*)((nint)e + 88));
-        return p;
+        return GetStringData((std.wstring*)((nint)e + 88));
     }
 
     internal static unsafe void SetFirmwareVersionID(CFirmwareVersion* e, char* strFirmwareVersionID)
@@ -724,14 +691,12 @@ internal partial class Module1
         {
             delete(e);
         }
-        void* s = e;
-        return s;
+        return e;
     }
 
     internal static unsafe uint GetFirmwareVersionCount(CFirmwareVersionList* e)
     {
-        uint p = GetFirmwareVersionSize((std.FirmwareVersionVector*)((nint)e + 4));
-        return p;
+        return GetFirmwareVersionSize((std.FirmwareVersionVector*)((nint)e + 4));
     }
 
     internal static unsafe IFirmwareVersion* GetFirmwareVersionAt(CFirmwareVersionList* e, 
@@ -755,36 +720,31 @@ internal partial class Module1
         // The begin iterator starts at the first slot and is tied to this list, which the later
         // comparisons and range checks depend on.
         InitializeFirmwareVersionIterator(p, (CFirmwareVersion**)*(int*)((nint)e + 12), (std._Container_base_aux*)e);
-        std.FirmwareVersionIterator* s = p;
-        return s;
+        return p;
     }
 
     internal static unsafe std.FirmwareVersionIterator* EndFirmwareVersionIterator(std.FirmwareVersionVector* e, std.FirmwareVersionIterator* p)
     {
         InitializeFirmwareVersionIterator(p, (CFirmwareVersion**)*(int*)((nint)e + 16), (std._Container_base_aux*)e);
-        std.FirmwareVersionIterator* s = p;
-        return s;
+        return p;
     }
 
     internal static unsafe uint GetFirmwareVersionSize(std.FirmwareVersionVector* e)
     {
         // This works the same way as the connection list: used slots run from offset 12 to offset
         // 16, 4 bytes per pointer, so a 12-byte span means 3 firmware records.
-        uint p = (uint)(*(int*)((nint)e + 16) - *(int*)((nint)e + 12) >> 2);
-        return p;
+        return (uint)(*(int*)((nint)e + 16) - *(int*)((nint)e + 12) >> 2);
     }
 
     internal static unsafe CFirmwareVersion** DereferenceFirmwareVersionIterator(std.FirmwareVersionIterator* e)
     {
-        CFirmwareVersion** p = DereferenceFirmwareVersionPtr((std.FirmwareVersionPtrIterator*)e);
-        return p;
+        return DereferenceFirmwareVersionPtr((std.FirmwareVersionPtrIterator*)e);
     }
 
     internal static unsafe std.FirmwareVersionIterator* IncrementFirmwareVersionIterator(std.FirmwareVersionIterator* e)
     {
         AdvanceFirmwareVersionPtr((std.FirmwareVersionPtrIterator*)e);
-        std.FirmwareVersionIterator* p = e;
-        return p;
+        return e;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -799,8 +759,7 @@ internal partial class Module1
         {
             s = 0;
         }
-        bool p = s != 0;
-        return p;
+        return s != 0;
     }
 
     internal static unsafe void DestroyFirmwareVersionIteratorRange(std.FirmwareVersionIteratorRange* e)
@@ -821,15 +780,13 @@ internal partial class Module1
         {
             s = *(int*)((nint)e + 20) - *(int*)((nint)e + 12) >> 2;
         }
-        uint p = (uint)s;
-        return p;
+        return (uint)s;
     }
 
     internal static unsafe std.FirmwareVersionPtrIterator* BeginFirmwareVersionPtrIterator(std.FirmwareVersionVector* e, std.FirmwareVersionPtrIterator* p)
     {
         InitializeFirmwareVersionPtr(p, (CFirmwareVersion**)*(int*)((nint)e + 12), (std._Container_base_aux*)e);
-        std.FirmwareVersionPtrIterator* s = p;
-        return s;
+        return p;
     }
 
     /// <summary>
@@ -888,8 +845,7 @@ internal partial class Module1
         UninitializedFillFirmwareVersionPointers(_Ptr, _Count, _Val, (std.FirmwareVersionAllocator*)((nint)e + 8));
         // The returned pointer points just past the count filled slots, at count * 4 bytes from
         // the start.
-        CFirmwareVersion** p = (CFirmwareVersion**)((nint)_Ptr + (int)(_Count * 4));
-        return p;
+        return (CFirmwareVersion**)((nint)_Ptr + (int)(_Count * 4));
     }
     internal static unsafe std.FirmwareVersionAllocator* GetFirmwareVersionAllocator(std.FirmwareVersionAllocator* e)
     {
@@ -922,8 +878,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        CFirmwareVersion** p = (CFirmwareVersion**)*(int*)((nint)e + 4);
-        return p;
+        return (CFirmwareVersion**)*(int*)((nint)e + 4);
     }
 
     internal static unsafe std.FirmwareVersionPtrIterator* AdvanceFirmwareVersionPtr(std.FirmwareVersionPtrIterator* e)
@@ -939,8 +894,7 @@ internal partial class Module1
         }
 
         *(int*)((nint)e + 4) = *(int*)((nint)e + 4) + 4;
-        std.FirmwareVersionPtrIterator* p = e;
-        return p;
+        return e;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -962,14 +916,12 @@ internal partial class Module1
         {
             s = 0;
         }
-        bool p = s != 0;
-        return p;
+        return s != 0;
     }
 
     internal static unsafe uint GetFirmwareVersionMaxCount(std.FirmwareVersionVector* e)
     {
-        uint p = GetFirmwareVersionMaxAllocation((std.FirmwareVersionAllocator*)((nint)e + 8));
-        return p;
+        return GetFirmwareVersionMaxAllocation((std.FirmwareVersionAllocator*)((nint)e + 8));
     }
 
     internal static unsafe void DeallocateFirmwareVersions(std.FirmwareVersionVector* e, 
@@ -988,8 +940,7 @@ internal partial class Module1
 
     internal static unsafe CFirmwareVersion** AllocateFirmwareVersions(std.FirmwareVersionAllocator* e, uint _Count)
     {
-        CFirmwareVersion** p = AllocateFirmwareVersionPointers(_Count, 0);
-        return p;
+        return AllocateFirmwareVersionPointers(_Count, 0);
     }
 
     internal static unsafe std.FirmwareVersionPtrIterator* InitializeFirmwareVersionPtr(std.FirmwareVersionPtrIterator* e, 
@@ -1024,8 +975,7 @@ internal partial class Module1
         }
 
         *(int*)((nint)e + 4) = *(int*)((nint)e + 4) + _Off * 4;
-        std.FirmwareVersionPtrIterator* p = e;
-        return p;
+        return e;
     }
 
     internal static unsafe int FirmwareVersionPtrDifference(std.FirmwareVersionPtrIterator* e, std.FirmwareVersionPtrIterator* _Right)
@@ -1036,8 +986,7 @@ internal partial class Module1
         }
 
         // The result is in elements, not bytes: a 12-byte gap means 3.
-        int p = *(int*)((nint)e + 4) - *(int*)((nint)_Right + 4) >> 2;
-        return p;
+        return *(int*)((nint)e + 4) - *(int*)((nint)_Right + 4) >> 2;
     }
 
     internal static unsafe std.FirmwareVersionIteratorAdapter* ValidateFirmwareVersionIteratorAdapter(std.FirmwareVersionIteratorAdapter* e)
@@ -1066,15 +1015,13 @@ internal partial class Module1
         {
             t = 1;
         }
-        uint s = (uint)t;
-        return s;
+        return (uint)t;
     }
 
     internal static unsafe std.FirmwareVersionIterator* OffsetFirmwareVersionIterator(std.FirmwareVersionIterator* e, int _Off)
     {
         OffsetFirmwareVersionPtr((std.FirmwareVersionPtrIterator*)e, _Off);
-        std.FirmwareVersionIterator* p = e;
-        return p;
+        return e;
     }
 
     internal static unsafe CFirmwareVersion** CopyFirmwareVersions(std.FirmwareVersionVector* e, 
@@ -1082,8 +1029,7 @@ internal partial class Module1
         CFirmwareVersion** _Last, 
         CFirmwareVersion** _Ptr)
     {
-        CFirmwareVersion** p = UninitializedMoveFirmwareVersionPointers(_First, _Last, _Ptr, (std.FirmwareVersionAllocator*)((nint)e + 8));
-        return p;
+        return UninitializedMoveFirmwareVersionPointers(_First, _Last, _Ptr, (std.FirmwareVersionAllocator*)((nint)e + 8));
     }
 
     internal static unsafe std.AllocatorTag* GetFirmwareVersionAllocatorTag(std.AllocatorTag* e, std.FirmwareVersionAllocator* p)
@@ -1103,8 +1049,7 @@ internal partial class Module1
         CFirmwareVersion*** p, 
         CFirmwareVersion*** s)
     {
-        std.random_access_iterator_tag* t = e;
-        return t;
+        return e;
     }
 
     internal static unsafe std._Scalar_ptr_iterator_tag GetFirmwareScalarPtrIteratorTag(CFirmwareVersion*** e, 
@@ -1175,8 +1120,7 @@ internal partial class Module1
     internal static unsafe CFirmwareVersion** UnwrapFirmwareVersionIteratorChecked(CFirmwareVersion*** _It, 
         std._Unchanged_checked_iterator_base_type_tag baseTypeTag)
     {
-        CFirmwareVersion** e = (CFirmwareVersion**)*(int*)_It;
-        return e;
+        return (CFirmwareVersion**)*(int*)_It;
     }
 
     internal static unsafe CFirmwareVersion** UninitializedMoveFirmwareVersions(CFirmwareVersion** _First, 
@@ -1186,8 +1130,7 @@ internal partial class Module1
         std._Undefined_move_tag moveCategory, 
         std._Range_checked_iterator_tag rangeChecked)
     {
-        CFirmwareVersion** e = CopyFirmwareVersionPointersToAllocated(_First, _Last, _Dest, _Al);
-        return e;
+        return CopyFirmwareVersionPointersToAllocated(_First, _Last, _Dest, _Al);
     }
 
     internal static unsafe CFirmwareVersion** MoveBackwardFirmwareVersions(CFirmwareVersion** _First, 
@@ -1205,15 +1148,13 @@ internal partial class Module1
         {
             memmove_s((void*)p, (uint)(e * 4), (void*)_First, (uint)(e * 4));
         }
-        CFirmwareVersion** s = p;
-        return s;
+        return p;
     }
 
     internal static unsafe std.random_access_iterator_tag* GetRandomAccessTagFromFirmwareVersionIterator(std.random_access_iterator_tag* e, 
         CFirmwareVersion*** p)
     {
-        std.random_access_iterator_tag* s = e;
-        return s;
+        return e;
     }
 
     internal static unsafe void FillNFirmwareVersions(CFirmwareVersion** _First, 
